@@ -1,0 +1,7 @@
+namespace bririlin.unity.system.tapjoy.ui
+{
+    public interface ITapjoy
+    {
+        void CallBalance();
+	}
+}

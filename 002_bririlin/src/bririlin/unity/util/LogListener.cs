@@ -1,0 +1,7 @@
+namespace bririlin.unity.util
+{
+    public interface LogListener
+    {
+        void OnRecvLog(string log);
+    }
+}

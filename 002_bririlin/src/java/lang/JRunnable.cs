@@ -1,0 +1,9 @@
+using java.lang;
+
+namespace java.lang
+{
+    public interface JRunnable
+    {
+        void Run();
+	}
+}

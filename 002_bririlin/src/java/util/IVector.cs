@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace java.util
+{
+    internal interface IVector
+    {
+        List<object> List
+        {
+            get;
+        }
+    }
+}
