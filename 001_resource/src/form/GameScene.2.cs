@@ -4,19 +4,11 @@ using mySystem.ui;
 using mainc = mainClass;
 using form;
 using UnityEngine;
-using jp.ne.donuts.Util;
 using main;
 using resource;
 using objects;
-using map;
-using titlec;
-using setting;
-using audio;
 using script;
-using follower;
 using comic;
-using advert;
-using npc;
 using mySystem.lib.geom;
 using mySystem.lib.counter;
 
@@ -233,7 +225,7 @@ namespace form
                         EventWindow ew = null;
                         if (0 < ap_.subEvent.Size())
                         {
-                            ew = (EventWindow)apdat_.subEvent.FirstElement();
+                            ew = (EventWindow)ap_.subEvent.FirstElement();
                         }
                         if (comic.rankHistory.Size() == 1 && ew != null
                             && (ew.GetWindowType() == 41 || ew.GetWindowType() == 25))

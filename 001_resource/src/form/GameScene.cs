@@ -1,6 +1,5 @@
 using System;
 using bririlin.unity.ui;
-using mySystem.lib.dataStruct;
 using mySystem.ui;
 using script;
 using resource;
@@ -8,16 +7,9 @@ using bririlin.unity.graphics;
 using java.util;
 using mySystem.lib;
 using bririlin.unity.surface;
-using mySystem.task;
-using marubinotto.Piglet;
-using resource.db;
 using main;
-using mySystem.lib.array;
-using mySystem.wip;
 using mySystem.lib.geom;
 using bririlin.unity.util;
-using bririlin.unity.audio;
-using script.op;
 
 namespace form
 {

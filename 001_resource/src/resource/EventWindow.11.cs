@@ -668,10 +668,10 @@ namespace resource
 			int[] order_after_hukidasi	= {2,	1};
 			int[] order_after_meshi		= {44,		19};
 			
-			bringingComment_ = new int[3];
-			bringingComment_[0] = order_befor_hukidasi[CanvasEx.GetRandInt(Canvas.GetInstance(), order_befor_hukidasi.Length)];
-			bringingComment_[1] = order_after_hukidasi[CanvasEx.GetRandInt(Canvas.GetInstance(), order_after_hukidasi.Length)];
-			bringingComment_[2] = order_after_meshi[CanvasEx.GetRandInt(Canvas.GetInstance(), order_after_meshi.Length)];
+			ins.bringingComment_ = new int[3];
+			ins.bringingComment_[0] = order_befor_hukidasi[CanvasEx.GetRandInt(Canvas.GetInstance(), order_befor_hukidasi.Length)];
+			ins.bringingComment_[1] = order_after_hukidasi[CanvasEx.GetRandInt(Canvas.GetInstance(), order_after_hukidasi.Length)];
+			ins.bringingComment_[2] = order_after_meshi[CanvasEx.GetRandInt(Canvas.GetInstance(), order_after_meshi.Length)];
 			return ins;
 		}
 		bool ProBringing()

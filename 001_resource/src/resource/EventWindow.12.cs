@@ -14,9 +14,7 @@ using script;
 using main;
 using mySystem.io;
 using objects;
-using Random = mySystem.unity.Random;
 using Graphics = bririlin.unity.ui.Graphics;
-using utils;
 
 namespace resource
 {

@@ -101,7 +101,7 @@ namespace resource
 						}
 						g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 						GraphicsEx.DrawAnchorString(g, goOutData.costTime_ + "时间", 190, EventWindow.TYPE_GENERAL_REPORT + row * EventWindow.TYPE_MOVE, 4);
-						this.AddTouchListEx(11, 18, EventWindow.TYPE_FIND_ASSI + row * EventWindow.TYPE_MOVE, 180, EventWindow.TYPE_MOVE, 196608 | i, TouchOption.Create(EventWindow.CALL_MENU_NETRANK).Margin(0, 0, 0, 0));
+						AddTouchListEx(11, 18, EventWindow.TYPE_FIND_ASSI + row * EventWindow.TYPE_MOVE, 180, EventWindow.TYPE_MOVE, 196608 | i, TouchOption.Create(EventWindow.CALL_MENU_NETRANK).Margin(0, 0, 0, 0));
 						GraphicsEx.AddOffSet(-10, -1);
 						row++;
 					}
@@ -196,7 +196,7 @@ namespace resource
 				}
 				if (this.winExeNum_ == 2 && this.goOutAnimStep_ == 0 && this.goOutAnimCount_.GetFlag())
 				{
-					this.DrawMark(g, EventWindow.TYPE_USE_ITEM, EventWindow.TYPE_KNOW_EVENT, 3);
+					DrawMark(g, EventWindow.TYPE_USE_ITEM, EventWindow.TYPE_KNOW_EVENT, 3);
 				}
 				GraphicsEx.ClearClipEx(g);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
@@ -327,7 +327,7 @@ namespace resource
 								}
 							}
 							int gaugeWidth = (int)(AppData.Clamp(rate, 0f, 1f) * 63f);
-							this.DrawMark(g, 144, 141, 0);
+							DrawMark(g, 144, 141, 0);
 							AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + level, 167, 139, 1, EventWindow.TYPE_COMIC_PARAM_INFO, 10, 12, 0, 4);
 							g.SetColor(Graphics.GetColorOfRGB(89, 89, 89));
 							GraphicsEx.DrawRectEx(g, 102, 153, EventWindow.TYPE_GENERAL_REPORT, 6);
@@ -380,13 +380,13 @@ namespace resource
 				{
 					if (this.goOutTime_ <= 0)
 					{
-						this.DrawWindowBottom(g, winWidth, winHeight - 14, "了解", true, -1, -1, -1);
+						DrawWindowBottom(g, winWidth, winHeight - 14, "了解", true, -1, -1, -1);
 					}
 				}
 				else if (this.goOutTime_ > 0)
 				{
 					int color = (this.winExeNum_ == 2 || this.winExeNum_ == 3) ? GraphicsEx.DEFAULT_COLOR_GRAY : GraphicsEx.DEFAULT_COLOR_BLACK;
-					this.DrawWindowBottom(g, winWidth, winHeight - 14, "回家", true, -1, color, -1);
+					DrawWindowBottom(g, winWidth, winHeight - 14, "回家", true, -1, color, -1);
 				}
 			}
 		}
@@ -419,7 +419,7 @@ namespace resource
 		{
 			if (this.winExeNum_ == 0)
 			{
-				this.ap_.subEvent.InsertElementAt(this.CreateDialogWindow(-1, "没有助手", 0), 0);
+				this.ap_.subEvent.InsertElementAt(CreateDialogWindow(-1, "没有助手", 0), 0);
 				return true;
 			}
 			if (this.winExeNum_ == 1)
@@ -446,13 +446,13 @@ namespace resource
 					if (canRaise)
 					{
 						this.refreshBackImgFlag_ = true;
-						this.ap_.subEvent.InsertElementAt(this.CreateGrowUpWindow(-1, null, human.assistantID_, false), 0);
+						this.ap_.subEvent.InsertElementAt(CreateGrowUpWindow(-1, null, human.assistantID_, false), 0);
 						this.growUpAssiFlag_ = 0;
-						this.ap_.AddPopup(this.CreatePopUpMessage(-1, this.ap_.player.headID_, this.ap_.player.bodyID_, assistantData.name + "的工资\n上升了", 0, 1));
+						this.ap_.AddPopup(CreatePopUpMessage(-1, this.ap_.player.headID_, this.ap_.player.bodyID_, assistantData.name + "的工资\n上升了", 0, 1));
 						return true;
 					}
 					this.refreshBackImgFlag_ = true;
-					this.ap_.subEvent.InsertElementAt(this.CreateDialogWindow(-1, "无法继续提升", 0), 0);
+					this.ap_.subEvent.InsertElementAt(CreateDialogWindow(-1, "无法继续提升", 0), 0);
 				}
 			}
 			return false;
@@ -524,7 +524,7 @@ namespace resource
 							}
 							if (raised)
 							{
-								this.ap_.subEvent.AddElement(this.CreateParamUp(-1, upParam, "能力上升了", "能力提升了", true, null, -1, -1));
+								this.ap_.subEvent.AddElement(CreateParamUp(-1, upParam, "能力上升了", "能力提升了", true, null, -1, -1));
 							}
 						}
 						this.useItemObj_.item_ = null;
@@ -535,7 +535,7 @@ namespace resource
 						if (this.useItemMode_ == 1)
 						{
 							this.ap_.player.actionState[3] = 0;
-							this.ap_.subEvent.AddElement(this.CreateDialogWindow(-1, "体力耗尽\n入院了", 0));
+							this.ap_.subEvent.AddElement(CreateDialogWindow(-1, "体力耗尽\n入院了", 0));
 							if (this.ap_.CheckExeEvent(EventWindow.TYPE_RANKING))
 							{
 								this.ap_.ExeFixedEvent(EventWindow.TYPE_RANKING);
@@ -646,14 +646,14 @@ namespace resource
 			}
 			for (int k = 0; k < labels.Length; k++)
 			{
-				this.DrawGeneralBottom(g, 25 + k * 100, height - 17, labels[k], focus == k);
+				DrawGeneralBottom(g, 25 + k * 100, height - 17, labels[k], focus == k);
 				if (this.winExeNum_ == 1)
 				{
-					this.AddTouchListEx(3, EventWindow.TYPE_GET_STATE + k * 100 - 25, 96, EventWindow.GROW_UP_COUNT_MAX, 24, 1048576 | k, null);
+					AddTouchListEx(3, EventWindow.TYPE_GET_STATE + k * 100 - 25, 96, EventWindow.GROW_UP_COUNT_MAX, 24, 1048576 | k, null);
 				}
 				else
 				{
-					this.AddTouchListEx(3, EventWindow.TYPE_GET_STATE + k * 100 - 25, 96, EventWindow.GROW_UP_COUNT_MAX, 24, 196608 | k, null);
+					AddTouchListEx(3, EventWindow.TYPE_GET_STATE + k * 100 - 25, 96, EventWindow.GROW_UP_COUNT_MAX, 24, 196608 | k, null);
 				}
 			}
 		}

@@ -12,7 +12,6 @@ using script;
 using mySystem.lib.counter;
 using mySystem.ui;
 using mySystem.resource;
-using bririlin.unity.app;
 
 namespace resource{
 public partial class EventWindow

@@ -1,4 +1,5 @@
 using System;
+using mySystem.ui;
 
 namespace resource
 {

@@ -199,7 +199,7 @@ namespace resource
 						{
 							ap_.subEvent.AddElement(CreateGeneralReport(-1, 3, new int[]
 							{
-								exePlan_.id_
+								exePlan_.ID
 							}));
 						}
 						return true;
@@ -650,7 +650,7 @@ namespace resource
 		public static EventWindow CreateFindAssi(int after, Vector v)
 		{
 			EventWindow eventWindow = new EventWindow(47, after, 1);
-			eventWindow.dialog_ = CreateTalkWindow(-1, eventWindow.ap_.player.headID_, eventWindow.ap_.player.headID_, eventWindow.ap_.player.GetFullName(), new[]
+			eventWindow.dialog_ = CreateTalkWindow(-1, eventWindow.ap_.player.headID_, eventWindow.ap_.player.bodyID_, eventWindow.ap_.player.GetFullName(), new[]
 			{
 				"候补助手\n" + v.Size() + "人认识了"
 			}, "\t");

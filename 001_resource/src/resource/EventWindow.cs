@@ -45,8 +45,8 @@ namespace resource
 				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(68), 160, 25, 0, 0, 19, 20);
 				main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), "" + this.ap_.player.stateList[13], 218, 29, 1, 80, 8, 12, 0, 4);
 				main.AppData.DrawMoveArrow(g, 1, 2, 10, 32, 130);
-				this.AddTouchListEx(1, 10, 16, 72, 32, 65552, TouchOption.Create().Margin(0, 0, 0, 0));
-				this.AddTouchListEx(1, 82, 16, 72, 32, 65554, TouchOption.Create().Margin(0, 0, 0, 0));
+				AddTouchListEx(1, 10, 16, 72, 32, 65552, TouchOption.Create().Margin(0, 0, 0, 0));
+				AddTouchListEx(1, 82, 16, 72, 32, 65554, TouchOption.Create().Margin(0, 0, 0, 0));
 				int num3 = this.problemList_[this.winFocus_[0]].Size();
 				int num5 = num3;
 				int num6 = 3;
@@ -55,7 +55,7 @@ namespace resource
 					num5 = 0;
 					num6 = 1;
 				}
-				this.AddTouchListEx(12, 226, 46, 3, 160, 1114112, TouchOption.Create(num5, num6));
+				AddTouchListEx(12, 226, 46, 3, 160, 1114112, TouchOption.Create(num5, num6));
 				if (0 < this.problemList_[this.winFocus_[0]].Size())
 				{
 					int num7 = 0;
@@ -74,7 +74,7 @@ namespace resource
 							{
 								GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(40), 23, 53 + num7 * 40);
 							}
-							this.AddTouchListEx(3, 30, 47 + num7 * 40, 180, 40, 1441792 | i, TouchOption.Create(16).Margin(0, 0, 0, 0));
+							AddTouchListEx(3, 30, 47 + num7 * 40, 180, 40, 1441792 | i, TouchOption.Create(16).Margin(0, 0, 0, 0));
 							if (num10 == 1)
 							{
 								problemData = problemData2;
@@ -556,10 +556,10 @@ namespace resource
 				main.AppData.DrawMoveArrow(g, 1, 2, 20, 5, 186);
 				if (this.winFocus_[1] != 0)
 				{
-					this.AddTouchListEx(3, 0, 0, 240, 48, 1048576, TouchOption.Create(5).Margin(0, 0, 0, 0));
+					AddTouchListEx(3, 0, 0, 240, 48, 1048576, TouchOption.Create(5).Margin(0, 0, 0, 0));
 				}
-				this.AddTouchListEx(1, 0, 0, 120, 48, 65552, TouchOption.Create().Margin(0, 0, 0, 0));
-				this.AddTouchListEx(1, 120, 0, 120, 48, 65554, TouchOption.Create().Margin(0, 0, 0, 0));
+				AddTouchListEx(1, 0, 0, 120, 48, 65552, TouchOption.Create().Margin(0, 0, 0, 0));
+				AddTouchListEx(1, 120, 0, 120, 48, 65554, TouchOption.Create().Margin(0, 0, 0, 0));
 				g.SetColor(96, 164, 131);
 				GraphicsEx.DrawRectEx(g, 30, 44, 160, 96);
 				GraphicsEx.SetClipEx(g, 31, 45, 159, 95);

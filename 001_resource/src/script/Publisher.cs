@@ -6,7 +6,6 @@ namespace script
 	using resource;
 	using mySystem.lib.graphics;
 	using mySystem.ui;
-	using mySystem.math;
 	using bririlin.unity.ui;
 	using mySystem.lib.geom;
 	using bririlin.unity.util;

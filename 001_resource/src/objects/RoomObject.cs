@@ -1,0 +1,35 @@
+using System;
+using bririlin.unity.graphics;
+using bririlin.unity.surface;
+using bririlin.unity.ui;
+using java.io;
+using java.lang;
+using java.util;
+using main;
+using mySystem.lib.counter;
+using mySystem.lib.geom;
+using mySystem.lib.graphics;
+using mySystem.resource;
+using mySystem.ui;
+using objects;
+using resource;
+using script;
+using surface;
+
+namespace objects
+{
+	public class RoomObject
+	{
+		public static MySprite[] roomDrawInfo;
+		public static MySprite[][] itemDrawInfo;
+		public int defType;
+		public int objType_;
+		public int angle_;
+		public ObjectBase item_;
+		public void Init(int defType, int objType, int angle)
+		{
+			throw new NotImplementedException();
+		}
+
+	}
+}

@@ -1,0 +1,37 @@
+using System;
+using bririlin.unity.graphics;
+using bririlin.unity.surface;
+using bririlin.unity.ui;
+using java.io;
+using java.lang;
+using java.util;
+using main;
+using mySystem.lib.counter;
+using mySystem.lib.geom;
+using mySystem.lib.graphics;
+using mySystem.resource;
+using mySystem.ui;
+using objects;
+using resource;
+using script;
+using surface;
+
+namespace script
+{
+	public class ComicData
+	{
+		public int ID;
+		public string name;
+		public int goodFan_;
+		public int Lv;
+		public int createNum;
+		public int volume;
+		public static int[] LvUpTable;
+		public static int[][] combiList;
+		public int GetPopular(int type)
+		{
+			throw new NotImplementedException();
+		}
+
+	}
+}
