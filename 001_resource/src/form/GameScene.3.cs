@@ -2,14 +2,10 @@ using System;
 using bririlin.unity.graphics;
 using bririlin.unity.surface;
 using bririlin.unity.ui;
-using java.io;
-using java.lang;
 using java.util;
 using main;
 using mySystem.lib.counter;
 using mySystem.lib.geom;
-using mySystem.lib.graphics;
-using mySystem.resource;
 using mySystem.ui;
 using objects;
 using resource;
@@ -22,6 +18,70 @@ namespace form
 	{
 		public const int TOP_INFOBAR_SIZE = 24;
 		public const int PINCH_SACLE_PADDING = 35;
+
+		// 時計: 1 フレームに進む分 (起きている間 / 寝ている間)
+		private const int CLOCK_AWAKE_MINUTE = 2;
+		private const int CLOCK_SLEEP_MINUTE = 20;
+		// 締切・連載の原稿取りに来る時刻
+		private const int DEAD_LINE_HOUR = 20;
+		// 仕事の始まる時刻と、リズム (苛刻 / 普通 / 闲适) ごとの終わる時刻 (28 = 翌 4 時)
+		private const int WORK_START_HOUR = 9;
+		private static readonly int[] WORK_END_HOUR = { 28, 23, 18 };
+		// 体力 (x10): 働いた 1 時間で減る分、寝た 1 時間で戻る分
+		private const int WORK_PHYSICAL = 10;
+		private const int SLEEP_PHYSICAL = 20;
+		// 編集の来訪・原稿を読む演出のフレーム数
+		private const int PRODUCTION_FRAME = 40;
+		// 自動セーブマークを出すフレーム数
+		private const int AUTO_SAVE_MARK_FRAME = 60;
+		// 救急車が走るフレーム数
+		private const int RESCUE_CAR_FRAME = 80;
+		// 販売数の記録メッセージを出すフレーム数
+		private const int SALE_ACHIEVE_FRAME = 90;
+		// 新しいゲームの始まる月 (1 年目 4 月、Player)
+		private const int FIND_START_MONTH = 4;
+		// 出版社が次に来るまでの日数
+		private const int VISIT_WAIT_DAY = 7;
+		// 月の日数
+		private static readonly int[] MONTH_DAY = { 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 };
+		// 拡大ボタン 131072|i の倍率
+		private static readonly int[] SCALE_LIST = { 100, 150, 200 };
+		// 販売数の記録 (万册)
+		private static readonly long[] SALE_ACHIEVE_LIST = { 10L, 50L, 100L, 500L, 1000L, 5000L };
+
+		// タッチの種類: フィールドの部屋 (値 = 行*16+列)、メニューの行
+		private const int TOUCH_FIELD = 0x400000;
+		private const int TOUCH_MENU = 0x410000;
+
+		// メニューの項目 (CALL_MENU_PRIZE = 15、CALL_MENU_NETRANK = 16 は EventWindow)
+		private const int CALL_MENU_PROBLEM = 0;
+		private const int CALL_MENU_SHOPPING = 1;
+		private const int CALL_MENU_GO_OUT = 2;
+		private const int CALL_MENU_PROFILE = 3;
+		private const int CALL_MENU_DETAILS = 4;
+		private const int CALL_MENU_PUBLISHER = 5;
+		private const int CALL_MENU_ADD_ROOM = 6;
+		private const int CALL_MENU_ADD_ASSI = 7;
+		private const int CALL_MENU_GROW_ASSI = 8;
+		private const int CALL_MENU_RANKING = 9;
+		private const int CALL_MENU_PLAY_POINT = 10;
+		private const int CALL_MENU_RHYTHM = 11;
+		private const int CALL_MENU_MOVE = 12;
+		private static readonly int[] MENU_LIST = {
+			CALL_MENU_PROBLEM, CALL_MENU_SHOPPING, CALL_MENU_GO_OUT, CALL_MENU_PROFILE,
+			CALL_MENU_DETAILS, CALL_MENU_PUBLISHER, CALL_MENU_ADD_ROOM, CALL_MENU_ADD_ASSI,
+			CALL_MENU_GROW_ASSI, EventWindow.CALL_MENU_PRIZE, CALL_MENU_RANKING, CALL_MENU_PLAY_POINT,
+			CALL_MENU_RHYTHM, CALL_MENU_MOVE, EventWindow.CALL_MENU_NETRANK,
+		};
+		private static readonly string[] MENU_NAME = {
+			"修行", "购物", "外出", "个人",
+			"作品", "出版社", "增筑", "雇佣助手",
+			"助手成长", "漫画奖", "资产排名", "得分",
+			"变更节奏", "搬家", "网络排名",
+		};
+		// メニューの一列の行数
+		private const int MENU_ROW = 8;
+
 		public AppData ap_;
 		public Canvas gc_;
 		public GameView view_;
@@ -38,7 +98,7 @@ namespace form
 		public Counter blink;
 		public bool monthMoveFlag_;
 		public Counter clockMoveCount_;
-		public static int[] TJump;
+		public static int[] TJump = { 0, 3, 5, 6, 5, 3, 0 };
 		public int saleRate_;
 		public int subRate_;
 		public int comicSaleAchieveValue_;
@@ -51,49 +111,965 @@ namespace form
 		public int adjustExeNum_;
 		public Vector2D adjustOrgPos_;
 		public Vector2D adjustWorkPos_;
-		public void DrawMeeting(Graphics g, int offset)
+
+		// メインメニュー
+		public bool menuOpen_;
+		public int menuFocus_;
+		// 来訪中の出版社、読まれている原稿
+		public Publisher meetingPub_;
+		public Comic readingCom_;
+		// 救急車 (-1 = 走っていない)、倒れて休んでいる間 true
+		public int rescueCarCount_;
+		public bool restFlag_;
+
+		public GameScene()
 		{
-			throw new NotImplementedException();
+			ap_ = AppData.GetInstance();
+			gc_ = Canvas.GetInstance();
+			view_ = GameView.GetInstance();
+			ap_.forms_[AppData.FORMID_GAME] = this;
+
+			moonPos_ = new Vector2D(-40 * 4096, 30 * 4096);
+			meetingProduction_ = -1;
+			readingProduction_ = -1;
+			autoSaveCount_ = -1;
+			comicSaleAchieveValue_ = -1;
+			comicSaleAchieveCount_ = -1;
+			rescueCarCount_ = -1;
+			blink = new Counter(8);
+			clockMoveCount_ = new Counter(2);
+			mapBBox = new Rectangle(0, 0, 0, 0);
+			curAPos_ = new Vector2D();
+			adjustWorkPos_ = new Vector2D();
+
+			CenterHouse();
+			MoveMoon();
 		}
 
-		public void DrawReader(Graphics g, int offset)
+		#region 一フレームの処理
+
+		public override void Process()
 		{
-			throw new NotImplementedException();
+			Player pl = ap_.player;
+			draw_++;
+			clockMoveCount_.Count();
+			if (0 <= comicSaleAchieveCount_)
+			{
+				comicSaleAchieveCount_--;
+				if (comicSaleAchieveCount_ < 0)
+				{
+					comicSaleAchieveValue_ = -1;
+				}
+			}
+			if (0 <= rescueCarCount_)
+			{
+				rescueCarCount_++;
+				if (RESCUE_CAR_FRAME <= rescueCarCount_)
+				{
+					rescueCarCount_ = -1;
+				}
+			}
+
+			// 窓が開いている間は時間が止まる
+			if (0 < ap_.subEvent.Size())
+			{
+				EventWindow ew = (EventWindow)ap_.subEvent.ElementAt(0);
+				if (ew.Process())
+				{
+					ap_.subEvent.RemoveElement(ew);
+				}
+				return;
+			}
+			// 窓の後に入るお金
+			if (ap_.eventAfterAddMoney_ != 0)
+			{
+				pl.haveMoney += ap_.eventAfterAddMoney_;
+				ap_.eventAfterAddMoney_ = 0;
+			}
+			if (0 < ap_.popUpMessasge.Size())
+			{
+				EventWindow pop = (EventWindow)ap_.popUpMessasge.ElementAt(0);
+				if (pop.Process())
+				{
+					ap_.popUpMessasge.RemoveElement(pop);
+				}
+			}
+
+			for (int i = 0; i < ap_.human_.Size(); i++)
+			{
+				((Human)ap_.human_.ElementAt(i)).Process();
+			}
+
+			// 計画の実行・外出 (時間は進む)
+			if (ap_.workWindow_ != null)
+			{
+				if (ap_.workWindow_.Process())
+				{
+					ap_.workWindow_ = null;
+				}
+				ClockPro();
+				return;
+			}
+
+			if (menuOpen_)
+			{
+				MenuPro();
+				return;
+			}
+
+			if (debugWalkPointMode)
+			{
+				if (ProAdjustWalkPoint())
+				{
+					debugWalkPointMode = false;
+				}
+				return;
+			}
+
+			ProductionPro();
+			KeyPro();
+			if (menuOpen_ || 0 < ap_.subEvent.Size())
+			{
+				return;
+			}
+
+			CursorPro();
+			GraphicsEx.CenterCamera(ap_.mainCamera_, ap_.mainCurPos_, 240, 240, 200, 1);
+			ClockPro();
 		}
 
-		public bool CheckDeliveryOK()
+		// このフレームに押されたボタン
+		private void KeyPro()
 		{
-			throw new NotImplementedException();
+			if (CanvasEx.GetKeyD(gc_, 1 << 25))
+			{
+				menuOpen_ = true;
+				menuFocus_ = 0;
+				return;
+			}
+			if (CanvasEx.GetKeyD(gc_, 1 << 26))
+			{
+				ap_.subEvent.AddElement(EventWindow.CreateCreateStart(-1, null, 0));
+			}
+			if (CanvasEx.GetKeyD(gc_, 1 << 29))
+			{
+				ap_.subEvent.AddElement(EventWindow.CreateDelivery(-1));
+			}
+			if (CanvasEx.GetKeyD(gc_, 1 << 30))
+			{
+				ap_.subEvent.AddElement(EventWindow.CreateNextSerial(-1));
+			}
 		}
 
+		// 編集の来訪・原稿を読む演出が終わったら窓を開く
+		private void ProductionPro()
+		{
+			if (0 <= meetingProduction_)
+			{
+				meetingProduction_++;
+				if (PRODUCTION_FRAME <= meetingProduction_)
+				{
+					meetingProduction_ = -1;
+					ap_.subEvent.AddElement(EventWindow.CreateRequest(-1, meetingPub_));
+					meetingPub_ = null;
+				}
+			}
+			if (0 <= readingProduction_)
+			{
+				readingProduction_++;
+				if (PRODUCTION_FRAME <= readingProduction_)
+				{
+					readingProduction_ = -1;
+					ap_.subEvent.AddElement(EventWindow.CreateReadOneResult(-1, readingCom_));
+					readingCom_ = null;
+				}
+			}
+		}
+
+		#endregion
+
+		#region 時計
+
+		// 時計を進める: 仕事の時間は遅く、寝ている間は速く。計画の実行中 (forwardClockFlag) は寝ずに進む
+		private void ClockPro()
+		{
+			if (ap_.player.forwardClockFlag || IsWorkTime(ap_.player.stateList[5]))
+			{
+				AddMinute(CLOCK_AWAKE_MINUTE);
+			}
+			else
+			{
+				AddMinute(CLOCK_SLEEP_MINUTE);
+			}
+		}
+
+		private void AddMinute(int minute)
+		{
+			int[] st = ap_.player.stateList;
+			st[6] += minute;
+			while (Player.TimeHourWidth <= st[6])
+			{
+				st[6] -= Player.TimeHourWidth;
+				HourPro(st[5]);
+				st[5]++;
+				if (24 <= st[5])
+				{
+					st[5] = 0;
+					DayPro();
+				}
+				if (st[5] == DEAD_LINE_HOUR)
+				{
+					DeadLineHourPro();
+				}
+				MoveMoon();
+			}
+		}
+
+		// 起きて働く時間か (創作中は stateList[9]、それ以外は lifeRyhthm_ のリズム)
+		private bool IsWorkTime(int hour)
+		{
+			int rhythm = ap_.player.actionState[1] == 0 ? ap_.player.stateList[9] : ap_.lifeRyhthm_;
+			if (restFlag_)
+			{
+				return false;
+			}
+			int end = WORK_END_HOUR[rhythm];
+			if (24 < end)
+			{
+				return WORK_START_HOUR <= hour || hour < end - 24;
+			}
+			return WORK_START_HOUR <= hour && hour < end;
+		}
+
+		// 一時間が過ぎた: 働いた時間は原稿が進んで体力が減る、寝た時間は体力が戻る
+		private void HourPro(int hour)
+		{
+			Player pl = ap_.player;
+			int max = pl.GetTotalParam()[0] * 10;
+			if (!IsWorkTime(hour))
+			{
+				pl.physicalPoint_ = Math.Min(pl.physicalPoint_ + SLEEP_PHYSICAL, max);
+				if (restFlag_ && max / 2 <= pl.physicalPoint_)
+				{
+					restFlag_ = false;
+				}
+				return;
+			}
+			if (pl.actionState[1] != 0 || pl.createType_ == 3)
+			{
+				return;
+			}
+			Comic com = GetCreateComic();
+			com.createNowPeriod_ += pl.GetCreateSpeed();
+			pl.physicalPoint_ = Math.Max(pl.physicalPoint_ - WORK_PHYSICAL, 0);
+			if (pl.physicalPoint_ <= 0)
+			{
+				// 倒れて救急車、体力が半分戻るまで休む
+				rescueCarCount_ = 0;
+				restFlag_ = true;
+				if (ap_.CheckExeEvent(EventWindow.TYPE_RANKING))
+				{
+					ap_.ExeFixedEvent(EventWindow.TYPE_RANKING);
+				}
+			}
+			if (com.createEndPeriod_ <= com.createNowPeriod_)
+			{
+				com.createNowPeriod_ = com.createEndPeriod_;
+				com.createEndFlag_ = 0;
+				pl.actionState[1] = 1;
+				if (pl.createType_ == 2)
+				{
+					// 連載の今週分ができた: 締切の日に編集が取りに来る
+					ap_.subEvent.AddElement(EventWindow.CreateSerialBalloon(-1, new Vector2D(ap_.mainCurPos_)));
+				}
+				else
+				{
+					com.comicState_ = 4;
+					ap_.subEvent.AddElement(EventWindow.CreateWritingCompleteWindow(-1, com));
+				}
+			}
+		}
+
+		// 創作中の漫画 (連載中は連載の漫画、それ以外は最後の漫画)
+		private Comic GetCreateComic()
+		{
+			if (ap_.player.createType_ == 2 || ap_.player.createType_ == 3)
+			{
+				return ap_.GetComic(ap_.player.serialIndex_);
+			}
+			return (Comic)ap_.comicList_.LastElement();
+		}
+
+		// 夜 8 時: 締切の日なら編集が原稿を取りに来る
+		private void DeadLineHourPro()
+		{
+			Player pl = ap_.player;
+			if (pl.requestIndex_ == int.MinValue)
+			{
+				return;
+			}
+			Publisher pub = ap_.publishData_[pl.myRoad_][pl.requestIndex_];
+			if (pub.deadLine_ != 0)
+			{
+				return;
+			}
+			if (pl.createType_ == 2 || pl.createType_ == 3)
+			{
+				// 連載: 今週の原稿 (休載なら無し) を渡して次の週へ
+				Comic com = ap_.GetComic(pl.serialIndex_);
+				if (pl.createType_ == 2)
+				{
+					ap_.subEvent.AddElement(EventWindow.CreateRecieveSerial(-1, pub, com));
+				}
+				bool sale = pl.createType_ == 2 && com.serialNum_ % (int)Comic.SerialType.LENGTH == 0;
+				ap_.subEvent.AddElement(EventWindow.CreateNextSerial(-1));
+				if (sale)
+				{
+					ap_.subEvent.AddElement(EventWindow.CreateSaleComic(-1, com));
+				}
+			}
+			else if (pl.requestState_[pl.requestIndex_] == 1 || pl.requestState_[pl.requestIndex_] == 2)
+			{
+				DeadLineExe(false);
+			}
+		}
+
+		// 日付が変わった
+		private void DayPro()
+		{
+			int[] st = ap_.player.stateList;
+			st[4]++;
+			st[10] = (st[10] + 1) % 7;
+			monthMoveFlag_ = false;
+			if (MONTH_DAY[st[3] - 1] < st[4])
+			{
+				st[4] = 1;
+				st[3]++;
+				monthMoveFlag_ = true;
+				if (12 < st[3])
+				{
+					st[3] = 1;
+					st[2]++;
+				}
+				if (st[3] == st[16])
+				{
+					st[15]++;
+				}
+			}
+			clockMoveCount_.Reset();
+
+			DeadLineDayPro();
+			ReadOneDayPro();
+			VisitDayPro();
+			SaleDayPro();
+			AwardDayPro();
+			FindDayPro();
+
+			if (ap_.player.maxHaveMoney_ < ap_.player.haveMoney)
+			{
+				ap_.player.maxHaveMoney_ = ap_.player.haveMoney;
+			}
+
+			// 自動セーブ
+			ap_.SaveGameData();
+			autoSaveCount_ = AUTO_SAVE_MARK_FRAME;
+		}
+
+		// 依頼・連載の締切が一日近づく
+		private void DeadLineDayPro()
+		{
+			Player pl = ap_.player;
+			if (pl.requestIndex_ == int.MinValue)
+			{
+				return;
+			}
+			if (pl.requestState_[pl.requestIndex_] != 1 && pl.requestState_[pl.requestIndex_] != 2)
+			{
+				return;
+			}
+			Publisher pub = ap_.publishData_[pl.myRoad_][pl.requestIndex_];
+			if (0 < pub.deadLine_)
+			{
+				pub.deadLine_--;
+			}
+		}
+
+		// 渡した・送った原稿の審査が一日進み、終われば編集が読む
+		private void ReadOneDayPro()
+		{
+			Player pl = ap_.player;
+			for (int i = 0; i < ap_.comicList_.Size(); i++)
+			{
+				Comic com = (Comic)ap_.comicList_.ElementAt(i);
+				if (com.comicState_ != 9 && com.comicState_ != 2 && com.comicState_ != 19)
+				{
+					continue;
+				}
+				if (0 < com.readOneWait_)
+				{
+					com.readOneWait_--;
+				}
+				if (0 < com.readOneWait_ || 0 <= readingProduction_ || 0 <= meetingProduction_)
+				{
+					continue;
+				}
+				if (com.comicState_ != 9)
+				{
+					// 投稿・持ち込み: 依頼の無いときに、送った編集部の依頼として読む
+					if (pl.requestIndex_ != int.MinValue && pl.requestState_[pl.requestIndex_] != 0)
+					{
+						continue;
+					}
+					Publisher pub = ap_.publishData_[pl.myRoad_][com.publisherIndex_];
+					pub.contributionCount_++;
+					if (pub.confidence_ < 1)
+					{
+						pub.confidence_ = 1;
+					}
+					if (3 < pub.confidence_)
+					{
+						continue;
+					}
+					pl.requestIndex_ = com.publisherIndex_;
+				}
+				readingCom_ = com;
+				readingProduction_ = 0;
+			}
+		}
+
+		// 出版社の来訪: 依頼も連載も無いとき、待ちの尽きた出版社が依頼に来る
+		private void VisitDayPro()
+		{
+			Player pl = ap_.player;
+			if (pl.requestIndex_ != int.MinValue && pl.requestState_[pl.requestIndex_] != 0)
+			{
+				return;
+			}
+			if (pl.createType_ == 2 || pl.createType_ == 3 || 0 <= meetingProduction_ || 0 <= readingProduction_)
+			{
+				return;
+			}
+			Publisher[] list = ap_.publishData_[pl.myRoad_];
+			for (int i = 0; i < list.Length; i++)
+			{
+				Publisher pub = list[i];
+				if (pl.openCompany_[i] != 0 || pub.confidence_ < 1)
+				{
+					continue;
+				}
+				if (0 < pub.visitWait_)
+				{
+					pub.visitWait_--;
+					continue;
+				}
+				if (0 <= meetingProduction_)
+				{
+					continue;
+				}
+				pub.visitWait_ = VISIT_WAIT_DAY;
+				// 自動で断る設定 (0 = いつも断る)
+				int denial = pub.confidence_ <= 3 ? pub.readOneAutoDenial_ : pub.serialAutoDenial_;
+				if (denial == 0)
+				{
+					continue;
+				}
+				pub.visitCount_++;
+				meetingPub_ = pub;
+				meetingProduction_ = 0;
+			}
+		}
+
+		// 単行本の売れ行き: 一日分売れて印税が入り、勢いが落ちる
+		private void SaleDayPro()
+		{
+			Player pl = ap_.player;
+			for (int i = 0; i < ap_.comicList_.Size(); i++)
+			{
+				Comic com = (Comic)ap_.comicList_.ElementAt(i);
+				if (com.comicSaleNum_ <= 0 || com.comicSaleRate_ <= 0)
+				{
+					continue;
+				}
+				long before = com.comicSaleAllNum_;
+				com.comicSaleAllNum_ += com.comicSaleRate_;
+				pl.haveMoney += com.comicSaleRate_ / 160;
+				int sub = com.comicSaleRate_ / 20 + 1;
+				com.comicSaleRate_ = Math.Max(com.comicSaleRate_ - sub, 0);
+				if (pl.serialIndex_ == com.createID_)
+				{
+					saleRate_ = com.comicSaleRate_;
+					subRate_ = sub;
+				}
+				for (int k = 0; k < SALE_ACHIEVE_LIST.Length; k++)
+				{
+					long line = SALE_ACHIEVE_LIST[k] * 10000L;
+					if (before < line && line <= com.comicSaleAllNum_)
+					{
+						comicSaleAchieveValue_ = (int)SALE_ACHIEVE_LIST[k];
+						comicSaleAchieveCount_ = SALE_ACHIEVE_FRAME;
+					}
+				}
+			}
+		}
+
+		// 大賞: 偶数月の 1 日に競争状況、15 日に発表 (連載中の雑誌)
+		private void AwardDayPro()
+		{
+			Player pl = ap_.player;
+			int[] st = pl.stateList;
+			if (st[3] % 2 != 0 || (st[4] != 1 && st[4] != 15))
+			{
+				return;
+			}
+			if ((pl.createType_ != 2 && pl.createType_ != 3) || pl.requestIndex_ == int.MinValue)
+			{
+				return;
+			}
+			Publisher pub = ap_.publishData_[pl.myRoad_][pl.requestIndex_];
+			Comic com = ap_.GetComic(pl.serialIndex_);
+			if (st[4] == 1)
+			{
+				ap_.subEvent.AddElement(EventWindow.CreateAwardRace(-1, pub, com));
+				return;
+			}
+			if (pub.getTrophyFlag_[2] == 0)
+			{
+				return;
+			}
+			bool win = SerialEvent.TermAnalysis(ap_.subEvent, pub.winnigTerm_, pub.winnigTermStr_, com, pub);
+			ap_.subEvent.AddElement(EventWindow.CreateWinning(-1, win, com, pub));
+			if (win)
+			{
+				pub.getTrophyFlag_[2] = 0;
+				for (int i = 0; i < ap_.trophyList_.Length; i++)
+				{
+					ObjectBase trophy = ap_.trophyList_[i];
+					if (trophy.mode_ == pub.ID && pl.openTrophy_[i] != 0)
+					{
+						pl.openTrophy_[i] = 0;
+						trophy.getYear_ = st[2];
+						trophy.getMonth_ = st[3];
+						trophy.getDate_ = st[4];
+						break;
+					}
+				}
+			}
+		}
+
+		// 新発見: 月の始めに、始めてから何か月目かの番号の発見が届く
+		private void FindDayPro()
+		{
+			int[] st = ap_.player.stateList;
+			if (st[4] != 1)
+			{
+				return;
+			}
+			int index = (st[2] - 1) * 12 + st[3] - FIND_START_MONTH - 1;
+			if (0 <= index && index < ap_.finadata_.Length)
+			{
+				Vector v = new Vector();
+				v.AddElement(new int[] { index });
+				ap_.subEvent.AddElement(EventWindow.CreateNewFind(-1, v));
+			}
+		}
+
+		// 月: 夜 (18 時～6 時) に右から左へ渡る
+		private void MoveMoon()
+		{
+			int[] st = ap_.player.stateList;
+			int night = (st[5] + 6) % 24;
+			if (12 <= night)
+			{
+				moonPos_.x = -40 * 4096;
+				return;
+			}
+			moonPos_.x = (240 - night * 22) * 4096;
+			moonPos_.y = (30 + Math.Abs(6 - night) * 3) * 4096;
+		}
+
+		#endregion
+
+		#region メインメニュー
+
+		private void MenuPro()
+		{
+			gc_.SetSoftLabel(string.Empty, "返回");
+			if (CanvasEx.GetKeyD(gc_, 4194304) || CanvasEx.GetKeyD(gc_, 1 << 25))
+			{
+				menuOpen_ = false;
+				return;
+			}
+			if (CanvasEx.GetKeyD(gc_, 131072))
+			{
+				menuFocus_ = (menuFocus_ + MENU_LIST.Length - 1) % MENU_LIST.Length;
+			}
+			if (CanvasEx.GetKeyD(gc_, 524288))
+			{
+				menuFocus_ = (menuFocus_ + 1) % MENU_LIST.Length;
+			}
+			if (CanvasEx.GetKeyD(gc_, 65536) && MENU_ROW <= menuFocus_)
+			{
+				menuFocus_ -= MENU_ROW;
+			}
+			if (CanvasEx.GetKeyD(gc_, 262144) && menuFocus_ + MENU_ROW < MENU_LIST.Length)
+			{
+				menuFocus_ += MENU_ROW;
+			}
+			if (CanvasEx.GetKeyD(gc_, 1048576))
+			{
+				MenuSelect(menuFocus_);
+			}
+		}
+
+		// メニューの index 番目の窓を開く
+		private void MenuSelect(int index)
+		{
+			menuOpen_ = false;
+			menuFocus_ = index;
+			Player pl = ap_.player;
+			switch (MENU_LIST[index])
+			{
+			case CALL_MENU_PROBLEM:
+			case CALL_MENU_SHOPPING:
+				// TODO(EventWindow.15): 修行 (0) / 购物 (1) は EventWindow.CreateProblem(-1, mode) を開く
+				throw new NotImplementedException();
+			case CALL_MENU_GO_OUT:
+				// TODO(EventWindow.15): 外出は EventWindow.CreateGoOutHome を開く
+				throw new NotImplementedException();
+			case CALL_MENU_PROFILE:
+				ap_.subEvent.AddElement(EventWindow.CreateProfileWindow(-1));
+				break;
+			case CALL_MENU_DETAILS:
+				ap_.subEvent.AddElement(EventWindow.CreateDetails(-1, null));
+				break;
+			case CALL_MENU_PUBLISHER:
+				ap_.subEvent.AddElement(EventWindow.CreateSelectPublisherWindow(-1, 1));
+				break;
+			case CALL_MENU_ADD_ROOM:
+				AddRoomSelect();
+				break;
+			case CALL_MENU_ADD_ASSI:
+				ap_.subEvent.AddElement(EventWindow.CreateAddAssistant(-1));
+				break;
+			case CALL_MENU_GROW_ASSI:
+				ap_.subEvent.AddElement(EventWindow.CreateGrowAssi(-1));
+				break;
+			case EventWindow.CALL_MENU_PRIZE:
+				ap_.subEvent.AddElement(EventWindow.CreateTrophy(-1, int.MinValue));
+				break;
+			case CALL_MENU_RANKING:
+				ap_.subEvent.AddElement(EventWindow.CreateRanking(-1));
+				break;
+			case CALL_MENU_PLAY_POINT:
+				ap_.subEvent.AddElement(EventWindow.CreatePlayPoint(-1, pl.netRank_, "现在游戏的详细情况"));
+				break;
+			case CALL_MENU_RHYTHM:
+				ap_.subEvent.AddElement(EventWindow.CreateChangeRhythm(-1));
+				break;
+			case CALL_MENU_MOVE:
+				ap_.subEvent.AddElement(EventWindow.CreateMove(-1));
+				break;
+			case EventWindow.CALL_MENU_NETRANK:
+				// TODO(NetRank): ここで NetRank.RankSample を開く (NetRank の担当が埋める)
+				throw new NotImplementedException();
+			}
+		}
+
+		// 増築: 空いているマス (最後の増築は右端の列) を選ぶ
+		private void AddRoomSelect()
+		{
+			int add = ap_.player.stateList[18];
+			if (3 <= add)
+			{
+				if (add == 3)
+				{
+					ap_.subEvent.AddElement(EventWindow.CreateAddRoomSelect(-1, ap_.room_[0].Length - 1, 0, 0));
+				}
+				else
+				{
+					ap_.subEvent.AddElement(EventWindow.CreateDialogWindow(-1, "已经不能再增筑了", 0));
+				}
+				return;
+			}
+			for (int i = 0; i < ap_.room_[0].Length; i++)
+			{
+				for (int j = 0; j < ap_.room_.Length; j++)
+				{
+					if (ap_.room_[j][i].roomType_ == Room.ROOM_NONE)
+					{
+						ap_.subEvent.AddElement(EventWindow.CreateAddRoomSelect(-1, i, j, 0));
+						return;
+					}
+				}
+			}
+			ap_.subEvent.AddElement(EventWindow.CreateDialogWindow(-1, "没有可以增筑的地方", 0));
+		}
+
+		// メニューを描く (窓と同じ原点: 情報バーの下の 240x240)
+		private void DrawMainMenu(Graphics g)
+		{
+			int w = EventWindow.DISP_WINDOW_WITDH;
+			int h = 218;
+			AppData.DrawWindow(g, -1, "菜单", w, h, 1, null, true, false);
+			int colW = 106;
+			int rowH = 22;
+			for (int i = 0; i < MENU_LIST.Length; i++)
+			{
+				int x = 10 + (i / MENU_ROW) * (colW + 6);
+				int y = 28 + (i % MENU_ROW) * (rowH + 1);
+				if (i == menuFocus_)
+				{
+					g.SetColor(GraphicsEx.DEFAULT_CURSOR_COLOR);
+				}
+				else
+				{
+					g.SetColor(96, 128, 160);
+				}
+				GraphicsEx.FillRectEx(g, x, y, colW, rowH);
+				g.SetColor(GraphicsEx.DEFAULT_COLOR_WHITE);
+				GraphicsEx.DrawAnchorString(g, MENU_NAME[i], x, y + 16, colW, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+				AddTouchListEx(3, g.GetOriginX() + x, g.GetOriginY() + y, colW, rowH, TOUCH_MENU | i, TouchOption.Create(4).Margin(0, 0, 0, 0));
+			}
+		}
+
+		#endregion
+
+		#region タッチ
+
+		// タップを受ける窓 (一番上の窓、その dialog_ が先)
+		private EventWindow GetTouchWindow()
+		{
+			EventWindow ew = null;
+			if (0 < ap_.subEvent.Size())
+			{
+				ew = (EventWindow)ap_.subEvent.ElementAt(0);
+			}
+			else if (ap_.workWindow_ != null)
+			{
+				ew = ap_.workWindow_;
+			}
+			if (ew != null && ew.dialog_ != null)
+			{
+				return ew.dialog_;
+			}
+			return ew;
+		}
+
+		public override void SetTouchValue(int type, int value)
+		{
+			EventWindow ew = GetTouchWindow();
+			if (ew != null)
+			{
+				ew.SetTouchValue(type, value);
+				return;
+			}
+			if (menuOpen_)
+			{
+				if (type == TOUCH_MENU)
+				{
+					MenuSelect(value);
+				}
+				else if (type == 65536)
+				{
+					base.SetTouchValue(type, value);
+				}
+				return;
+			}
+			if (type == 65536)
+			{
+				base.SetTouchValue(type, value);
+			}
+			else if (type == 131072)
+			{
+				ap_.scale_ = SCALE_LIST[value];
+				ColMapBBox();
+			}
+			else if (type == TOUCH_FIELD)
+			{
+				FieldTouch(value);
+			}
+			else if (0 < ap_.popUpMessasge.Size())
+			{
+				((EventWindow)ap_.popUpMessasge.ElementAt(0)).SetTouchValue(type, value);
+			}
+		}
+
+		public override int GetTouchValue(int type, int index)
+		{
+			EventWindow ew = GetTouchWindow();
+			if (ew != null)
+			{
+				return ew.GetTouchValue(type, index);
+			}
+			if (type == TOUCH_MENU)
+			{
+				return menuFocus_;
+			}
+			return base.GetTouchValue(type, index);
+		}
+
+		// 部屋をタップした: 道具が置いてあれば使う、無ければ器材を替える
+		private void FieldTouch(int value)
+		{
+			Room room = ap_.room_[value / 16][value % 16];
+			RoomObject equip = null;
+			for (int i = 0; i < room.obj_.Length; i++)
+			{
+				RoomObject obj = room.obj_[i];
+				if (obj.item_ != null)
+				{
+					ap_.subEvent.AddElement(EventWindow.CreateUseItem(-1, obj, 0));
+					return;
+				}
+				if (equip == null && obj.defType != 4)
+				{
+					equip = obj;
+				}
+			}
+			if (equip == null)
+			{
+				equip = room.obj_[0];
+			}
+			ap_.subEvent.AddElement(EventWindow.CreateObjSelectWindow(-1, equip));
+		}
+
+		#endregion
+
+		#region 描画
+
+		// 家: 部屋 (壁・床・器材) とその部屋の人を奥から、カメラの位置で描き、部屋のタッチ領域を画面の座標で付ける
 		public void DrawField(Graphics g)
 		{
-			throw new NotImplementedException();
+			errLine_ = 0;
+			GraphicsEx.SetCamera(ap_.mainCamera_);
+			GraphicsEx.UseCamera();
+			int camX = ap_.mainCamera_.x / 4096;
+			int camY = ap_.mainCamera_.y / 4096;
+			float scale = ap_.scale_ / 100f;
+			for (int j = 0; j < ap_.room_.Length; j++)
+			{
+				for (int i = 0; i < ap_.room_[j].Length; i++)
+				{
+					errLine_ = 1000 + j * 16 + i;
+					Room room = ap_.room_[j][i];
+					if (room.floorType_ == -1)
+					{
+						continue;
+					}
+					ap_.DrawOneRoom(g, room, false);
+					if (0 < room.obj_.Length)
+					{
+						int sx = (int)((room.pos_.x - camX + g.GetOriginX()) * scale);
+						int sy = (int)((room.pos_.y - camY + g.GetOriginY()) * scale);
+						AddTouchListEx(3, sx, sy, (int)(Room.ROOM_W * scale), (int)(Room.ROOM_H * scale), TOUCH_FIELD | (j * 16 + i), TouchOption.Create(4).Margin(0, 0, 0, 0));
+					}
+				}
+			}
+			GraphicsEx.UnuseCamera();
 		}
 
+		// 編集が来る: 右から歩いてくる
+		public void DrawMeeting(Graphics g, int offset)
+		{
+			int x = 240 - Math.Min(meetingProduction_ * 3, 60);
+			int y = 165 - 17 * offset;
+			Human.DrawHuman(g, 3, meetingPub_.headID_, meetingPub_.bodyID_, x, y);
+			GraphicsEx.FillString(g, meetingPub_.name + "的人来了", 120, y - 40, GraphicsEx.DEFAULT_COLOR_BLACK, true, GraphicsEx.DEFAULT_COLOR_WHITE, 2, 4, 2);
+		}
+
+		// 編集が原稿を読んでいる
+		public void DrawReader(Graphics g, int offset)
+		{
+			Publisher pub = ap_.publishData_[ap_.player.myRoad_][readingCom_.publisherIndex_];
+			int y = 165 - 17 * offset;
+			Human.DrawHuman(g, 9, pub.headID_, pub.bodyID_, 180, y);
+			string dot = "...".Substring(0, readingProduction_ / 10 % 4);
+			GraphicsEx.FillString(g, "「" + readingCom_.name_ + "」审稿中" + dot, 120, y - 40, GraphicsEx.DEFAULT_COLOR_BLACK, true, GraphicsEx.DEFAULT_COLOR_WHITE, 2, 4, 2);
+		}
+
+		// 納品できる原稿 (保存してある完成原稿) があるか
+		public bool CheckDeliveryOK()
+		{
+			for (int i = 0; i < ap_.comicList_.Size(); i++)
+			{
+				if (((Comic)ap_.comicList_.ElementAt(i)).comicState_ == 4)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		// 歩行点の調整 (デバッグ): 部屋ごとの歩行点と、動かしている点
 		public void DrawAdjustWalkPoint(Graphics g)
 		{
-			throw new NotImplementedException();
+			GraphicsEx.SetCamera(ap_.mainCamera_);
+			GraphicsEx.UseCamera();
+			for (int j = 0; j < ap_.room_.Length; j++)
+			{
+				for (int i = 0; i < ap_.room_[j].Length; i++)
+				{
+					Room room = ap_.room_[j][i];
+					Vector2D[] pos = AppData.roomWalkPos[room.roomType_];
+					for (int k = 0; pos != null && k < pos.Length; k++)
+					{
+						GraphicsEx.FillRectEx(g, room.pos_.x + pos[k].x - 2, room.pos_.y + pos[k].y - 2, 4, 4, pos[k] == adjustWorkPos_ ? 255 : 0, 0, 255);
+					}
+				}
+			}
+			GraphicsEx.FillRectEx(g, ap_.mainCurPos_.x / 4096 - 3, ap_.mainCurPos_.y / 4096 - 3, 6, 6, 255, 255, 0);
+			GraphicsEx.UnuseCamera();
 		}
 
+		// 救急車 (体力が尽きて倒れたとき) と、その上の層のメインメニュー
 		public void _drawRescueCar(Graphics g)
 		{
-			throw new NotImplementedException();
+			if (0 <= rescueCarCount_)
+			{
+				int x = 240 - rescueCarCount_ * 4;
+				g.SetColor(GraphicsEx.DEFAULT_COLOR_WHITE);
+				GraphicsEx.FillRectEx(g, x, 190, 56, 24);
+				g.SetColor(GraphicsEx.DEFAULT_COLOR_RED);
+				GraphicsEx.FillRectEx(g, x + 22, 194, 12, 4);
+				GraphicsEx.FillRectEx(g, x + 26, 190, 4, 12);
+				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
+				GraphicsEx.DrawRectEx(g, x, 190, 56, 24);
+				GraphicsEx.DrawStringEx(g, "救护车", x + 4, 226);
+			}
+			if (menuOpen_ && ap_.subEvent.Size() == 0 && ap_.workWindow_ == null)
+			{
+				DrawMainMenu(g);
+			}
 		}
 
+		// オフスクリーンの配置: 透明で始める
 		public void GetLayoutMethod(Offscreen offscreen)
 		{
-			throw new NotImplementedException();
+			offscreen.Clear(Graphics.GetColorOfRGB(255, 255, 255, 0));
 		}
 
+		#endregion
+
+		// 引っ越し: house の家の部屋を作り直し、カメラを家の真ん中に
 		public void MoveInit(int house)
 		{
-			throw new NotImplementedException();
+			ap_.SetRoom(house);
+			ap_.UpdataWall();
+			CenterHouse();
 		}
 
+		// カーソルとカメラを家の真ん中に
+		private void CenterHouse()
+		{
+			ColMapBBox();
+			ap_.mainCurPos_.SetPos((mapBBox.x + mapBBox.w / 2) * 4096, (mapBBox.y + mapBBox.h / 2) * 4096);
+			GraphicsEx.CenterCamera(ap_.mainCamera_, ap_.mainCurPos_, 240, 240, 100, 1);
+		}
+
+		// 締切: 依頼した出版社の編集が原稿を取りに来る (delivery = こちらから渡す)
 		public void DeadLineExe(bool delivery)
 		{
-			throw new NotImplementedException();
+			ap_.subEvent.AddElement(EventWindow.CreateDeadLine(-1, delivery));
 		}
 
 	}

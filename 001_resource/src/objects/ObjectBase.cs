@@ -355,6 +355,7 @@ namespace objects {
 			for (int ix=0 ; ix<paramUpNum_.Length ; ix++) {
 				paramUpNum_[ix].SaveDefault(var_out);
 				mySystem.io.MyConnection.WriteInt(var_out, paramUpNum_[ix].paramUpPoint_);
+				mySystem.io.MyConnection.WriteInt(var_out, paramUpNum_[ix].paramUpType_);
 			}
 			mySystem.io.MyConnection.WriteInt(var_out, paramUpStep_);
 			mySystem.io.MyConnection.WriteInt(var_out, paramWait_);
@@ -369,6 +370,7 @@ namespace objects {
 			for (int ix=0 ; ix<obj.paramUpNum_.Length ; ix++) {
 				obj.paramUpNum_[ix] = LoadDefault(var_in);
 				obj.paramUpNum_[ix].paramUpPoint_ = mySystem.io.MyConnection.ReadInt(var_in);
+				obj.paramUpNum_[ix].paramUpType_ = mySystem.io.MyConnection.ReadInt(var_in);
 			}
 			obj.paramUpStep_ = mySystem.io.MyConnection.ReadInt(var_in);
 			obj.paramWait_ = mySystem.io.MyConnection.ReadInt(var_in);

@@ -320,8 +320,8 @@ namespace resource {
 				return true;
 			}
 			
-			int n = profilePlanList_.Size() / 14;
-			if(profilePlanList_.Size() % 14 != 0) n++;
+			int n = profilePlanList_.Size() / 18;
+			if(profilePlanList_.Size() % 18 != 0) n++;
 			
 			winFocus_[0] = FocusPro(winFocus_[0], n + 1, 0);
 			
@@ -435,7 +435,7 @@ namespace resource {
 						g.SetColor(195, 218, 235);
 						GraphicsEx.DrawRectEx(g, 13 + i * 106, 51 + j * 16, 98, 16);
 						
-						int id2 = i * 9 + j + (winFocus_[0] - 1) * 14;
+						int id2 = i * 9 + j + (winFocus_[0] - 1) * 18;
 						
 						if(id2 < profilePlanList_.Size())
                         {

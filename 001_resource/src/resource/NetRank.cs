@@ -208,9 +208,9 @@ namespace resource
 						"返回"
 					}
 				};
-				string src = "见详细";
+				string src = "现在游戏的详细,最高分的详细,登记得分看名次,排名";
 				this.TOP_MENU = CanvasEx.Split(src, ",");
-				src = "今天，最近一周，最近一个月，历代";
+				src = "今天,最近一周,最近一个月,历代";
 				this.RANK_MENU = CanvasEx.Split(src, ",");
 				this.errState = 0;
 				this.topMenuSelect_ = 0;
@@ -417,8 +417,8 @@ namespace resource
 					AppData.DrawMoveArrow(g, 1, 2, 18, 28, v - 40);
 					int drawOffsetPosX = GraphicsEx.getDrawOffsetPosX();
 					int drawOffsetPosY = GraphicsEx.getDrawOffsetPosY();
-					GameView.AddTouch(g, 1, drawOffsetPosY, drawOffsetPosY, 120, 64, 65552, TouchOption.Create().Margin(0, 0, 15, 0));
-					GameView.AddTouch(g, 1, drawOffsetPosY + 120, drawOffsetPosY, 120, 64, 65554, TouchOption.Create().Margin(0, 0, 15, 0));
+					GameView.AddTouch(g, 1, drawOffsetPosX, drawOffsetPosY, 120, 64, 65552, TouchOption.Create().Margin(0, 0, 15, 0));
+					GameView.AddTouch(g, 1, drawOffsetPosX + 120, drawOffsetPosY, 120, 64, 65554, TouchOption.Create().Margin(0, 0, 15, 0));
 					GraphicsEx.SetOffsetPos(0, 0);
 					string text = "得分记录";
 					if (netHighscore < num)
@@ -439,6 +439,7 @@ namespace resource
 						g.SetColor(GraphicsEx.DEFAULT_CURSOR_COLOR);
 						for (int i = 0; i < this.TOP_MENU.Length; i++)
 						{
+							if (i != this.topMenuSelect_) continue;
 							string text3 = this.TOP_MENU[i];
 							g.SetColor(Graphics.GetColorOfRGB(0, 0, 60));
 							try
@@ -475,6 +476,7 @@ namespace resource
 						g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
 						GraphicsEx.DrawStringEx(g, "通信中", 102, 166 + NetRank.gy_ + 12);
 					}
+					if (appData.player != null)
 					Human.DrawHuman(g, 0, AppData.GetInstance().player.headID_, AppData.GetInstance().player.bodyID_, 10, 189);
 					Human.DrawHuman(g, 2, 8, 5, 202, 189);
 				}

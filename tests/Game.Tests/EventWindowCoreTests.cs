@@ -1,0 +1,110 @@
+using System.Linq;
+using bririlin.unity.ui;
+using main;
+using mySystem.ui;
+using resource;
+using surface;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	[Collection("game")]
+	public class EventWindowCoreTests
+	{
+		private Canvas canvas_;
+		private GameView view_;
+		private Graphics g_;
+
+		public EventWindowCoreTests()
+		{
+			canvas_ = new Canvas();
+			view_ = new GameView();
+			g_ = new Graphics();
+			GraphicsEx.Init();
+			new AppData();
+		}
+
+		/** 一フレーム：キーを確定し、処理し、終わっていなければ描く。終わったら true */
+		private bool Frame(EventWindow w)
+		{
+			canvas_.BeginFrame();
+			bool done = w.Process();
+			ScreenRecorder.BeginFrame();
+			g_.SetOrigin(0, 0);
+			view_.BeginDraw(g_);
+			if (!done) {
+				w.Draw(g_);
+			}
+			view_.EndDraw();
+			ScreenRecorder.EndFrame();
+			return done;
+		}
+
+		private static bool Shows(string text)
+		{
+			return ScreenRecorder.LastFrame().Any(p => p.Contains(text));
+		}
+
+		[Fact]
+		public void YesNoDialogReturnsTheChoiceMadeWithKeys()
+		{
+			EventWindow w = EventWindow.CreateDialogWindow(-1, "要设置么", 1);
+			Assert.False(Frame(w));
+			canvas_.KeyClick(1 << 18);	// RIGHT: 否
+			Assert.False(Frame(w));
+			canvas_.KeyClick(1 << 20);
+			Assert.True(Frame(w));
+			Assert.Equal(3, w.GetWindowType());
+			Assert.Equal(1, w.dialogPushState);
+
+			w = EventWindow.CreateDialogWindow(-1, "要设置么", 1);
+			Frame(w);
+			canvas_.KeyClick(1 << 20);
+			Assert.True(Frame(w));
+			Assert.Equal(0, w.dialogPushState);
+		}
+
+		[Fact]
+		public void YesNoDialogReturnsTheButtonTapped()
+		{
+			EventWindow w = EventWindow.CreateDialogWindow(-1, "要设置么", 1);
+			view_.SetAccessor(w);
+			Frame(w);
+			Assert.True(Shows("要设置么"));
+			// 否 ボタン：中央に置かれた 230x132 の窓の右下
+			int[] pos = GraphicsEx.GetAnchorPos(EventWindow.DISP_DIALOG_WITDH, EventWindow.DISP_DIALOG_HEIGHT, 0, 0, 240, 240, 2);
+			Assert.True(view_.Tap(pos[0] + 170, pos[1] + 105));
+			Assert.True(Frame(w));
+			Assert.Equal(1, w.dialogPushState);
+		}
+
+		[Fact]
+		public void TalkWindowFillsTheFeedAdvancesOnTapAndCloses()
+		{
+			EventWindow w = EventWindow.CreateTalkWindow(-1, int.MinValue, int.MinValue, "森野建设", new string[] { "您好\n我们是森野工务店。", "%s老师，%s天后见" }, "落合\t3");
+			view_.SetAccessor(w);
+			Frame(w);
+			canvas_.KeyClick(1 << 20);	// 一文字ずつ出ている文を出し切る
+			Frame(w);
+			Assert.True(Shows("我们是森野工务店。"));
+			Assert.True(view_.Tap(120, 10));	// 画面のどこでも次へ
+			Frame(w);
+			canvas_.KeyClick(1 << 20);
+			Assert.False(Frame(w));
+			Assert.True(Shows("落合老师，3天后见"));
+			canvas_.KeyClick(1 << 20);
+			Assert.True(Frame(w));
+		}
+
+		[Fact]
+		public void TouchTypeOnePressesItsKey()
+		{
+			EventWindow w = EventWindow.CreateDialogWindow(-1, "要设置么", 0);
+			w.SetTouchValue(65536, 19);
+			canvas_.BeginFrame();
+			Assert.True(CanvasEx.GetKeyD(canvas_, 1 << 19));
+			Assert.False(CanvasEx.GetKeyD(canvas_, 1 << 20));
+		}
+	}
+}
