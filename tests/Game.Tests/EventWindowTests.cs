@@ -208,6 +208,33 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void APlanChosenForTheNextChapterRunsAsTheWorkWindowAndRaisesTheParam()
+		{
+			Comic com = StartNewComic();
+			ap_.player.openPlan_[2] = 0;		// 角色设计会 {2,1,1,3}
+			int before = com.param_[1];
+			EventWindow w = EventWindow.CreateCreateStart(-1, com, -1);
+			Frame(w, 1 << 19);					// 企划の行
+			Frame(w, 1 << 18);
+			Assert.True(Shows(ap_.planData_[2].name));
+			Assert.True(Frame(w, SELECT));
+			EventWindow plan = ap_.workWindow_;
+			Assert.Equal(EventWindow.TYPE_EXE_PLAN, plan.GetWindowType());
+			int[] st = ap_.player.stateList;
+			bool done = false;
+			for (int i = 0; i < 1000 && !done; i++) {
+				done = Frame(plan, i % 2 == 0 ? SELECT : 0);
+				st[6] += 10;						// GameScene の時計
+				if (Player.TimeHourWidth <= st[6]) {
+					st[6] -= Player.TimeHourWidth;
+					st[5] = (st[5] + 1) % 24;
+				}
+			}
+			Assert.True(done);
+			Assert.True(before < com.param_[1]);
+		}
+
+		[Fact]
 		public void WritingCompleteKeepPutsTheManuscriptInStock()
 		{
 			Comic com = StartNewComic();

@@ -4,6 +4,7 @@ using bririlin.unity.surface;
 using bririlin.unity.ui;
 using java.util;
 using main;
+using mySystem.io;
 using mySystem.lib.counter;
 using mySystem.lib.geom;
 using mySystem.ui;
@@ -42,6 +43,8 @@ namespace form
 		private const int FIND_START_MONTH = 4;
 		// 出版社が次に来るまでの日数
 		private const int VISIT_WAIT_DAY = 7;
+		// 知識: 一日に最大の 1/KNOW_RECOVER_RATE 戻る
+		private const int KNOW_RECOVER_RATE = 10;
 		// 月の日数
 		private static readonly int[] MONTH_DAY = { 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 };
 		// 拡大ボタン 131072|i の倍率
@@ -121,6 +124,8 @@ namespace form
 		// 救急車 (-1 = 走っていない)、倒れて休んでいる間 true
 		public int rescueCarCount_;
 		public bool restFlag_;
+		// ネットランキング画面 (開いている間 null でない)
+		public NetRank.RankSample rank_;
 
 		public GameScene()
 		{
@@ -177,6 +182,21 @@ namespace form
 				if (ew.Process())
 				{
 					ap_.subEvent.RemoveElement(ew);
+				}
+				return;
+			}
+			// ネットランキング: エラーは一度ダイアログで出す、SOFT2 で閉じたら戻る
+			if (rank_ != null)
+			{
+				if (rank_.errState != 0)
+				{
+					ap_.subEvent.AddElement(EventWindow.CreateDialogWindow(-1, rank_.errState == NetRank.RankSample.ERR_STATE_SCORE_ZERO ? "没有可登记的得分" : MyConnection.GetHttpErrorText(), 0));
+					rank_.errState = 0;
+				}
+				else if (rank_.Update())
+				{
+					rank_ = null;
+					gc_.SetSoftLabel(string.Empty, string.Empty);
 				}
 				return;
 			}
@@ -255,9 +275,11 @@ namespace form
 			{
 				ap_.subEvent.AddElement(EventWindow.CreateDelivery(-1));
 			}
-			if (CanvasEx.GetKeyD(gc_, 1 << 30))
+			// 連載: 締切の日に今週の原稿ができていれば、こちらから渡す
+			Player pl = ap_.player;
+			if (CanvasEx.GetKeyD(gc_, 1 << 30) && pl.createType_ == 2 && ap_.publishData_[pl.myRoad_][pl.requestIndex_].deadLine_ == 0 && ap_.GetComic(pl.serialIndex_).createEndFlag_ == 0)
 			{
-				ap_.subEvent.AddElement(EventWindow.CreateNextSerial(-1));
+				SerialWeekPro(ap_.publishData_[pl.myRoad_][pl.requestIndex_]);
 			}
 		}
 
@@ -355,7 +377,7 @@ namespace form
 				}
 				return;
 			}
-			if (pl.actionState[1] != 0 || pl.createType_ == 3)
+			if (pl.actionState[1] != 0 || pl.createType_ == 3 || pl.actionState[3] != 0)
 			{
 				return;
 			}
@@ -415,22 +437,43 @@ namespace form
 			}
 			if (pl.createType_ == 2 || pl.createType_ == 3)
 			{
-				// 連載: 今週の原稿 (休載なら無し) を渡して次の週へ
-				Comic com = ap_.GetComic(pl.serialIndex_);
-				if (pl.createType_ == 2)
-				{
-					ap_.subEvent.AddElement(EventWindow.CreateRecieveSerial(-1, pub, com));
-				}
-				bool sale = pl.createType_ == 2 && com.serialNum_ % (int)Comic.SerialType.LENGTH == 0;
-				ap_.subEvent.AddElement(EventWindow.CreateNextSerial(-1));
-				if (sale)
-				{
-					ap_.subEvent.AddElement(EventWindow.CreateSaleComic(-1, com));
-				}
+				SerialWeekPro(pub);
 			}
 			else if (pl.requestState_[pl.requestIndex_] == 1 || pl.requestState_[pl.requestIndex_] == 2)
 			{
 				DeadLineExe(false);
+			}
+		}
+
+		// 連載: 今週の原稿 (休載なら無し) を渡して次の週へ。原稿には連載イベント (週に一つまで) と知識効果が付く
+		private void SerialWeekPro(Publisher pub)
+		{
+			Player pl = ap_.player;
+			Comic com = ap_.GetComic(pl.serialIndex_);
+			int effect = int.MinValue;
+			if (pl.createType_ == 2)
+			{
+				ap_.subEvent.AddElement(EventWindow.CreateRecieveSerial(-1, pub, com));
+				for (int i = 0; i < ap_.comEvent_.Length; i++)
+				{
+					SerialEvent ev = ap_.comEvent_[i];
+					if ((com.serialEventFlag_[i] != 0 || ev.attribute_ == 1) && SerialEvent.TermAnalysis(new Vector(), ev.termScr_, ev.termRepParam_, com, pub))
+					{
+						ap_.subEvent.AddElement(EventWindow.CreateSerialEvent(-1, ev, com, pub));
+						break;
+					}
+				}
+				// 知識効果の履歴: 最後が今週の話 (NextSerial が読む)
+				effect = com.GetKnowEffect();
+				Array.Copy(com.knowEffectHistory_, 1, com.knowEffectHistory_, 0, com.knowEffectHistory_.Length - 1);
+				com.knowEffectHistory_[com.knowEffectHistory_.Length - 1] = effect;
+			}
+			bool sale = pl.createType_ == 2 && com.serialNum_ % (int)Comic.SerialType.LENGTH == 0;
+			// 知識効果があれば知識イベント (閉じると NextSerial を開く)
+			ap_.subEvent.AddElement(effect != int.MinValue ? EventWindow.CreateKnowEvent(-1, com) : EventWindow.CreateNextSerial(-1));
+			if (sale)
+			{
+				ap_.subEvent.AddElement(EventWindow.CreateSaleComic(-1, com));
 			}
 		}
 
@@ -457,6 +500,12 @@ namespace form
 				}
 			}
 			clockMoveCount_.Reset();
+			// 計画の速さの効果が一日減る、知識が少し戻る
+			if (0 < ap_.player.createSpeedBoost_[1])
+			{
+				ap_.player.createSpeedBoost_[1]--;
+			}
+			ap_.AddKnowPoint(st[19] / KNOW_RECOVER_RATE);
 
 			DeadLineDayPro();
 			ReadOneDayPro();
@@ -638,6 +687,7 @@ namespace form
 			}
 			bool win = SerialEvent.TermAnalysis(ap_.subEvent, pub.winnigTerm_, pub.winnigTermStr_, com, pub);
 			ap_.subEvent.AddElement(EventWindow.CreateWinning(-1, win, com, pub));
+			SerialEvent.MoveAnalysis(ap_.subEvent, win ? pub.winnigOKMove_ : pub.winnigNGMove_, win ? pub.winnigOKStr_ : pub.winnigNGStr_, com, pub, false);
 			if (win)
 			{
 				pub.getTrophyFlag_[2] = 0;
@@ -731,11 +781,11 @@ namespace form
 			{
 			case CALL_MENU_PROBLEM:
 			case CALL_MENU_SHOPPING:
-				// TODO(EventWindow.15): 修行 (0) / 购物 (1) は EventWindow.CreateProblem(-1, mode) を開く
-				throw new NotImplementedException();
+				ap_.subEvent.AddElement(EventWindow.CreateProblem(-1, MENU_LIST[index] == CALL_MENU_PROBLEM ? 0 : 1));
+				break;
 			case CALL_MENU_GO_OUT:
-				// TODO(EventWindow.15): 外出は EventWindow.CreateGoOutHome を開く
-				throw new NotImplementedException();
+				ap_.subEvent.AddElement(EventWindow.CreateGoOutHome(-1));
+				break;
 			case CALL_MENU_PROFILE:
 				ap_.subEvent.AddElement(EventWindow.CreateProfileWindow(-1));
 				break;
@@ -770,8 +820,9 @@ namespace form
 				ap_.subEvent.AddElement(EventWindow.CreateMove(-1));
 				break;
 			case EventWindow.CALL_MENU_NETRANK:
-				// TODO(NetRank): ここで NetRank.RankSample を開く (NetRank の担当が埋める)
-				throw new NotImplementedException();
+				rank_ = new NetRank.RankSample();
+				rank_.Init();
+				break;
 			}
 		}
 
@@ -863,6 +914,11 @@ namespace form
 				ew.SetTouchValue(type, value);
 				return;
 			}
+			if (rank_ != null)
+			{
+				rank_.SetTouchValue(type, value);
+				return;
+			}
 			if (menuOpen_)
 			{
 				if (type == TOUCH_MENU)
@@ -900,6 +956,10 @@ namespace form
 			if (ew != null)
 			{
 				return ew.GetTouchValue(type, index);
+			}
+			if (rank_ != null)
+			{
+				return rank_.GetTouchValue(type, index);
 			}
 			if (type == TOUCH_MENU)
 			{
@@ -1021,7 +1081,7 @@ namespace form
 			GraphicsEx.UnuseCamera();
 		}
 
-		// 救急車 (体力が尽きて倒れたとき) と、その上の層のメインメニュー
+		// 救急車 (体力が尽きて倒れたとき) と、その上の層のメインメニュー・ネットランキング (その下のタッチ領域は外す)
 		public void _drawRescueCar(Graphics g)
 		{
 			if (0 <= rescueCarCount_)
@@ -1039,6 +1099,11 @@ namespace form
 			if (menuOpen_ && ap_.subEvent.Size() == 0 && ap_.workWindow_ == null)
 			{
 				DrawMainMenu(g);
+			}
+			if (rank_ != null)
+			{
+				ResetTouchList();
+				rank_.Draw(g);
 			}
 		}
 

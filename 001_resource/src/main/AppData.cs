@@ -5,6 +5,7 @@ using java.io;
 using java.util;
 using mySystem.io;
 using mySystem.lib.geom;
+using mySystem.lib.graphics;
 using mySystem.resource;
 using mySystem.ui;
 using objects;
@@ -759,6 +760,12 @@ namespace main
 			};
 			Publisher.winningManStrList_ = new string[] { "山田太郎", "佐藤花子", "铃木一郎", "高桥美咲", "田中健太" };
 			Publisher.winningManAgeList_ = new int[] { 24, 19, 31, 22, 27 };
+
+			// 吹き出しの文字 [BALLOON_*] = commonImg(8) の 64×14 のマス (4 列)
+			ObjectBase.balloonList = new MySprite[160];
+			for (int i = 0; i < ObjectBase.balloonList.Length; i++) {
+				ObjectBase.balloonList[i] = new MySprite(0, 0, i % 4 * 64, i / 4 * 14, 64, 14);
+			}
 		}
 
 		/** publisher.txt を読み直して出版社を道ごとに並べる (ID は道の中の順番) */

@@ -40,8 +40,10 @@ namespace resource
 
 		/** 創作開始 -1:連載の次の話 それ以外:新作 */
 		private int createStartMode_;
-		/** 選んだ { 設定, テーマ（一覧の番号）, 舞台（一覧の番号）, 投入する知識 } */
+		/** 選んだ { 設定, テーマ（一覧の番号）, 舞台（一覧の番号）, 投入する知識, 企画（0:なし それ以外:一覧の番号+1） } */
 		private int[] createSelect_;
+		/** 連載の次の話で一緒に実行できる企画（持っている PlanData） */
+		private Vector createPlanList_;
 		/** 選べるテーマ・舞台の ID（int[] { ID }） */
 		private Vector createThemeList_;
 		private Vector createStageList_;
@@ -664,13 +666,17 @@ namespace resource
 		//---------------------------------------------------------------
 		/**
 			創作開始の窓（CreateCreateStart の中身）。mode -1 は連載 com の次の話（設定は決まっていて知識だけ選ぶ）、
-			それ以外は新しい原稿で、設定・テーマ・舞台・知識を選ぶ。
+			それ以外は新しい原稿で、設定・テーマ・舞台・知識を選ぶ。mode 2（企画から）で com があればその連載の話を描き直す。
+			連載の次の話では企画も選べ、始めると workWindow_ で実行される。
 			閉じたとき createReturnState_ 1:創作を始めた 0:やめた
 		*/
 		private static EventWindow CreateCreateStartEx(int after, Comic com, int mode)
 		{
 			EventWindow ew = new EventWindow(TYPE_CREATE_START, after, 0);
 			Player pl = ew.ap_.player;
+			if (mode == 2 && com != null) {
+				mode = -1;
+			}
 			ew.createStartMode_ = mode;
 			ew.createReturnState_ = 0;
 			ew.winCom_ = mode == -1 ? com : null;
@@ -686,7 +692,13 @@ namespace resource
 					ew.createStageList_.AddElement(new int[] { i });
 				}
 			}
-			ew.createSelect_ = new int[4];
+			ew.createPlanList_ = new Vector();
+			for (int i = 1; i < pl.openPlan_.Length; i++) {
+				if (pl.openPlan_[i] == 0) {
+					ew.createPlanList_.AddElement(ew.ap_.planData_[i]);
+				}
+			}
+			ew.createSelect_ = new int[5];
 			ew.createSelect_[3] = pl.stateList[8];
 			ew.winFocus_[0] = 0;
 			if (mode == -1) {
@@ -707,8 +719,11 @@ namespace resource
 			if (createStartMode_ != -1) {
 				winFocus_[0] = FocusPro(winFocus_[0], 4, 0);
 			}
+			else {
+				winFocus_[0] = 3 + FocusPro(winFocus_[0] - 3, 2, 0);
+			}
 			int row = winFocus_[0];
-			if (createStartMode_ != -1 || row == 3) {
+			if (createStartMode_ != -1 || 3 <= row) {
 				if (row == 0) {
 					createSelect_[0] = FocusPro(createSelect_[0], ap_.comSetting_[ap_.player.myRoad_].settingName.Length, 1);
 				}
@@ -726,6 +741,9 @@ namespace resource
 						createSelect_[3]++;
 					}
 					createSelect_[3] = AppData.Clamp(createSelect_[3], 0, ap_.player.stateList[8]);
+				}
+				if (row == 4) {
+					createSelect_[4] = FocusPro(createSelect_[4], createPlanList_.Size() + 1, 1);
 				}
 			}
 			if (CanvasEx.GetKeyD(gc_, 1048576)) {
@@ -769,6 +787,9 @@ namespace resource
 			com.createEndFlag_ = 1;
 			pl.actionState[1] = 0;
 			createReturnState_ = 1;
+			if (0 < createSelect_[4] && ap_.workWindow_ == null) {
+				ap_.workWindow_ = CreateExePlan(-1, (PlanData)createPlanList_.ElementAt(createSelect_[4] - 1), com);
+			}
 		}
 
 		private void DrawCreateStart(Graphics g)
@@ -781,8 +802,8 @@ namespace resource
 			}
 			AppData.DrawWindow(g, -1, title, w, h, 1, null, true, false);
 			AppData.DrawBox(g, 8, TYPE_SALE_COMIC, 218, 139);
-			string[] label = { "设定", "主题", "舞台", "知识" };
-			string[] value = new string[4];
+			string[] label = { "设定", "主题", "舞台", "知识", "企划" };
+			string[] value = new string[5];
 			value[0] = ap_.comSetting_[ap_.player.myRoad_].settingName[createSelect_[0]];
 			if (createStartMode_ == -1) {
 				value[1] = ap_.comTheme_[winCom_.setting_[1]].name;
@@ -793,8 +814,10 @@ namespace resource
 				value[2] = ap_.comStage_[((int[])createStageList_.ElementAt(createSelect_[2]))[0]].name;
 			}
 			value[3] = createSelect_[3] + " / " + ap_.player.stateList[8];
-			for (int i = 0; i < label.Length; i++) {
-				int y = 50 + i * 30;
+			value[4] = createSelect_[4] == 0 ? ap_.planData_[0].name : ((PlanData)createPlanList_.ElementAt(createSelect_[4] - 1)).name;
+			int rows = createStartMode_ == -1 ? 5 : 4;
+			for (int i = 0; i < rows; i++) {
+				int y = 50 + i * 26;
 				bool fix = createStartMode_ == -1 && i < 3;
 				if (winFocus_[0] == i) {
 					g.SetColor(GraphicsEx.DEFAULT_CURSOR_COLOR);
@@ -814,7 +837,9 @@ namespace resource
 				}
 			}
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			GraphicsEx.DrawAnchorString(g, "投入的知识越多，原稿越花时间", w / 2, 177, 2);
+			if (rows == 4) {
+				GraphicsEx.DrawAnchorString(g, "投入的知识越多，原稿越花时间", w / 2, 177, 2);
+			}
 			DrawWindowBottom(g, w, h - 14, "开始", true, -1, -1, -1);
 		}
 

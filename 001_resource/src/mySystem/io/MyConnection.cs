@@ -159,12 +159,12 @@ namespace mySystem.io
 								return buf.ToArray();
 							}
 						}
-						error = "通信错误：HTTP " + (int)res.StatusCode;
+						error = "通信错误\nHTTP " + (int)res.StatusCode;
 					}
 				}
 			}
 			catch (Exception e) {
-				httpErrorText_ = "通信错误：" + e.Message;
+				httpErrorText_ = "通信错误\n" + e.Message;
 				throw new IOException(httpErrorText_, e);
 			}
 			httpErrorText_ = error;
