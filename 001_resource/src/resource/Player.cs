@@ -17,7 +17,7 @@ namespace resource
 	//  actionState [1] 0 原稿の創作中 1 創作していない [3] 0 以外 外出中
 	//  skillState  能力 (skillStrList の順、[0] 体力の最大) 上限 200
 	//  physicalPoint_ 体力 x10、haveMoney 所持金 (万円)
-	//  open*/comicTheme_/comicStage_ 0 = 入手済み、itemList[def][type] = { 倉庫の数, 0 = 入手済み }
+	//  open*/comicTheme_/comicStage_ 0 = 入手済み、itemList[def][type] = { 倉庫の数, 0 = 入手済み, 引っ越しで増えた数 }
 	//  requestPlanList_/shop*List_ は int[] ({ ID, … }) の Vector
 	//*****************************************************
 	public class Player
@@ -148,7 +148,7 @@ namespace resource
 			for (int d = 0; d < itemList.Length; d++) {
 				itemList[d] = new int[ap.objData_[d].Length][];
 				for (int t = 0; t < itemList[d].Length; t++) {
-					itemList[d][t] = new int[] { 0, t == 0 ? 0 : 1 };
+					itemList[d][t] = new int[] { 0, t == 0 ? 0 : 1, 0 };
 				}
 			}
 			openAssi_ = NewFilled(ap.assiData_.Length, 1);

@@ -134,9 +134,30 @@ namespace bririlin.unity.ui
 			this.DrawString(str, x, y, 1);
 		}
 
+		/** 色タグ付きの文字列を描く：<co=RRGGBB>…</co> の間はその色 */
 		public void DrawString2(string str, float x, float y, int anchor)
 		{
-			this.DrawString(str, x, y, anchor);
+			string plain = System.Text.RegularExpressions.Regex.Replace(str, "<co=[0-9a-fA-F]{6}>|</co>", string.Empty);
+			int w = this.font_.StringWidth(plain);
+			float left = (anchor & 2) != 0 ? x - w / 2 : (anchor & 4) != 0 ? x - w : x;
+			int color = this.color_;
+			foreach (string part in System.Text.RegularExpressions.Regex.Split(str, "(<co=[0-9a-fA-F]{6}>|</co>)"))
+			{
+				if (part.StartsWith("<co="))
+				{
+					this.color_ = GetColorOfRGB(System.Convert.ToInt32(part.Substring(4, 2), 16), System.Convert.ToInt32(part.Substring(6, 2), 16), System.Convert.ToInt32(part.Substring(8, 2), 16));
+				}
+				else if (part == "</co>")
+				{
+					this.color_ = color;
+				}
+				else if (part.Length > 0)
+				{
+					this.DrawString(part, left, y, 1);
+					left += this.font_.StringWidth(part);
+				}
+			}
+			this.color_ = color;
 		}
 
 		public void DrawStringBold(string str, float x, float y, int color)
