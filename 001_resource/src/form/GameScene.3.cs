@@ -406,8 +406,8 @@ namespace form
 				}
 				else
 				{
-					com.comicState_ = 4;
 					ap_.subEvent.AddElement(EventWindow.CreateWritingCompleteWindow(-1, com));
+					com.comicState_ = 4;
 				}
 			}
 		}

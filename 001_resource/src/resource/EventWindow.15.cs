@@ -485,7 +485,7 @@ namespace resource
 		//---------------------------------------------------------------
 		/**
 			原稿完成の窓（CreateWritingCompleteWindow の中身）。
-			com が最後に作った漫画なら完成の知らせから、保存していた原稿なら出し先を選ぶところから
+			今できた漫画なら完成の知らせから、保存していた原稿（状態 4、作品一覧から送る）なら出し先を選ぶところから
 		*/
 		private static EventWindow CreateWritingCompleteWindowEx(int after, Comic com)
 		{
@@ -499,7 +499,7 @@ namespace resource
 			ew.writingCompWord_ = new MyString(new string[] { "终于画完了！" }, 16, 2, 1);
 			ew.writingCompFlyingPos_ = 0;
 			ew.writingCompPublishIndex_ = 0;
-			if (com == last) {
+			if (com.comicState_ != 4) {
 				ew.writingCompStockComic_ = null;
 				ew.winExeNum_ = 0;
 			}
