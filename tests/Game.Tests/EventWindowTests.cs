@@ -91,6 +91,32 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ABoughtConsumableIsPutOnTheEquipmentToUse()
+		{
+			ap_.player.haveMoney = 100;
+			EventWindow w = EventWindow.CreateProblem(-1, 1);
+			Frame(w);
+			for (int i = 0; i < 4; i++) {
+				Frame(w, 1 << 19);
+			}
+			Assert.True(Shows("买营养饮料"));
+			Frame(w, SELECT);
+			Frame(w, SELECT);
+			for (int i = 0; i < 12; i++) {
+				Frame(w);
+			}
+			Frame(w, SELECT);
+			Assert.Equal(98L, ap_.player.haveMoney);
+			java.util.Vector objs = ap_.GetRoomAllObj();
+			int found = 0;
+			for (int i = 0; i < objs.Size(); i++) {
+				objects.RoomObject o = (objects.RoomObject)objs.ElementAt(i);
+				found += o.item_ != null && o.item_.itemType_ == 0 ? 1 : 0;
+			}
+			Assert.Equal(1, found);
+		}
+
+		[Fact]
 		public void BuyingWithoutEnoughMoneyIsRefused()
 		{
 			int price;

@@ -215,6 +215,16 @@ namespace resource
 					item[0]++;
 					item[1] = 0;
 				}
+				if (move[i][0] == ProblemData.MOVE_BUY_ITEM) {
+					Vector objs = ap_.GetRoomAllObj();
+					for (int k = 0; k < objs.Size(); k++) {
+						RoomObject o = (RoomObject)objs.ElementAt(k);
+						if (o.defType != 4 && o.item_ == null) {
+							o.item_ = ObjectBase.CreateItem(move[i][1], 0, 0);
+							break;
+						}
+					}
+				}
 			}
 		}
 

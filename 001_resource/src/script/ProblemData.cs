@@ -23,6 +23,8 @@ namespace script
 		public const int MOVE_BUY_EQUIP = 5;
 		/** 結果：設備を買う {6, 設備(def 4)の種類}*/
 		public const int MOVE_BUY_ROOM = 6;
+		/** 結果：道具を買う {7, 道具(AppData.itemList_)の種類}（部屋の器材の上に置かれる）*/
+		public const int MOVE_BUY_ITEM = 7;
 
 		public int ID;
 		public string name;
