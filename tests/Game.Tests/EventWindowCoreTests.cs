@@ -1,67 +1,25 @@
-using System.Linq;
-using bririlin.unity.ui;
-using main;
 using mySystem.ui;
 using resource;
-using surface;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
 	[Collection("game")]
-	public class EventWindowCoreTests
+	public class EventWindowCoreTests : GameTestBase
 	{
-		private Canvas canvas_;
-		private GameView view_;
-		private Graphics g_;
-
-		public EventWindowCoreTests()
-		{
-			canvas_ = new Canvas();
-			view_ = new GameView();
-			g_ = new Graphics();
-			GraphicsEx.Init();
-			new AppData();
-		}
-
-		/** 一フレーム：キーを確定し、処理し、終わっていなければ描く。終わったら true */
-		private bool Frame(EventWindow w)
-		{
-			canvas_.BeginFrame();
-			bool done = w.Process();
-			ScreenRecorder.BeginFrame();
-			g_.SetOrigin(0, 0);
-			view_.BeginDraw(g_);
-			if (!done) {
-				w.Draw(g_);
-			}
-			view_.EndDraw();
-			ScreenRecorder.EndFrame();
-			return done;
-		}
-
-		private static bool Shows(string text)
-		{
-			return ScreenRecorder.LastFrame().Any(p => p.Contains(text));
-		}
-
 		[Fact]
 		public void YesNoDialogReturnsTheChoiceMadeWithKeys()
 		{
 			EventWindow w = EventWindow.CreateDialogWindow(-1, "要设置么", 1);
 			Assert.False(Frame(w));
-			canvas_.KeyClick(1 << 18);	// RIGHT: 否
-			Assert.False(Frame(w));
-			canvas_.KeyClick(1 << 20);
-			Assert.True(Frame(w));
+			Assert.False(Frame(w, RIGHT));	// 否
+			Assert.True(Frame(w, SELECT));
 			Assert.Equal(3, w.GetWindowType());
 			Assert.Equal(1, w.dialogPushState);
 
 			w = EventWindow.CreateDialogWindow(-1, "要设置么", 1);
 			Frame(w);
-			canvas_.KeyClick(1 << 20);
-			Assert.True(Frame(w));
+			Assert.True(Frame(w, SELECT));
 			Assert.Equal(0, w.dialogPushState);
 		}
 
@@ -85,16 +43,13 @@ namespace Game.Tests
 			EventWindow w = EventWindow.CreateTalkWindow(-1, int.MinValue, int.MinValue, "森野建设", new string[] { "您好\n我们是森野工务店。", "%s老师，%s天后见" }, "落合\t3");
 			view_.SetAccessor(w);
 			Frame(w);
-			canvas_.KeyClick(1 << 20);	// 一文字ずつ出ている文を出し切る
-			Frame(w);
+			Frame(w, SELECT);	// 一文字ずつ出ている文を出し切る
 			Assert.True(Shows("我们是森野工务店。"));
 			Assert.True(view_.Tap(120, 10));	// 画面のどこでも次へ
 			Frame(w);
-			canvas_.KeyClick(1 << 20);
-			Assert.False(Frame(w));
+			Assert.False(Frame(w, SELECT));
 			Assert.True(Shows("落合老师，3天后见"));
-			canvas_.KeyClick(1 << 20);
-			Assert.True(Frame(w));
+			Assert.True(Frame(w, SELECT));
 		}
 
 		[Fact]
@@ -103,8 +58,8 @@ namespace Game.Tests
 			EventWindow w = EventWindow.CreateDialogWindow(-1, "要设置么", 0);
 			w.SetTouchValue(65536, 19);
 			canvas_.BeginFrame();
-			Assert.True(CanvasEx.GetKeyD(canvas_, 1 << 19));
-			Assert.False(CanvasEx.GetKeyD(canvas_, 1 << 20));
+			Assert.True(CanvasEx.GetKeyD(canvas_, DOWN));
+			Assert.False(CanvasEx.GetKeyD(canvas_, SELECT));
 		}
 	}
 }

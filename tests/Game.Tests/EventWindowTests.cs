@@ -1,64 +1,15 @@
 using System;
-using System.IO;
 using System.Linq;
-using bririlin.unity.ui;
-using main;
-using mySystem.ui;
 using resource;
 using script;
-using surface;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
 	/** 行動・外出・原稿完成・創作開始・助手の採用・成長・作品一覧・読者層の窓 (EventWindow.15) */
 	[Collection("game")]
-	public class EventWindowTests
+	public class EventWindowTests : GameTestBase
 	{
-		private const int SELECT = 1 << 20;
-
-		private Canvas canvas_;
-		private GameView view_;
-		private Graphics g_;
-		private AppData ap_;
-
-		public EventWindowTests()
-		{
-			Environment.SetEnvironmentVariable("GAME_SAVE_DIR", Path.Combine(Path.GetTempPath(), "hewmiss-" + Guid.NewGuid().ToString("N")));
-			canvas_ = new Canvas();
-			view_ = new GameView();
-			g_ = new Graphics();
-			GraphicsEx.Init();
-			ap_ = new AppData();
-			ap_.LoadMasterData();
-			ap_.NewGame(0);
-		}
-
-		/** 一フレーム：key を押し、処理し、終わっていなければ描く。終わったら true */
-		private bool Frame(EventWindow w, int key = 0)
-		{
-			if (key != 0) {
-				canvas_.KeyClick(key);
-			}
-			canvas_.BeginFrame();
-			bool done = w.Process();
-			ScreenRecorder.BeginFrame();
-			g_.SetOrigin(0, 0);
-			view_.BeginDraw(g_);
-			if (!done) {
-				w.Draw(g_);
-			}
-			view_.EndDraw();
-			ScreenRecorder.EndFrame();
-			return done;
-		}
-
-		private static bool Shows(string text)
-		{
-			return ScreenRecorder.LastFrame().Any(p => p.Contains(text));
-		}
-
 		/** 買い物のページの最初の品と、その値段 */
 		private ProblemData FirstShopItem(out int price)
 		{
@@ -87,7 +38,7 @@ namespace Game.Tests
 			Assert.Equal(5L, ap_.player.haveMoney);
 			Assert.Equal(1, ap_.player.itemList[2][type][0]);
 			Assert.Equal(0, ap_.player.itemList[2][type][1]);
-			Assert.True(Frame(w, 1 << 22));
+			Assert.True(Frame(w, SOFT2));
 		}
 
 		[Fact]
@@ -97,7 +48,7 @@ namespace Game.Tests
 			EventWindow w = EventWindow.CreateProblem(-1, 1);
 			Frame(w);
 			for (int i = 0; i < 4; i++) {
-				Frame(w, 1 << 19);
+				Frame(w, DOWN);
 			}
 			Assert.True(Shows("买营养饮料"));
 			Frame(w, SELECT);
@@ -148,7 +99,7 @@ namespace Game.Tests
 				Frame(w);
 			}
 			Assert.Equal(physical - stamina * 10, ap_.player.physicalPoint_);
-			EventWindow grow = (EventWindow)ap_.subEvent.ElementAt(0);
+			EventWindow grow = Top();
 			Assert.Equal(24, grow.GetWindowType());
 			canvas_.KeyClick(SELECT);
 			canvas_.BeginFrame();
@@ -167,7 +118,7 @@ namespace Game.Tests
 			EventWindow w = EventWindow.CreateGoOutHome(-1);
 			ap_.subEvent.AddElement(w);
 			for (int i = 0; i < index; i++) {
-				Frame(w, 1 << 19);
+				Frame(w, DOWN);
 			}
 			int physical = ap_.player.physicalPoint_;
 			Assert.True(Frame(w, SELECT));		// 出かけて workWindow_ になる
@@ -205,7 +156,7 @@ namespace Game.Tests
 			EventWindow w = EventWindow.CreateAddAssistant(-1);
 			ap_.subEvent.AddElement(w);
 			Assert.True(Frame(w));
-			Assert.Equal(3, ((EventWindow)ap_.subEvent.ElementAt(0)).GetWindowType());
+			Assert.Equal(3, Top().GetWindowType());
 			Assert.Equal(1, ap_.human_.Size());
 		}
 
@@ -240,8 +191,8 @@ namespace Game.Tests
 			ap_.player.openPlan_[2] = 0;		// 角色设计会 {2,1,1,3}
 			int before = com.param_[1];
 			EventWindow w = EventWindow.CreateCreateStart(-1, com, -1);
-			Frame(w, 1 << 19);					// 企划の行
-			Frame(w, 1 << 18);
+			Frame(w, DOWN);					// 企划の行
+			Frame(w, RIGHT);
 			Assert.True(Shows(ap_.planData_[2].name));
 			Assert.True(Frame(w, SELECT));
 			EventWindow plan = ap_.workWindow_;
@@ -273,7 +224,7 @@ namespace Game.Tests
 			Assert.Equal(4, com.comicState_);
 			// 初めての舞台とテーマの経験値
 			Assert.Equal(2, ap_.subEvent.Size());
-			Assert.Equal(EventWindow.TYPE_FIRST_STAGE_THEME, ((EventWindow)ap_.subEvent.ElementAt(0)).GetWindowType());
+			Assert.Equal(EventWindow.TYPE_FIRST_STAGE_THEME, Top().GetWindowType());
 		}
 
 		[Fact]
@@ -281,7 +232,7 @@ namespace Game.Tests
 		{
 			EventWindow w = EventWindow.CreateDetails(-1, null);
 			ap_.subEvent.AddElement(w);
-			EventWindow dialog = (EventWindow)ap_.subEvent.ElementAt(0);
+			EventWindow dialog = Top();
 			Assert.Equal(3, dialog.GetWindowType());
 			Assert.False(Frame(dialog));
 			Assert.True(Shows("没有作品"));

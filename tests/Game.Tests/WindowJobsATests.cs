@@ -1,69 +1,21 @@
 using System;
-using System.IO;
-using System.Linq;
-using bririlin.unity.ui;
 using form;
 using main;
 using mySystem.ui;
 using objects;
 using resource;
 using script;
-using surface;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
 	/** 増築・器材・作品一覧・出版社・助手の成長・道具・読者層・漫画奖・依頼・締切・読み切りの結果・引っ越しの窓 (EventWindow … EventWindow.7) */
 	[Collection("game")]
-	public class WindowJobsATests
+	public class WindowJobsATests : GameTestBase
 	{
-		private const int LEFT = 1 << 16;
-		private const int RIGHT = 1 << 18;
-		private const int DOWN = 1 << 19;
-		private const int SELECT = 1 << 20;
-		private const int SOFT2 = 1 << 22;
-
-		private Canvas canvas_;
-		private GameView view_;
-		private Graphics g_;
-		private AppData ap_;
-
-		public WindowJobsATests()
-		{
-			Environment.SetEnvironmentVariable("GAME_SAVE_DIR", Path.Combine(Path.GetTempPath(), "htestA-" + Guid.NewGuid().ToString("N")));
-			new IApplication();
-			canvas_ = new Canvas();
-			view_ = new GameView();
-			g_ = new Graphics();
-			GraphicsEx.Init();
-			ap_ = new AppData();
-			ap_.LoadMasterData();
-			ap_.NewGame(0);
-		}
-
 		private Player Pl
 		{
 			get { return ap_.player; }
-		}
-
-		/** 一フレーム：key を押し、処理し、終わっていなければ描く。終わったら true */
-		private bool Frame(EventWindow w, int key = 0)
-		{
-			if (key != 0) {
-				canvas_.KeyClick(key);
-			}
-			canvas_.BeginFrame();
-			bool done = w.Process();
-			ScreenRecorder.BeginFrame();
-			g_.SetOrigin(0, 0);
-			view_.BeginDraw(g_);
-			if (!done) {
-				w.Draw(g_);
-			}
-			view_.EndDraw();
-			ScreenRecorder.EndFrame();
-			return done;
 		}
 
 		/** 決定を押し続けて、終わるか until になるまで回す。終わったら true */
@@ -86,16 +38,6 @@ namespace Game.Tests
 		{
 			view_.SetAccessor(w);
 			Assert.True(view_.Tap(x, y));
-		}
-
-		private static bool Shows(string text)
-		{
-			return ScreenRecorder.LastFrame().Any(p => p.Contains(text));
-		}
-
-		private EventWindow Top()
-		{
-			return (EventWindow)ap_.subEvent.ElementAt(0);
 		}
 
 		private bool Queued(int type)

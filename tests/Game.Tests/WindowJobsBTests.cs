@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using bririlin.unity.ui;
 using java.util;
@@ -8,7 +7,6 @@ using mySystem.lib.geom;
 using mySystem.ui;
 using resource;
 using script;
-using surface;
 using UnityEngine;
 using Xunit;
 
@@ -16,53 +14,11 @@ namespace Game.Tests
 {
 	/** 連載・発売・発見・賞・報告の窓 (EventWindow.8 ～ 13) を本物の道筋で開き、Pro が書く状態を確かめる */
 	[Collection("game")]
-	public class WindowJobsBTests
+	public class WindowJobsBTests : GameTestBase
 	{
-		private const int LEFT = 1 << 16;
-		private const int RIGHT = 1 << 18;
-		private const int DOWN = 1 << 19;
-		private const int SELECT = 1 << 20;
-		private const int SOFT2 = 1 << 22;
-
-		private Canvas canvas_;
-		private GameView view_;
-		private Graphics g_;
-		private AppData ap_;
-
-		public WindowJobsBTests()
-		{
-			Environment.SetEnvironmentVariable("GAME_SAVE_DIR", Path.Combine(Path.GetTempPath(), "htestB-" + Guid.NewGuid().ToString("N")));
-			canvas_ = new Canvas();
-			view_ = new GameView();
-			g_ = new Graphics();
-			GraphicsEx.Init();
-			ap_ = new AppData();
-			ap_.LoadMasterData();
-			ap_.NewGame(0);
-		}
-
 		private Publisher Pub
 		{
 			get { return ap_.publishData_[0][0]; }
-		}
-
-		/** 一フレーム：key を押し、処理し、終わっていなければ描く。終わったら true */
-		private bool Frame(EventWindow w, int key = 0)
-		{
-			if (key != 0) {
-				canvas_.KeyClick(key);
-			}
-			canvas_.BeginFrame();
-			bool done = w.Process();
-			ScreenRecorder.BeginFrame();
-			g_.SetOrigin(0, 0);
-			view_.BeginDraw(g_);
-			if (!done) {
-				w.Draw(g_);
-			}
-			view_.EndDraw();
-			ScreenRecorder.EndFrame();
-			return done;
 		}
 
 		/** 毎フレーム key を押して、終わるまで (最大 max フレーム) 回す */
@@ -87,11 +43,6 @@ namespace Game.Tests
 				seen |= Shows(text);
 			}
 			return false;
-		}
-
-		private static bool Shows(string text)
-		{
-			return ScreenRecorder.LastFrame().Any(p => p.Contains(text));
 		}
 
 		private int[] SubEventTypes()
