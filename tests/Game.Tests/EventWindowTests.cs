@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/** 行動・外出・原稿完成・創作開始・助手の採用・成長・作品一覧・読者層の窓 (EventWindow.15) */
+	/** 行動・外出・原稿完成・創作開始・助手の採用・成長・作品一覧・読者層の窓 */
 	[Collection("game")]
 	public class EventWindowTests : GameTestBase
 	{
