@@ -897,9 +897,9 @@ namespace main
 					trophyList_[i].SaveTrophy(o);
 				}
 				SaveMasterState(o);
-				WriteIntArray(o, fixedEventFlag_);
-				WriteIntArray(o, problemFirstFlag_);
-				WriteIntArray(o, goOutFirstFlag_);
+				Player.SaveIntArray(o, fixedEventFlag_);
+				Player.SaveIntArray(o, problemFirstFlag_);
+				Player.SaveIntArray(o, goOutFirstFlag_);
 				MyConnection.WriteInt(o, lifeRyhthm_);
 				o.WriteLong(eventAfterAddMoney_);
 				o.WriteBoolean(firstAddRoomFlag_);
@@ -957,9 +957,9 @@ namespace main
 					trophyList_[k].LoadTrophy(i);
 				}
 				LoadMasterState(i);
-				fixedEventFlag_ = ReadIntArray(i);
-				problemFirstFlag_ = ReadIntArray(i);
-				goOutFirstFlag_ = ReadIntArray(i);
+				fixedEventFlag_ = Player.LoadIntArray(i);
+				problemFirstFlag_ = Player.LoadIntArray(i);
+				goOutFirstFlag_ = Player.LoadIntArray(i);
 				lifeRyhthm_ = MyConnection.ReadInt(i);
 				eventAfterAddMoney_ = i.ReadLong();
 				firstAddRoomFlag_ = i.ReadBoolean();
@@ -989,7 +989,7 @@ namespace main
 				}
 			}
 			for (int i = 0; i < assiData_.Length; i++) {
-				WriteIntArray(o, assiData_[i].param_);
+				Player.SaveIntArray(o, assiData_[i].param_);
 			}
 			for (int i = 0; i < goOutData_.Length; i++) {
 				MyConnection.WriteInt(o, goOutData_[i].playNum);
@@ -1016,7 +1016,7 @@ namespace main
 				}
 			}
 			for (int k = 0; k < assiData_.Length; k++) {
-				assiData_[k].param_ = ReadIntArray(i);
+				assiData_[k].param_ = Player.LoadIntArray(i);
 			}
 			for (int k = 0; k < goOutData_.Length; k++) {
 				goOutData_[k].playNum = MyConnection.ReadInt(i);
@@ -1025,23 +1025,6 @@ namespace main
 				planData_[k].useNum_ = MyConnection.ReadInt(i);
 				planData_[k].Lv_ = MyConnection.ReadInt(i);
 			}
-		}
-
-		private static void WriteIntArray(DataOutputStream o, int[] v)
-		{
-			MyConnection.WriteInt(o, v.Length);
-			for (int i = 0; i < v.Length; i++) {
-				MyConnection.WriteInt(o, v[i]);
-			}
-		}
-
-		private static int[] ReadIntArray(DataInputStream i)
-		{
-			int[] v = new int[MyConnection.ReadInt(i)];
-			for (int k = 0; k < v.Length; k++) {
-				v[k] = MyConnection.ReadInt(i);
-			}
-			return v;
 		}
 
 		//-----------------------------------
@@ -1075,8 +1058,8 @@ namespace main
 			}
 			DataInputStream i = new DataInputStream(System.IO.File.OpenRead(path));
 			try {
-				systemSettingInfo_ = ReadIntArray(i);
-				systemGameModeClearFlag_ = ReadIntArray(i);
+				systemSettingInfo_ = Player.LoadIntArray(i);
+				systemGameModeClearFlag_ = Player.LoadIntArray(i);
 				for (int mode = 0; mode < 3; mode++) {
 					localHighscore_[mode] = i.ReadLong();
 					netHighscore_[mode] = i.ReadLong();
@@ -1094,8 +1077,8 @@ namespace main
 			Directory.CreateDirectory(GetSaveDir());
 			DataOutputStream o = new DataOutputStream(System.IO.File.Create(Path.Combine(GetSaveDir(), SETTING_FILE)));
 			try {
-				WriteIntArray(o, systemSettingInfo_);
-				WriteIntArray(o, systemGameModeClearFlag_);
+				Player.SaveIntArray(o, systemSettingInfo_);
+				Player.SaveIntArray(o, systemGameModeClearFlag_);
 				for (int mode = 0; mode < 3; mode++) {
 					o.WriteLong(localHighscore_[mode]);
 					o.WriteLong(netHighscore_[mode]);
