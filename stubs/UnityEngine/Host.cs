@@ -54,6 +54,8 @@ namespace UnityEngine
 					{
 						output.WriteLine(p);
 					}
+					string[] soft = Canvas.GetInstance().GetSoftLabel();
+					output.WriteLine("soft \"" + soft[0] + "\" \"" + soft[1] + "\"");
 					output.WriteLine("-- end of frame");
 					break;
 				case "quit":

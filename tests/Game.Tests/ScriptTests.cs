@@ -13,6 +13,7 @@ namespace Game.Tests
 		static AppData NewGame(int road)
 		{
 			AppData ap = new AppData();
+			ap.LoadMasterData();
 			ap.NewGame(road);
 			return ap;
 		}

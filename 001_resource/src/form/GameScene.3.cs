@@ -161,10 +161,6 @@ namespace form
 			if (0 <= comicSaleAchieveCount_)
 			{
 				comicSaleAchieveCount_--;
-				if (comicSaleAchieveCount_ < 0)
-				{
-					comicSaleAchieveValue_ = -1;
-				}
 			}
 			if (0 <= rescueCarCount_)
 			{
@@ -389,10 +385,7 @@ namespace form
 				// 倒れて救急車、体力が半分戻るまで休む
 				rescueCarCount_ = 0;
 				restFlag_ = true;
-				if (ap_.CheckExeEvent(EventWindow.TYPE_RANKING))
-				{
-					ap_.ExeFixedEvent(EventWindow.TYPE_RANKING);
-				}
+				ap_.ExeFixedEvent(EventWindow.TYPE_RANKING);
 			}
 			if (com.createEndPeriod_ <= com.createNowPeriod_)
 			{
@@ -887,23 +880,14 @@ namespace form
 
 		#region タッチ
 
-		// タップを受ける窓 (一番上の窓、その dialog_ が先)
+		// タップを受ける窓 (一番上の窓。その dialog_ へは窓が渡す)
 		private EventWindow GetTouchWindow()
 		{
-			EventWindow ew = null;
 			if (0 < ap_.subEvent.Size())
 			{
-				ew = (EventWindow)ap_.subEvent.ElementAt(0);
+				return (EventWindow)ap_.subEvent.ElementAt(0);
 			}
-			else if (ap_.workWindow_ != null)
-			{
-				ew = ap_.workWindow_;
-			}
-			if (ew != null && ew.dialog_ != null)
-			{
-				return ew.dialog_;
-			}
-			return ew;
+			return ap_.workWindow_;
 		}
 
 		public override void SetTouchValue(int type, int value)
@@ -919,21 +903,16 @@ namespace form
 				rank_.SetTouchValue(type, value);
 				return;
 			}
-			if (menuOpen_)
+			if (type == 65536)
+			{
+				base.SetTouchValue(type, value);
+			}
+			else if (menuOpen_)
 			{
 				if (type == TOUCH_MENU)
 				{
 					MenuSelect(value);
 				}
-				else if (type == 65536)
-				{
-					base.SetTouchValue(type, value);
-				}
-				return;
-			}
-			if (type == 65536)
-			{
-				base.SetTouchValue(type, value);
 			}
 			else if (type == 131072)
 			{

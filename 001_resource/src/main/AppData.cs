@@ -39,7 +39,6 @@ namespace main
 		private const int FIXED_EVENT_MAX = 100;
 
 		private static AppData instance_;
-		private static System.Random random_ = new System.Random();
 		/** 矢印・指を揺らすコマ */
 		private static int arrowCount_;
 
@@ -204,7 +203,7 @@ namespace main
 		/** 0 以上 max 未満の乱数 */
 		public static int Random(int max)
 		{
-			return max <= 0 ? 0 : random_.Next(max);
+			return CanvasEx.GetRandInt(Canvas.GetInstance(), max);
 		}
 
 		public static int Clamp(int v, int min, int max)
@@ -464,14 +463,9 @@ namespace main
 			return list;
 		}
 
-		/** 部屋が変わった後: どの部屋もそのマスに置き直し、人を歩き直させる */
+		/** 部屋が変わった後: 人を歩き直させる (部屋は作った時にそのマスに置かれている) */
 		public void UpdataWall()
 		{
-			for (int j = 0; j < room_.Length; j++) {
-				for (int i = 0; i < room_[j].Length; i++) {
-					room_[j][i].pos_.SetPos(i * 62 - j * 94, i * 47 + j * 63);
-				}
-			}
 			for (int i = 0; i < human_.Size(); i++) {
 				((Human)human_.ElementAt(i)).MoveStateInit();
 			}
@@ -681,14 +675,9 @@ namespace main
 			}
 			LoadPublisher();
 			comSetting_ = LoadList<ComicSetting>("comicSetting.txt", (d, s) => d.Load(s));
+			// テーマ・舞台の ID はファイルの先頭の欄 (相性表 ComicData.combiList の番号)
 			comTheme_ = LoadList<ComicData>("comicTheme.txt", (d, s) => d.Load(s));
-			for (int i = 0; i < comTheme_.Length; i++) {
-				comTheme_[i].ID = i;
-			}
 			comStage_ = LoadList<ComicData>("comicStage.txt", (d, s) => d.Load(s));
-			for (int i = 0; i < comStage_.Length; i++) {
-				comStage_[i].ID = i;
-			}
 			problemData_ = LoadList<ProblemData>("problem.txt", (d, s) => d.Load(s));
 			for (int i = 0; i < problemData_.Length; i++) {
 				problemData_[i].ID = i;
@@ -712,20 +701,18 @@ namespace main
 			finadata_ = LoadList<FindData>("find.txt", (d, s) => d.Load(s));
 			talkList_ = LoadList<TalkData>("talk.txt", (d, s) => d.Load(s));
 
-			// 器材: 先頭の数字 (defType) ごとにファイルの順
-			string[] rec = ReadRecords("object.txt");
+			// 器材: 種類 (def_) ごとにファイルの順
+			ObjectData[] obj = LoadList<ObjectData>("object.txt", (d, s) => d.Load(s));
 			int defNum = 0;
-			for (int i = 0; i < rec.Length; i++) {
-				defNum = Math.Max(defNum, GetLeadingInt(rec[i]) + 1);
+			for (int i = 0; i < obj.Length; i++) {
+				defNum = Math.Max(defNum, obj[i].def_ + 1);
 			}
 			objData_ = new ObjectData[defNum][];
 			for (int def = 0; def < defNum; def++) {
 				Vector list = new Vector();
-				for (int i = 0; i < rec.Length; i++) {
-					if (GetLeadingInt(rec[i]) == def) {
-						ObjectData d = new ObjectData();
-						d.Load(rec[i]);
-						list.AddElement(d);
+				for (int i = 0; i < obj.Length; i++) {
+					if (obj[i].def_ == def) {
+						list.AddElement(obj[i]);
 					}
 				}
 				objData_[def] = new ObjectData[list.Size()];
@@ -734,7 +721,7 @@ namespace main
 				}
 			}
 
-			rec = ReadRecords("item.txt");
+			string[] rec = ReadRecords("item.txt");
 			itemList_ = new ObjectBase[rec.Length];
 			for (int i = 0; i < rec.Length; i++) {
 				itemList_[i] = ObjectBase.LoadItem(rec[i]);
@@ -768,7 +755,7 @@ namespace main
 			}
 		}
 
-		/** publisher.txt を読み直して出版社を道ごとに並べる (ID は道の中の順番) */
+		/** publisher.txt を読んで出版社を道ごとに並べる (ID は道の中の順番) */
 		private void LoadPublisher()
 		{
 			Publisher[] all = LoadList<Publisher>("publisher.txt", (d, s) => d.Load(s));
@@ -820,24 +807,13 @@ namespace main
 			return rec;
 		}
 
-		/** 行の先頭の数字 */
-		private static int GetLeadingInt(string txt)
-		{
-			int end = 0;
-			while (end < txt.Length && (char.IsDigit(txt[end]) || (end == 0 && txt[end] == '-'))) {
-				end++;
-			}
-			return int.Parse(txt.Substring(0, end));
-		}
-
 		//-----------------------------------
 		// 新しいゲームとセーブ
 		//-----------------------------------
 
-		/** 道 road (0 故事 1 少女 2 搞笑) で始める */
+		/** 道 road (0 故事 1 少女 2 搞笑) で始める (LoadMasterData の後) */
 		public void NewGame(int road)
 		{
-			LoadMasterData();
 			player = new Player(road);
 			comicList_ = new Vector();
 			subEvent = new Vector();
@@ -897,9 +873,9 @@ namespace main
 					trophyList_[i].SaveTrophy(o);
 				}
 				SaveMasterState(o);
-				Player.SaveIntArray(o, fixedEventFlag_);
-				Player.SaveIntArray(o, problemFirstFlag_);
-				Player.SaveIntArray(o, goOutFirstFlag_);
+				MyConnection.WriteIntArray(o, fixedEventFlag_);
+				MyConnection.WriteIntArray(o, problemFirstFlag_);
+				MyConnection.WriteIntArray(o, goOutFirstFlag_);
 				MyConnection.WriteInt(o, lifeRyhthm_);
 				o.WriteLong(eventAfterAddMoney_);
 				o.WriteBoolean(firstAddRoomFlag_);
@@ -912,7 +888,7 @@ namespace main
 		}
 
 		/**
-			セーブを読む (無ければ player は null のまま)
+			セーブを読む (LoadMasterData の後。無ければ player は null のまま)
 			@param flag false = 主人公だけ (ランキング画面で道と得点を見る)
 		*/
 		public void LoadSaveData(bool flag)
@@ -933,7 +909,6 @@ namespace main
 				for (int k = 0; k < num; k++) {
 					comicList_.AddElement(Comic.Load(i));
 				}
-				LoadPublisher();
 				for (int road = 0; road < publishData_.Length; road++) {
 					for (int k = 0; k < publishData_[road].Length; k++) {
 						publishData_[road][k].Load(i);
@@ -957,9 +932,9 @@ namespace main
 					trophyList_[k].LoadTrophy(i);
 				}
 				LoadMasterState(i);
-				fixedEventFlag_ = Player.LoadIntArray(i);
-				problemFirstFlag_ = Player.LoadIntArray(i);
-				goOutFirstFlag_ = Player.LoadIntArray(i);
+				fixedEventFlag_ = MyConnection.ReadIntArray(i);
+				problemFirstFlag_ = MyConnection.ReadIntArray(i);
+				goOutFirstFlag_ = MyConnection.ReadIntArray(i);
 				lifeRyhthm_ = MyConnection.ReadInt(i);
 				eventAfterAddMoney_ = i.ReadLong();
 				firstAddRoomFlag_ = i.ReadBoolean();
@@ -989,7 +964,7 @@ namespace main
 				}
 			}
 			for (int i = 0; i < assiData_.Length; i++) {
-				Player.SaveIntArray(o, assiData_[i].param_);
+				MyConnection.WriteIntArray(o, assiData_[i].param_);
 			}
 			for (int i = 0; i < goOutData_.Length; i++) {
 				MyConnection.WriteInt(o, goOutData_[i].playNum);
@@ -1016,7 +991,7 @@ namespace main
 				}
 			}
 			for (int k = 0; k < assiData_.Length; k++) {
-				assiData_[k].param_ = Player.LoadIntArray(i);
+				assiData_[k].param_ = MyConnection.ReadIntArray(i);
 			}
 			for (int k = 0; k < goOutData_.Length; k++) {
 				goOutData_[k].playNum = MyConnection.ReadInt(i);
@@ -1058,8 +1033,8 @@ namespace main
 			}
 			DataInputStream i = new DataInputStream(System.IO.File.OpenRead(path));
 			try {
-				systemSettingInfo_ = Player.LoadIntArray(i);
-				systemGameModeClearFlag_ = Player.LoadIntArray(i);
+				systemSettingInfo_ = MyConnection.ReadIntArray(i);
+				systemGameModeClearFlag_ = MyConnection.ReadIntArray(i);
 				for (int mode = 0; mode < 3; mode++) {
 					localHighscore_[mode] = i.ReadLong();
 					netHighscore_[mode] = i.ReadLong();
@@ -1077,8 +1052,8 @@ namespace main
 			Directory.CreateDirectory(GetSaveDir());
 			DataOutputStream o = new DataOutputStream(System.IO.File.Create(Path.Combine(GetSaveDir(), SETTING_FILE)));
 			try {
-				Player.SaveIntArray(o, systemSettingInfo_);
-				Player.SaveIntArray(o, systemGameModeClearFlag_);
+				MyConnection.WriteIntArray(o, systemSettingInfo_);
+				MyConnection.WriteIntArray(o, systemGameModeClearFlag_);
 				for (int mode = 0; mode < 3; mode++) {
 					o.WriteLong(localHighscore_[mode]);
 					o.WriteLong(netHighscore_[mode]);

@@ -102,7 +102,7 @@ namespace objects
 			for (int j = 0; j < ap.room_.Length; j++) {
 				for (int i = 0; i < ap.room_[j].Length; i++) {
 					Room room = ap.room_[j][i];
-					if (room.floorType_ != -1 && AppData.roomWalkPos[room.roomType_] != null && 0 < AppData.roomWalkPos[room.roomType_].Length) {
+					if (room.floorType_ != -1 && 0 < AppData.roomWalkPos[room.roomType_].Length) {
 						rooms.AddElement(room);
 					}
 				}
@@ -204,10 +204,6 @@ namespace objects
 		private void SetNext()
 		{
 			int[] link = AppData.roomWalkPosIndex[room_.roomType_][walkIndex_];
-			if (link.Length == 0) {
-				nextIndex_ = walkIndex_;
-				return;
-			}
 			nextIndex_ = link[CanvasEx.GetRandInt(Canvas.GetInstance(), link.Length)];
 			Vector2D target = GetWalkPos(nextIndex_);
 			int dx = target.x - pos_.x;

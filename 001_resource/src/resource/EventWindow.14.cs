@@ -1460,9 +1460,8 @@ namespace resource
 		public static EventWindow CreateWritingCompleteWindow(int after, Comic com)
 		{
 			EventWindow ew = new EventWindow(TYPE_WRITING_COMPLETE, after, 0);
-			Comic last = (Comic)ew.ap_.comicList_.LastElement();
 			if (com == null) {
-				com = last;
+				com = (Comic)ew.ap_.comicList_.LastElement();
 			}
 			ew.winCom_ = com;
 			ew.requestIcon_ = new Counter(8);

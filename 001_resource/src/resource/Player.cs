@@ -275,9 +275,9 @@ namespace resource
 			MyConnection.WriteInt(o, headID_);
 			MyConnection.WriteInt(o, bodyID_);
 			MyConnection.WriteInt(o, myRoad_);
-			SaveIntArray(o, stateList);
-			SaveIntArray(o, actionState);
-			SaveIntArray(o, skillState);
+			MyConnection.WriteIntArray(o, stateList);
+			MyConnection.WriteIntArray(o, actionState);
+			MyConnection.WriteIntArray(o, skillState);
 			MyConnection.WriteInt(o, physicalPoint_);
 			o.WriteLong(haveMoney);
 			o.WriteLong(maxHaveMoney_);
@@ -288,28 +288,28 @@ namespace resource
 			MyConnection.WriteInt(o, createStep_);
 			MyConnection.WriteInt(o, serialIndex_);
 			MyConnection.WriteInt(o, requestIndex_);
-			SaveIntArray(o, requestState_);
+			MyConnection.WriteIntArray(o, requestState_);
 			MyConnection.WriteInt(o, maxSaleUpdataAnimCount_);
 			MyConnection.WriteInt(o, rankOneCount_);
-			SaveIntArray(o, comicMaxParam_);
+			MyConnection.WriteIntArray(o, comicMaxParam_);
 			MyConnection.WriteIntDoubleArray(o, comicCombiFirstFlag_);
-			SaveIntArray(o, serialEventUp_);
-			SaveIntArray(o, createSpeedBoost_);
-			SaveIntArray(o, serialPlanHistory_);
+			MyConnection.WriteIntArray(o, serialEventUp_);
+			MyConnection.WriteIntArray(o, createSpeedBoost_);
+			MyConnection.WriteIntArray(o, serialPlanHistory_);
 			MyConnection.WriteInt(o, itemList.Length);
 			for (int i = 0; i < itemList.Length; i++) {
 				MyConnection.WriteIntDoubleArray(o, itemList[i]);
 			}
-			SaveIntArray(o, openAssi_);
-			SaveIntArray(o, openCompany_);
-			SaveIntArray(o, openPlan_);
-			SaveIntArray(o, openTrophy_);
-			SaveIntArray(o, comicTheme_);
-			SaveIntArray(o, comicStage_);
-			SaveIntVector(o, requestPlanList_);
-			SaveIntVector(o, shopPlanList_);
-			SaveIntVector(o, shopThemeList_);
-			SaveIntVector(o, shopStageList_);
+			MyConnection.WriteIntArray(o, openAssi_);
+			MyConnection.WriteIntArray(o, openCompany_);
+			MyConnection.WriteIntArray(o, openPlan_);
+			MyConnection.WriteIntArray(o, openTrophy_);
+			MyConnection.WriteIntArray(o, comicTheme_);
+			MyConnection.WriteIntArray(o, comicStage_);
+			MyConnection.WriteIntVector(o, requestPlanList_);
+			MyConnection.WriteIntVector(o, shopPlanList_);
+			MyConnection.WriteIntVector(o, shopThemeList_);
+			MyConnection.WriteIntVector(o, shopStageList_);
 		}
 
 		public void Load(DataInputStream i)
@@ -319,9 +319,9 @@ namespace resource
 			headID_ = MyConnection.ReadInt(i);
 			bodyID_ = MyConnection.ReadInt(i);
 			myRoad_ = MyConnection.ReadInt(i);
-			stateList = LoadIntArray(i);
-			actionState = LoadIntArray(i);
-			skillState = LoadIntArray(i);
+			stateList = MyConnection.ReadIntArray(i);
+			actionState = MyConnection.ReadIntArray(i);
+			skillState = MyConnection.ReadIntArray(i);
 			physicalPoint_ = MyConnection.ReadInt(i);
 			haveMoney = i.ReadLong();
 			maxHaveMoney_ = i.ReadLong();
@@ -333,67 +333,30 @@ namespace resource
 			createStep_ = MyConnection.ReadInt(i);
 			serialIndex_ = MyConnection.ReadInt(i);
 			requestIndex_ = MyConnection.ReadInt(i);
-			requestState_ = LoadIntArray(i);
+			requestState_ = MyConnection.ReadIntArray(i);
 			maxSaleUpdataAnimCount_ = MyConnection.ReadInt(i);
 			rankOneCount_ = MyConnection.ReadInt(i);
-			comicMaxParam_ = LoadIntArray(i);
+			comicMaxParam_ = MyConnection.ReadIntArray(i);
 			comicCombiFirstFlag_ = MyConnection.ReadIntDoubleArray(i);
-			serialEventUp_ = LoadIntArray(i);
-			createSpeedBoost_ = LoadIntArray(i);
-			serialPlanHistory_ = LoadIntArray(i);
+			serialEventUp_ = MyConnection.ReadIntArray(i);
+			createSpeedBoost_ = MyConnection.ReadIntArray(i);
+			serialPlanHistory_ = MyConnection.ReadIntArray(i);
 			itemList = new int[MyConnection.ReadInt(i)][][];
 			for (int k = 0; k < itemList.Length; k++) {
 				itemList[k] = MyConnection.ReadIntDoubleArray(i);
 			}
-			openAssi_ = LoadIntArray(i);
-			openCompany_ = LoadIntArray(i);
-			openPlan_ = LoadIntArray(i);
-			openTrophy_ = LoadIntArray(i);
-			comicTheme_ = LoadIntArray(i);
-			comicStage_ = LoadIntArray(i);
-			requestPlanList_ = LoadIntVector(i);
-			shopPlanList_ = LoadIntVector(i);
-			shopThemeList_ = LoadIntVector(i);
-			shopStageList_ = LoadIntVector(i);
+			openAssi_ = MyConnection.ReadIntArray(i);
+			openCompany_ = MyConnection.ReadIntArray(i);
+			openPlan_ = MyConnection.ReadIntArray(i);
+			openTrophy_ = MyConnection.ReadIntArray(i);
+			comicTheme_ = MyConnection.ReadIntArray(i);
+			comicStage_ = MyConnection.ReadIntArray(i);
+			requestPlanList_ = MyConnection.ReadIntVector(i);
+			shopPlanList_ = MyConnection.ReadIntVector(i);
+			shopThemeList_ = MyConnection.ReadIntVector(i);
+			shopStageList_ = MyConnection.ReadIntVector(i);
 			forwardClockFlag = false;
 			equipParam_ = null;
-		}
-
-		/** 長さ＋値 */
-		public static void SaveIntArray(DataOutputStream o, int[] v)
-		{
-			MyConnection.WriteInt(o, v.Length);
-			for (int k = 0; k < v.Length; k++) {
-				MyConnection.WriteInt(o, v[k]);
-			}
-		}
-
-		public static int[] LoadIntArray(DataInputStream i)
-		{
-			int[] v = new int[MyConnection.ReadInt(i)];
-			for (int k = 0; k < v.Length; k++) {
-				v[k] = MyConnection.ReadInt(i);
-			}
-			return v;
-		}
-
-		/** int[] の Vector: 数＋各 int[] */
-		public static void SaveIntVector(DataOutputStream o, Vector v)
-		{
-			MyConnection.WriteInt(o, v.Size());
-			for (int k = 0; k < v.Size(); k++) {
-				SaveIntArray(o, (int[])v.ElementAt(k));
-			}
-		}
-
-		public static Vector LoadIntVector(DataInputStream i)
-		{
-			Vector v = new Vector();
-			int n = MyConnection.ReadInt(i);
-			for (int k = 0; k < n; k++) {
-				v.AddElement(LoadIntArray(i));
-			}
-			return v;
 		}
 
 		private static int[] NewFilled(int length, int value)

@@ -15,10 +15,7 @@ namespace script
 		public const int TERM_STAMINA = 3;
 		/** 条件：経験値 {4, 値}*/
 		public const int TERM_EXP = 4;
-		/** 結果：技能上昇 {1, dataList番号}*/
-		public const int MOVE_SKILL = 1;
-		/** 結果：基礎修行 {4, dataList番号}（表示は技能1,2）*/
-		public const int MOVE_BASIC = 4;
+		// 結果 {1, dataList番号}：技能上昇、{4, dataList番号}：基礎修行（表示は技能1,2）
 		/** 結果：器材を買う {5, 器材(def 2)の種類}*/
 		public const int MOVE_BUY_EQUIP = 5;
 		/** 結果：設備を買う {6, 設備(def 4)の種類}*/

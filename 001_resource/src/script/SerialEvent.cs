@@ -98,7 +98,6 @@ namespace script
 			moveRepParam_ = MyConnection.GetStrStreamStr();
 			evasionMoveScr_ = ToScript(MyConnection.GetStrStreamStr());
 			evasionMoveRepParam_ = MyConnection.GetStrStreamStr();
-			scrWindow_ = new Vector();
 		}
 
 		/// <summary>

@@ -3,6 +3,7 @@ using System.IO;
 using System.Net.Http;
 
 using java.io;
+using java.util;
 
 namespace mySystem.io
 {
@@ -60,6 +61,43 @@ namespace mySystem.io
 			}
 			byte[] v = new byte[len];
 			i.ReadFully(v);
+			return v;
+		}
+
+		// 長さ＋値
+		public static void WriteIntArray(DataOutputStream o, int[] v)
+		{
+			o.WriteInt(v.Length);
+			foreach (int x in v) {
+				o.WriteInt(x);
+			}
+		}
+
+		public static int[] ReadIntArray(DataInputStream i)
+		{
+			int[] v = new int[i.ReadInt()];
+			for (int k = 0; k < v.Length; k++) {
+				v[k] = i.ReadInt();
+			}
+			return v;
+		}
+
+		// int[] の Vector：数＋各 int[]（WriteIntArray）
+		public static void WriteIntVector(DataOutputStream o, Vector v)
+		{
+			o.WriteInt(v.Size());
+			for (int k = 0; k < v.Size(); k++) {
+				WriteIntArray(o, (int[])v.ElementAt(k));
+			}
+		}
+
+		public static Vector ReadIntVector(DataInputStream i)
+		{
+			Vector v = new Vector();
+			int n = i.ReadInt();
+			for (int k = 0; k < n; k++) {
+				v.AddElement(ReadIntArray(i));
+			}
 			return v;
 		}
 

@@ -5,7 +5,6 @@ namespace mySystem.resource
 	{
 		private int volBgm_ = 100;
 		private int bgm_ = -1;
-		private bool loop_;
 
 		/** 設定値（0〜5）を音量（0〜100）にする */
 		public static int ToVol(int setting)
@@ -33,7 +32,6 @@ namespace mySystem.resource
 		public void PlayBgm(int id, bool loop)
 		{
 			this.bgm_ = id;
-			this.loop_ = loop;
 		}
 
 		public void StopBgm()

@@ -14,7 +14,7 @@ namespace bririlin.unity.ui
 		private int pendingKeys_;
 		/** このフレームで押されたキー */
 		private int keys_;
-		private string[] softLabel_ = new string[4];
+		private string[] softLabel_ = { string.Empty, string.Empty };
 
 		public Canvas()
 		{
@@ -52,9 +52,10 @@ namespace bririlin.unity.ui
 
 		public void SetSoftLabel(string left, string right, string left2, string right2)
 		{
-			this.softLabel_ = new string[] { left, right, left2, right2 };
+			this.softLabel_ = new string[] { left, right };
 		}
 
+		/** ソフトキー 1・2 のラベル */
 		public string[] GetSoftLabel()
 		{
 			return this.softLabel_;

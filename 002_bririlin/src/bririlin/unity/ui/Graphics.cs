@@ -54,11 +54,6 @@ namespace bririlin.unity.ui
 			this.originY_ = y;
 		}
 
-		public int GetColor()
-		{
-			return this.color_;
-		}
-
 		public void SetColor(int color)
 		{
 			this.color_ = color;
@@ -131,7 +126,7 @@ namespace bririlin.unity.ui
 
 		public void DrawString2(string str, float x, float y)
 		{
-			this.DrawString(str, x, y, 1);
+			this.DrawString2(str, x, y, 1);
 		}
 
 		/** 色タグ付きの文字列を描く：<co=RRGGBB>…</co> の間はその色 */
