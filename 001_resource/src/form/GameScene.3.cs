@@ -39,6 +39,8 @@ namespace form
 		private const int RESCUE_CAR_FRAME = 80;
 		// 販売数の記録メッセージを出すフレーム数
 		private const int SALE_ACHIEVE_FRAME = 90;
+		// 最大販売数を更新した NEW を出す日数
+		private const int MAX_SALE_NEW_DAY = 7;
 		// 新しいゲームの始まる月 (1 年目 4 月、Player)
 		private const int FIND_START_MONTH = 4;
 		// 出版社が次に来るまでの日数
@@ -625,6 +627,10 @@ namespace form
 		private void SaleDayPro()
 		{
 			Player pl = ap_.player;
+			if (0 < pl.maxSaleUpdataAnimCount_)
+			{
+				pl.maxSaleUpdataAnimCount_--;
+			}
 			for (int i = 0; i < ap_.comicList_.Size(); i++)
 			{
 				Comic com = (Comic)ap_.comicList_.ElementAt(i);
@@ -637,6 +643,12 @@ namespace form
 				pl.haveMoney += com.comicSaleRate_ / 160;
 				int sub = com.comicSaleRate_ / 20 + 1;
 				com.comicSaleRate_ = Math.Max(com.comicSaleRate_ - sub, 0);
+				// 最大販売数を更新したら何日か NEW を出す
+				if (pl.netRank_.maxSaleNum_ < com.comicSaleAllNum_)
+				{
+					pl.netRank_.maxSaleNum_ = com.comicSaleAllNum_;
+					pl.maxSaleUpdataAnimCount_ = MAX_SALE_NEW_DAY;
+				}
 				if (pl.serialIndex_ == com.createID_)
 				{
 					saleRate_ = com.comicSaleRate_;
