@@ -39,6 +39,8 @@ namespace form
 		private const int RESCUE_CAR_FRAME = 80;
 		// 販売数の記録メッセージを出すフレーム数
 		private const int SALE_ACHIEVE_FRAME = 90;
+		// 器材の絵の大きさ (RoomObject.itemDrawInfo)
+		private const int OBJ_SIZE = 32;
 		// 最大販売数を更新した NEW を出す日数
 		private const int MAX_SALE_NEW_DAY = 7;
 		// 新しいゲームの始まる月 (1 年目 4 月、Player)
@@ -959,29 +961,16 @@ namespace form
 			return base.GetTouchValue(type, index);
 		}
 
-		// 部屋をタップした: 道具が置いてあれば使う、無ければ器材を替える
+		// 器材をタップした: 道具が置いてあれば使う、無ければ器材を替える
 		private void FieldTouch(int value)
 		{
-			Room room = ap_.room_[value / 16][value % 16];
-			RoomObject equip = null;
-			for (int i = 0; i < room.obj_.Length; i++)
+			RoomObject obj = ap_.room_[value / 256][value / 16 % 16].obj_[value % 16];
+			if (obj.item_ != null)
 			{
-				RoomObject obj = room.obj_[i];
-				if (obj.item_ != null)
-				{
-					ap_.subEvent.AddElement(EventWindow.CreateUseItem(-1, obj, 0));
-					return;
-				}
-				if (equip == null && obj.defType != 4)
-				{
-					equip = obj;
-				}
+				ap_.subEvent.AddElement(EventWindow.CreateUseItem(-1, obj, 0));
+				return;
 			}
-			if (equip == null)
-			{
-				equip = room.obj_[0];
-			}
-			ap_.subEvent.AddElement(EventWindow.CreateObjSelectWindow(-1, equip));
+			ap_.subEvent.AddElement(EventWindow.CreateObjSelectWindow(-1, obj));
 		}
 
 		#endregion
@@ -1008,11 +997,12 @@ namespace form
 						continue;
 					}
 					ap_.DrawOneRoom(g, room, false);
-					if (0 < room.obj_.Length)
+					for (int k = 0; k < room.obj_.Length; k++)
 					{
-						int sx = (int)((room.pos_.x - camX + g.GetOriginX()) * scale);
-						int sy = (int)((room.pos_.y - camY + g.GetOriginY()) * scale);
-						AddTouchListEx(3, sx, sy, (int)(Room.ROOM_W * scale), (int)(Room.ROOM_H * scale), TOUCH_FIELD | (j * 16 + i), TouchOption.Create(4).Margin(0, 0, 0, 0));
+						Vector2D pos = room.GetObjPos(k);
+						int sx = (int)((pos.x - OBJ_SIZE / 2 - camX + g.GetOriginX()) * scale);
+						int sy = (int)((pos.y - OBJ_SIZE - camY + g.GetOriginY()) * scale);
+						AddTouchListEx(3, sx, sy, (int)(OBJ_SIZE * scale), (int)(OBJ_SIZE * scale), TOUCH_FIELD | ((j * 16 + i) * 16 + k), TouchOption.Create(4).Margin(0, 0, 0, 0));
 					}
 				}
 			}

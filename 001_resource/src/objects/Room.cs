@@ -127,6 +127,12 @@ namespace objects
 			}
 		}
 
+		/** index 番目の器材の足元（フィールドの座標） */
+		public Vector2D GetObjPos(int index)
+		{
+			return new Vector2D(pos_.x + roomObjData[roomType_][index][3], pos_.y + roomObjData[roomType_][index][4]);
+		}
+
 		// 種類、場所、器材 (defType, objType, 向き, 道具) の順に書く
 		public void Save(DataOutputStream o)
 		{
