@@ -64,6 +64,9 @@ namespace Game.Tests
 			ap.publishData_[0][0].confidence_ = 4;
 			ap.GetRoom(0, 0).obj_[0].Init(2, 1, 1);
 			ap.ExeFixedEvent(2);
+			// 飛んでいる能力アップは残り、吹き出しは残らない
+			ap.effectObj_.AddElement(ObjectBase.CreateParamUpObj(ObjectBase.PARAM_UP_DEVELOP, 300, 10, 10, 0));
+			ap.effectObj_.AddElement(ObjectBase.CreateBalloon(ObjectBase.BALLOON_PEN_IRE, 0, 0));
 			ap.SaveGameData();
 
 			AppData ap2 = new AppData();
@@ -80,6 +83,11 @@ namespace Game.Tests
 			Assert.Equal(new int[] { 2, 1, 1 }, new int[] { o.defType, o.objType_, o.angle_ });
 			Assert.NotNull(ap2.GetPlayerHuman());
 			Assert.False(ap2.CheckExeEvent(2));
+			Assert.Equal(1, ap2.effectObj_.Size());
+			ObjectBase up = (ObjectBase)ap2.effectObj_.ElementAt(0);
+			while (!up.Process()) {
+			}
+			Assert.Equal(4500, ap2.GetComic(5).param_[2]);
 		}
 
 		[Fact]

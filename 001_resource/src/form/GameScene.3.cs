@@ -49,6 +49,11 @@ namespace form
 		private const int VISIT_WAIT_DAY = 7;
 		// 知識: 一日に最大の 1/KNOW_RECOVER_RATE 戻る
 		private const int KNOW_RECOVER_RATE = 10;
+		// 原稿の進み PARAM_UP_RATE ごとに、描く人の能力 1 で原稿の能力が 1 上がる
+		private const int PARAM_UP_RATE = 600;
+		// 原稿の四つの段階 (构想 个性、分镜 故事、草稿 角色、上墨 画力) の吹き出しと、上墨を手伝う助手の吹き出し
+		private static readonly int[] WORK_STEP_BALLOON = { ObjectBase.BALLOON_KOUSOU_TYUU, ObjectBase.BALLOON_NE_MU_SAGYOU, ObjectBase.BALLOON_SHITAGAKI, ObjectBase.BALLOON_PEN_IRE };
+		private static readonly int[] ASSI_BALLOON = { ObjectBase.BALLOON_HAIKEI_WO_KAKOU, ObjectBase.BALLOON_SYUUTYUUSENNDA, ObjectBase.BALLOON_BETANURI, ObjectBase.BALLOON_TO_N_HARI, ObjectBase.BALLOON_GUNNSYUUWO_KAKUZO, ObjectBase.BALLOON_HOWAITO_DA };
 		// 月の日数
 		private static readonly int[] MONTH_DAY = { 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 };
 		// 拡大ボタン 131072|i の倍率
@@ -172,6 +177,14 @@ namespace form
 				if (RESCUE_CAR_FRAME <= rescueCarCount_)
 				{
 					rescueCarCount_ = -1;
+				}
+			}
+			// 仕事場に飛ぶもの (窓が開いていても飛び終わって原稿に足す)
+			for (int i = ap_.effectObj_.Size() - 1; 0 <= i; i--)
+			{
+				if (((ObjectBase)ap_.effectObj_.ElementAt(i)).Process())
+				{
+					ap_.effectObj_.RemoveElementAt(i);
 				}
 			}
 
@@ -382,7 +395,9 @@ namespace form
 				return;
 			}
 			Comic com = GetCreateComic();
+			int before = com.createNowPeriod_;
 			com.createNowPeriod_ += pl.GetCreateSpeed();
+			WorkParamUp(com, before);
 			pl.physicalPoint_ = Math.Max(pl.physicalPoint_ - WORK_PHYSICAL, 0);
 			if (pl.physicalPoint_ <= 0)
 			{
@@ -406,6 +421,35 @@ namespace form
 					ap_.subEvent.AddElement(EventWindow.CreateWritingCompleteWindow(-1, com));
 					com.comicState_ = 4;
 				}
+			}
+		}
+
+		// 描いた一時間: 原稿は四つの段階で進み、主人公は今の段階の能力を、助手は上墨に画力を、この時間の進みの分だけ原稿に飛ばす
+		private void WorkParamUp(Comic com, int before)
+		{
+			int progress = Math.Min(com.createNowPeriod_, com.createEndPeriod_) - before;
+			int step = Math.Min(before * 4 / com.createEndPeriod_, 3);
+			int next = (before + progress) * 4 / com.createEndPeriod_;
+			int balloon = before == 0 ? 0 : (next != step && next < 4 ? next : -1);
+			int index = 3 - step;
+			int wait = 0;
+			for (int i = 0; i < ap_.human_.Size(); i++)
+			{
+				Human h = (Human)ap_.human_.ElementAt(i);
+				int skill = h.GetDefType() == 0 ? ap_.player.GetTotalParam()[2 + index] : (index == 0 ? ap_.assiData_[h.assistantID_].param_[1] : 0);
+				if (skill <= 0)
+				{
+					continue;
+				}
+				int x = h.pos_.x / 4096;
+				int y = h.pos_.y / 4096;
+				ap_.effectObj_.AddElement(ObjectBase.CreateParamUpObj(ObjectBase.PARAM_UP_PICTURE + index, skill * progress * 4 * 100 / PARAM_UP_RATE, x - 20, y - 44, wait));
+				ap_.effectObj_.AddElement(ObjectBase.CreateQualityUpPoint(index, wait));
+				if (0 <= balloon)
+				{
+					ap_.effectObj_.AddElement(ObjectBase.CreateBalloon(h.GetDefType() == 0 ? WORK_STEP_BALLOON[balloon] : ASSI_BALLOON[CanvasEx.GetRandInt(gc_, ASSI_BALLOON.Length)], x - 36, y - 62));
+				}
+				wait += 4;
 			}
 		}
 
@@ -1006,6 +1050,7 @@ namespace form
 					}
 				}
 			}
+			DrawEffectObj(g, false);
 			GraphicsEx.UnuseCamera();
 		}
 
@@ -1062,9 +1107,10 @@ namespace form
 			GraphicsEx.UnuseCamera();
 		}
 
-		// 救急車 (体力が尽きて倒れたとき) と、その上の層のメインメニュー・ネットランキング (その下のタッチ領域は外す)
+		// 品質アップ、救急車 (体力が尽きて倒れたとき) と、その上の層のメインメニュー・ネットランキング (その下のタッチ領域は外す)
 		public void _drawRescueCar(Graphics g)
 		{
+			DrawEffectObj(g, true);
 			if (0 <= rescueCarCount_)
 			{
 				int x = 240 - rescueCarCount_ * 4;
@@ -1085,6 +1131,19 @@ namespace form
 			{
 				ResetTouchList();
 				rank_.Draw(g);
+			}
+		}
+
+		// 仕事場に飛ぶもの: 能力アップと吹き出しはフィールドに、品質アップ (quality = true) は画面に
+		private void DrawEffectObj(Graphics g, bool quality)
+		{
+			for (int i = 0; i < ap_.effectObj_.Size(); i++)
+			{
+				ObjectBase o = (ObjectBase)ap_.effectObj_.ElementAt(i);
+				if ((o.objType_ == ObjectBase.OBJ_TYEP_QUALITY_UP) == quality)
+				{
+					o.Draw(g);
+				}
 			}
 		}
 

@@ -79,6 +79,7 @@ namespace main
 		public EventWindow workWindow_;
 		public Vector comicList_ = new Vector();		// Comic
 		public Vector human_ = new Vector();			// Human
+		public Vector effectObj_ = new Vector();		// ObjectBase (仕事場に飛ぶ能力アップ・品質アップ・吹き出し)
 		public Room[][] room_;
 
 		/** [1] BGM 音量 0〜5 [5] CM ID [7] セーブ 0 = あり 1 = なし [8] 空のモード [10] 1 = スコアをネットから戻す */
@@ -831,6 +832,7 @@ namespace main
 			SetRoom(player.stateList[11]);
 			human_ = new Vector();
 			human_.AddElement(new Human(player.headID_, player.bodyID_, -1));
+			effectObj_ = new Vector();
 		}
 
 		private static string GetSaveDir()
@@ -880,6 +882,17 @@ namespace main
 				o.WriteLong(eventAfterAddMoney_);
 				o.WriteBoolean(firstAddRoomFlag_);
 				MyConnection.WriteInt(o, plagiarismWait_);
+				// 飛んでいる能力アップ (まだ原稿に足していない)
+				Vector paramUp = new Vector();
+				for (int i = 0; i < effectObj_.Size(); i++) {
+					if (((ObjectBase)effectObj_.ElementAt(i)).objType_ == ObjectBase.OBJ_TYPE_PARAM_UP) {
+						paramUp.AddElement(effectObj_.ElementAt(i));
+					}
+				}
+				MyConnection.WriteInt(o, paramUp.Size());
+				for (int i = 0; i < paramUp.Size(); i++) {
+					((ObjectBase)paramUp.ElementAt(i)).SaveParamUp(o);
+				}
 			} finally {
 				o.Close();
 			}
@@ -939,6 +952,11 @@ namespace main
 				eventAfterAddMoney_ = i.ReadLong();
 				firstAddRoomFlag_ = i.ReadBoolean();
 				plagiarismWait_ = MyConnection.ReadInt(i);
+				effectObj_ = new Vector();
+				num = MyConnection.ReadInt(i);
+				for (int k = 0; k < num; k++) {
+					effectObj_.AddElement(ObjectBase.LoadParamUp(i));
+				}
 				subEvent = new Vector();
 				popUpMessasge = new Vector();
 				workWindow_ = null;
