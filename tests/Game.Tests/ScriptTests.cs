@@ -1,3 +1,4 @@
+using System.Linq;
 using java.util;
 using main;
 using resource;
@@ -107,6 +108,16 @@ namespace Game.Tests
 			SerialEvent.MoveAnalysis(window, SerialEvent.ToScript("4,-9"), "", com, pub, true);
 			Assert.Equal(1, pub.confidence_);
 			Assert.Equal(1, ap.popUpMessasge.Size());
+		}
+
+		[Fact]
+		public void TheShippedFilmEventOpensTheFilmAdaptation()
+		{
+			AppData ap = NewGame(0);
+			SerialEvent film = ap.comEvent_.First(e => e.moveRepParam_.Contains("电影化决定了"));
+			Vector window = new Vector();
+			SerialEvent.MoveAnalysis(window, film.moveScr_, film.moveRepParam_, MakeComic(), ap.publishData_[0][0], false);
+			Assert.Equal(EventWindow.TYPE_BIG_EVENT, ((EventWindow)window.LastElement()).GetWindowType());
 		}
 
 		[Fact]

@@ -315,7 +315,9 @@ namespace form
 				if (PRODUCTION_FRAME <= readingProduction_)
 				{
 					readingProduction_ = -1;
-					ap_.subEvent.AddElement(EventWindow.CreateReadOneResult(-1, readingCom_));
+					// 結果の窓は、作るときに積まれるファンレターより前に
+					int at = ap_.subEvent.Size();
+					ap_.subEvent.InsertElementAt(EventWindow.CreateReadOneResult(-1, readingCom_), at);
 					readingCom_ = null;
 				}
 			}
@@ -553,6 +555,7 @@ namespace form
 			VisitDayPro();
 			SaleDayPro();
 			AwardDayPro();
+			TrophyDayPro();
 			FindDayPro();
 
 			if (ap_.player.maxHaveMoney_ < ap_.player.haveMoney)
@@ -611,14 +614,17 @@ namespace form
 						continue;
 					}
 					Publisher pub = ap_.publishData_[pl.myRoad_][com.publisherIndex_];
+					if (3 < pub.confidence_)
+					{
+						// 連載を頼む仲の編集部は読み切りを読まない: 原稿は手元に戻る (締切に渡せる)
+						com.comicState_ = 4;
+						ap_.AddPopup(EventWindow.CreatePopUpMessage(-1, pub.headID_, pub.bodyID_, "「" + com.name_ + "」\n原稿退回来了", 0, 0));
+						continue;
+					}
 					pub.contributionCount_++;
 					if (pub.confidence_ < 1)
 					{
 						pub.confidence_ = 1;
-					}
-					if (3 < pub.confidence_)
-					{
-						continue;
 					}
 					pl.requestIndex_ = com.publisherIndex_;
 				}
@@ -729,13 +735,22 @@ namespace form
 			Comic com = ap_.GetComic(pl.serialIndex_);
 			if (st[4] == 1)
 			{
+				// 提名: 条件を満たせば候補 (nominatFlag_ 0)、結果の会話は競争状況の後に
+				bool nominated = pub.getTrophyFlag_[2] != 0 && SerialEvent.TermAnalysis(ap_.subEvent, pub.nominatTerm_, pub.nominatTermStr_, com, pub);
+				pub.nominatFlag_ = (byte)(nominated ? 0 : 1);
 				ap_.subEvent.AddElement(EventWindow.CreateAwardRace(-1, pub, com));
+				if (pub.getTrophyFlag_[2] != 0)
+				{
+					SerialEvent.MoveAnalysis(ap_.subEvent, nominated ? pub.nominatOKMove_ : pub.nominatNGMove_, nominated ? pub.nominatOKStr_ : pub.nominatNGStr_, com, pub, false);
+				}
 				return;
 			}
-			if (pub.getTrophyFlag_[2] == 0)
+			// 発表は候補になった作品だけ
+			if (pub.getTrophyFlag_[2] == 0 || pub.nominatFlag_ != 0)
 			{
 				return;
 			}
+			pub.nominatFlag_ = 1;
 			bool win = SerialEvent.TermAnalysis(ap_.subEvent, pub.winnigTerm_, pub.winnigTermStr_, com, pub);
 			ap_.subEvent.AddElement(EventWindow.CreateWinning(-1, win, com, pub));
 			SerialEvent.MoveAnalysis(ap_.subEvent, win ? pub.winnigOKMove_ : pub.winnigNGMove_, win ? pub.winnigOKStr_ : pub.winnigNGStr_, com, pub, false);
@@ -744,17 +759,70 @@ namespace form
 				pub.getTrophyFlag_[2] = 0;
 				for (int i = 0; i < ap_.trophyList_.Length; i++)
 				{
-					ObjectBase trophy = ap_.trophyList_[i];
-					if (trophy.mode_ == pub.ID && pl.openTrophy_[i] != 0)
+					if (ap_.trophyList_[i].mode_ == pub.ID && pl.openTrophy_[i] != 0)
 					{
-						pl.openTrophy_[i] = 0;
-						trophy.getYear_ = st[2];
-						trophy.getMonth_ = st[3];
-						trophy.getDate_ = st[4];
+						GetTrophy(i);
 						break;
 					}
 				}
 			}
+		}
+
+		// 出版社のでない漫画奖: 条件 (effectScr_) を満たした日に獲る
+		private void TrophyDayPro()
+		{
+			Player pl = ap_.player;
+			for (int i = 0; i < ap_.trophyList_.Length; i++)
+			{
+				ObjectBase trophy = ap_.trophyList_[i];
+				if (trophy.mode_ < 0 && pl.openTrophy_[i] != 0 && CheckTrophy(trophy.effectScr_))
+				{
+					GetTrophy(i);
+					ap_.AddPopup(EventWindow.CreatePopUpMessage(-1, pl.headID_, pl.bodyID_, "获得了\n「" + trophy.name_ + "」", 0, 1));
+				}
+			}
+		}
+
+		// 漫画奖の条件: 1 销量100万册 2 销量1000万册 3 电影化 4 连载100话 5 资产1亿 6 全部大赏 7 固定粉丝1000人 8 作品50作 9 其他全部
+		private bool CheckTrophy(int scr)
+		{
+			Player pl = ap_.player;
+			int prize = 0;
+			int other = 0;
+			for (int i = 0; i < ap_.trophyList_.Length; i++)
+			{
+				bool left = pl.openTrophy_[i] != 0;
+				prize += left && 0 <= ap_.trophyList_[i].mode_ ? 1 : 0;
+				other += left && ap_.trophyList_[i].mode_ < 0 ? 1 : 0;
+			}
+			int serial = 0;
+			for (int i = 0; i < ap_.comicList_.Size(); i++)
+			{
+				serial = Math.Max(serial, ((Comic)ap_.comicList_.ElementAt(i)).serialNum_);
+			}
+			switch (scr)
+			{
+			case 1: return 1000000L <= pl.netRank_.maxSaleNum_;
+			case 2: return 10000000L <= pl.netRank_.maxSaleNum_;
+			case 3: return 0 < pl.netRank_.movieGuest_;
+			case 4: return 100 <= serial;
+			case 5: return 10000L <= pl.maxHaveMoney_;
+			case 6: return prize == 0;
+			case 7: return 1000 <= pl.playerFan_;
+			case 8: return 50 <= ap_.comicList_.Size();
+			case 9: return prize == 0 && other == 1;
+			}
+			return false;
+		}
+
+		// i 番の漫画奖を今日の日付で獲る
+		private void GetTrophy(int i)
+		{
+			int[] st = ap_.player.stateList;
+			ap_.player.openTrophy_[i] = 0;
+			ap_.trophyList_[i].getYear_ = st[2];
+			ap_.trophyList_[i].getMonth_ = st[3];
+			ap_.trophyList_[i].getDate_ = st[4];
 		}
 
 		// 新発見: 月の始めに、始めてから何か月目かの番号の発見が届く
@@ -1076,6 +1144,11 @@ namespace form
 		// 納品できる原稿 (保存してある完成原稿) があるか
 		public bool CheckDeliveryOK()
 		{
+			// 連載が始まってからは締切に編集が取りに来る
+			if (ap_.player.createType_ == 2 || ap_.player.createType_ == 3)
+			{
+				return false;
+			}
 			for (int i = 0; i < ap_.comicList_.Size(); i++)
 			{
 				if (((Comic)ap_.comicList_.ElementAt(i)).comicState_ == 4)

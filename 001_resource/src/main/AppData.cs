@@ -554,12 +554,13 @@ namespace main
 			growUpParam_ = dataList_[id];
 		}
 
-		/** 単行本の売れ行き (5 フレームごとに売れる冊数): 漫画の四つの値と読者 (雑誌と主人公のファン) の 10 倍にコミック率 (%) をかける */
+		/** 単行本の売れ行き (5 フレームごとに売れる冊数): 漫画の四つの値 (連載はそれまでの話の平均) と読者 (雑誌と主人公のファン) の 10 倍にコミック率 (%) をかける */
 		public int GetColSaleRate(Comic com, Publisher pub)
 		{
 			int point = 0;
+			int chapters = com.rankHistory.Size() + com.restCount_;
 			for (int i = 0; i < 4; i++) {
-				point += com.param_[i] / 100;
+				point += (0 < chapters ? com.serialAveParam_[i] / chapters : com.param_[i]) / 100;
 			}
 			point += pub.GetFanAllNum() / 10 + player.GetPlayerFan() / 10;
 			return point * pub.commodityRatio_ / 10;

@@ -59,6 +59,8 @@ namespace script
 		public const int MOVE_SALE = 8;
 		/** 結果：体力 {9, 値}*/
 		public const int MOVE_STAMINA = 9;
+		/** 結果：映画化（観客の数える大型イベント）{10}*/
+		public const int MOVE_MOVIE = 10;
 		/** 条件・結果共通：会話 {21, 0:主人公1:編集者, 最初の文字列番号, 数}*/
 		public const int SCR_TALK = 21;
 
@@ -273,6 +275,9 @@ namespace script
 					break;
 				case MOVE_STAMINA:
 					player.physicalPoint_ = AppData.ClampMin(player.physicalPoint_ + m[1] * 10, 0);
+					break;
+				case MOVE_MOVIE:
+					window.AddElement(EventWindow.CreateBigEvent(-1, 1, com, pub));
 					break;
 				case SCR_TALK:
 					window.AddElement(CreateTalk(m, str, com, pub));
