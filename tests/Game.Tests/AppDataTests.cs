@@ -64,6 +64,7 @@ namespace Game.Tests
 			ap.publishData_[0][0].confidence_ = 4;
 			ap.GetRoom(0, 0).obj_[0].Init(2, 1, 1);
 			ap.ExeFixedEvent(2);
+			ap.assiData_[0].pay_ = 19;
 			// 飛んでいる能力アップは残り、吹き出しは残らない
 			ap.effectObj_.AddElement(ObjectBase.CreateParamUpObj(ObjectBase.PARAM_UP_DEVELOP, 300, 10, 10, 0));
 			ap.effectObj_.AddElement(ObjectBase.CreateBalloon(ObjectBase.BALLOON_PEN_IRE, 0, 0));
@@ -83,6 +84,7 @@ namespace Game.Tests
 			Assert.Equal(new int[] { 2, 1, 1 }, new int[] { o.defType, o.objType_, o.angle_ });
 			Assert.NotNull(ap2.GetPlayerHuman());
 			Assert.False(ap2.CheckExeEvent(2));
+			Assert.Equal(19, ap2.assiData_[0].pay_);
 			Assert.Equal(1, ap2.effectObj_.Size());
 			ObjectBase up = (ObjectBase)ap2.effectObj_.ElementAt(0);
 			while (!up.Process()) {

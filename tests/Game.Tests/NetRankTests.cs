@@ -138,8 +138,7 @@ namespace Game.Tests
 		public void RegistrationRestoresTheScoresKeptOnTheServer()
 		{
 			this.Boot(true);
-			this.Send("NULLGWDOCOMO", 1, 700);
-			this.ap_.systemSettingInfo_[10] = 1;
+			this.Send("NULLGWDOCOMO", 1, 700);		// 設定の無い初めての起動
 			Assert.Equal(NetRank.RegistSample.STATE_FINISH, Regist().GetState());
 			Assert.Equal(700L, this.ap_.GetLocalHighscore(1));
 			Assert.Equal(0L, this.ap_.GetLocalHighscore(0));

@@ -517,6 +517,27 @@ namespace Game.Tests
 				tablet |= o.defType == 2 && o.objType_ == 2;
 			}
 			Assert.True(tablet);
+
+			w = EventWindow.CreateMove(-1);				// 屋敷へ: 器材の能力を数え直す
+			Assert.True(Through(w));
+			int[] total = Pl.GetTotalParam();
+			Pl.UpdateEquip();
+			Assert.Equal(Pl.GetTotalParam(), total);
+		}
+
+		[Fact]
+		public void FoundAssistantsNeedARoomUnlessAnAssistantRoomIsBuilt()
+		{
+			java.util.Vector found = new java.util.Vector();
+			found.AddElement(new int[] { 0 });
+			Room none = ap_.room_[1][1];
+			ap_.room_[1][1] = new Room(9, 1, 1);			// 助手室
+			Assert.True(Through(EventWindow.CreateFindAssi(-1, found)));
+			Assert.True(ap_.CheckExeEvent(43));			// 家里没有助手能用的房间 (一度きり) はまだ
+
+			ap_.room_[1][1] = none;
+			Assert.True(Through(EventWindow.CreateFindAssi(-1, found)));
+			Assert.False(ap_.CheckExeEvent(43));
 		}
 	}
 }

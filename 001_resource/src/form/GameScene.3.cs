@@ -233,14 +233,16 @@ namespace form
 				((Human)ap_.human_.ElementAt(i)).Process();
 			}
 
-			// 計画の実行・外出 (時間は進む)
+			// 計画の実行・外出 (時間は進む。外出は出かけている時間だけ: 出来事を見せている間と使い切った後は止まる)
 			if (ap_.workWindow_ != null)
 			{
-				if (ap_.workWindow_.Process())
+				EventWindow work = ap_.workWindow_;
+				if (work.Process())
 				{
 					ap_.workWindow_ = null;
 				}
-				ClockPro();
+				bool goOut = work.GetWindowType() == EventWindow.TYPE_GO_OUT_HOME;
+				ClockPro(!goOut ? int.MaxValue : work.winExeNum_ == 1 && work.dialog_ == null ? work.goOutAllMinute_ - work.goOutNowMinute_ : 0);
 				return;
 			}
 
@@ -259,6 +261,8 @@ namespace form
 				return;
 			}
 
+			// 窓もメニューも無い画面のソフトキー
+			gc_.SetSoftLabel(string.Empty, string.Empty);
 			ProductionPro();
 			KeyPro();
 			if (menuOpen_ || 0 < ap_.subEvent.Size())
@@ -268,7 +272,7 @@ namespace form
 
 			CursorPro();
 			GraphicsEx.CenterCamera(ap_.mainCamera_, ap_.mainCurPos_, 240, 240, 200, 1);
-			ClockPro();
+			ClockPro(int.MaxValue);
 		}
 
 		// このフレームに押されたボタン
@@ -327,16 +331,16 @@ namespace form
 
 		#region 時計
 
-		// 時計を進める: 仕事の時間は遅く、寝ている間は速く。計画の実行中 (forwardClockFlag) は寝ずに進む
-		private void ClockPro()
+		// 時計を進める (max 分まで): 仕事の時間は遅く、寝ている間は速く。計画の実行中 (forwardClockFlag) は寝ずに進む
+		private void ClockPro(int max)
 		{
 			if (ap_.player.forwardClockFlag || IsWorkTime(ap_.player.stateList[5]))
 			{
-				AddMinute(CLOCK_AWAKE_MINUTE);
+				AddMinute(Math.Min(CLOCK_AWAKE_MINUTE, max));
 			}
 			else
 			{
-				AddMinute(CLOCK_SLEEP_MINUTE);
+				AddMinute(Math.Min(CLOCK_SLEEP_MINUTE, max));
 			}
 		}
 
@@ -403,10 +407,26 @@ namespace form
 			pl.physicalPoint_ = Math.Max(pl.physicalPoint_ - WORK_PHYSICAL, 0);
 			if (pl.physicalPoint_ <= 0)
 			{
-				// 倒れて救急車、体力が半分戻るまで休む
-				rescueCarCount_ = 0;
+				// 倒れて体力が半分戻るまで休む。器材に道具があれば使うか聞く (否は入院)、無ければ救急車
 				restFlag_ = true;
-				ap_.ExeFixedEvent(EventWindow.TYPE_RANKING);
+				RoomObject item = null;
+				Vector objs = ap_.GetRoomAllObj();
+				for (int i = 0; i < objs.Size(); i++)
+				{
+					if (((RoomObject)objs.ElementAt(i)).item_ != null)
+					{
+						item = (RoomObject)objs.ElementAt(i);
+					}
+				}
+				if (item != null)
+				{
+					ap_.subEvent.AddElement(EventWindow.CreateUseItem(-1, item, 1));
+				}
+				else
+				{
+					rescueCarCount_ = 0;
+					ap_.ExeFixedEvent(EventWindow.TYPE_RANKING);
+				}
 			}
 			if (com.createEndPeriod_ <= com.createNowPeriod_)
 			{
@@ -532,6 +552,7 @@ namespace form
 				st[4] = 1;
 				st[3]++;
 				monthMoveFlag_ = true;
+				PayAssistants();
 				if (12 < st[3])
 				{
 					st[3] = 1;
@@ -566,6 +587,25 @@ namespace form
 			// 自動セーブ
 			ap_.SaveGameData();
 			autoSaveCount_ = AUTO_SAVE_MARK_FRAME;
+		}
+
+		// 月の始め: 雇っている助手の月給を払う
+		private void PayAssistants()
+		{
+			int pay = 0;
+			for (int i = 0; i < ap_.human_.Size(); i++)
+			{
+				Human h = (Human)ap_.human_.ElementAt(i);
+				if (h.GetDefType() == 1)
+				{
+					pay += ap_.assiData_[h.assistantID_].pay_;
+				}
+			}
+			if (0 < pay)
+			{
+				ap_.player.haveMoney -= pay;
+				ap_.AddPopup(EventWindow.CreatePopUpMessage(-1, ap_.player.headID_, ap_.player.bodyID_, "支付了助手的月薪\n" + pay + "万円", 0, 1));
+			}
 		}
 
 		// 依頼・連載の締切が一日近づく
@@ -930,6 +970,7 @@ namespace form
 				ap_.subEvent.AddElement(EventWindow.CreateRanking(-1));
 				break;
 			case CALL_MENU_PLAY_POINT:
+				ap_.UpdateHighPlayPoint();
 				ap_.subEvent.AddElement(EventWindow.CreatePlayPoint(-1, pl.netRank_, "现在游戏的详细情况"));
 				break;
 			case CALL_MENU_RHYTHM:
@@ -998,7 +1039,7 @@ namespace form
 				GraphicsEx.FillRectEx(g, x, y, colW, rowH);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_WHITE);
 				GraphicsEx.DrawAnchorString(g, MENU_NAME[i], x, y + 16, colW, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
-				AddTouchListEx(3, g.GetOriginX() + x, g.GetOriginY() + y, colW, rowH, TOUCH_MENU | i, TouchOption.Create(4).Margin(0, 0, 0, 0));
+				AddTouchListEx(3, g.GetOriginX() + GraphicsEx.GetOffSetPosX() + x, g.GetOriginY() + GraphicsEx.GetOffSetPosY() + y, colW, rowH, TOUCH_MENU | i, TouchOption.Create(4).Margin(0, 0, 0, 0));
 			}
 		}
 

@@ -966,7 +966,7 @@ namespace main
 			}
 		}
 
-		/** マスターデータのうち遊ぶと変わるもの (テーマ・舞台・器材の Lv、助手の能力、外出回数、企画の使用回数) */
+		/** マスターデータのうち遊ぶと変わるもの (テーマ・舞台・器材の Lv、助手の能力と月給、外出回数、企画の使用回数) */
 		private void SaveMasterState(DataOutputStream o)
 		{
 			for (int i = 0; i < comTheme_.Length; i++) {
@@ -984,6 +984,7 @@ namespace main
 			}
 			for (int i = 0; i < assiData_.Length; i++) {
 				MyConnection.WriteIntArray(o, assiData_[i].param_);
+				MyConnection.WriteInt(o, assiData_[i].pay_);
 			}
 			for (int i = 0; i < goOutData_.Length; i++) {
 				MyConnection.WriteInt(o, goOutData_[i].playNum);
@@ -1011,6 +1012,7 @@ namespace main
 			}
 			for (int k = 0; k < assiData_.Length; k++) {
 				assiData_[k].param_ = MyConnection.ReadIntArray(i);
+				assiData_[k].pay_ = MyConnection.ReadInt(i);
 			}
 			for (int k = 0; k < goOutData_.Length; k++) {
 				goOutData_[k].playNum = MyConnection.ReadInt(i);
@@ -1048,6 +1050,8 @@ namespace main
 			SetDefaultSetting();
 			string path = Path.Combine(GetSaveDir(), SETTING_FILE);
 			if (!System.IO.File.Exists(path)) {
+				// 設定の無い初めての起動: 登録の時にネットの得点を一度戻す
+				systemSettingInfo_[10] = 1;
 				return;
 			}
 			DataInputStream i = new DataInputStream(System.IO.File.OpenRead(path));

@@ -22,7 +22,7 @@ namespace objects
 		public const int WALL_IMG = 4;		// roomImg の壁の絵 (床の種類ごとに一段)
 		public const int ROOM_NONE = 20;	// 部屋の無いマス
 
-		// 部屋の種類ごとの { 床の種類 (roomImg、-1 = 床なし), 属性 (4 = 角部屋), 名前 (AppData.roomName) }
+		// 部屋の種類ごとの { 床の種類 (roomImg、-1 = 床なし), 属性 (4 = 助手の使える部屋: 助手室・角部屋), 名前 (AppData.roomName) }
 		private static readonly int[][] roomData = new int[][] {
 			new int[] { 0, 0, 0 },		// 0 アパートの工作室
 			new int[] { 1, 0, 1 },		// 1 アパートの玄関
@@ -33,8 +33,8 @@ namespace objects
 			new int[] { 1, 0, 1 },		// 6 屋敷の玄関
 			new int[] { 3, 0, 4 },		// 7 倉庫 (0 行目)
 			new int[] { 3, 0, 4 },		// 8 倉庫 (1 行目)
-			new int[] { 1, 0, 5 },		// 9 助手室 (0 行目)
-			new int[] { 1, 0, 5 },		// 10 助手室 (1 行目)
+			new int[] { 1, 4, 5 },		// 9 助手室 (0 行目)
+			new int[] { 1, 4, 5 },		// 10 助手室 (1 行目)
 			new int[] { 2, 0, 2 },		// 11 屋敷の客間
 			new int[] { 2, 0, 6 },		// 12 多目的室
 			new int[] { 3, 0, 7 },		// 13 車庫

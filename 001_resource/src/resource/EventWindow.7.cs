@@ -558,8 +558,8 @@ public partial class EventWindow
 							break;
 						}
 					}
-					ap_.player.UpdateEquip();
 				}
+				ap_.player.UpdateEquip();
 
 			}
 		}else if(winExeNum_ == 2)
