@@ -434,7 +434,7 @@ namespace Game.Tests
 				EventWindow.CreateBringing(-1, Pub),
 				EventWindow.CreateWinning(-1, true, com, Pub),
 			};
-			string[] texts = { "实在是太酷炫了！", "关系变好了", "100 → 120", "因为老师的人气部数上升了！", "下一个大赏发表", "画力", "登门", ap_.player.GetFullName() + "得奖了！" };
+			string[] texts = { "实在是太酷炫了！", "关系变好了", "100 → 120", "因为老师的人气部数上升了！", "下一个大赏发表", "画力", "登门", ap_.player.stateList[15] + "岁" };
 			for (int i = 0; i < ws.Length; i++) {
 				Assert.True(RunShowing(ws[i], SELECT, 1000, texts[i]), texts[i]);
 			}

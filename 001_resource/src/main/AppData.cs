@@ -747,7 +747,7 @@ namespace main
 				new int[] { 0, 1 }, new int[] { 1, 2 }, new int[] { 2, 3 }, new int[] { 3, 4 }, new int[] { 4, 5 },
 				new int[] { 6, 7 }, new int[] { 7, 8 }, new int[] { 8, 9 }, new int[] { 9, 10 }, new int[] { 10, 11 }
 			};
-			Publisher.winningManStrList_ = new string[] { "山田太郎", "佐藤花子", "铃木一郎", "高桥美咲", "田中健太" };
+			Publisher.winningManStrList_ = new string[] { "渡边拓海", "佐藤花子", "铃木一郎", "高桥美咲", "田中健太" };
 			Publisher.winningManAgeList_ = new int[] { 24, 19, 31, 22, 27 };
 
 			// 吹き出しの文字 [BALLOON_*] = commonImg(8) の 64×14 のマス (4 列)

@@ -18,6 +18,11 @@ namespace java.lang
 			return value_;
 		}
 
+		public override string ToString()
+		{
+			return value_.ToString(CultureInfo.InvariantCulture);
+		}
+
 		// 数値でなければ FormatException（Java の NumberFormatException）
 		public static int ParseInt(string s)
 		{
