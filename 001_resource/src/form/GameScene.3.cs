@@ -649,16 +649,16 @@ namespace form
 				if (com.comicState_ != 9)
 				{
 					// 投稿・持ち込み: 依頼の無いときに、送った編集部の依頼として読む
-					if (pl.requestIndex_ != int.MinValue && pl.requestState_[pl.requestIndex_] != 0)
-					{
-						continue;
-					}
 					Publisher pub = ap_.publishData_[pl.myRoad_][com.publisherIndex_];
 					if (3 < pub.confidence_)
 					{
 						// 連載を頼む仲の編集部は読み切りを読まない: 原稿は手元に戻る (締切に渡せる)
 						com.comicState_ = 4;
 						ap_.AddPopup(EventWindow.CreatePopUpMessage(-1, pub.headID_, pub.bodyID_, "「" + com.name_ + "」\n原稿退回来了", 0, 0));
+						continue;
+					}
+					if (pl.requestIndex_ != int.MinValue && pl.requestState_[pl.requestIndex_] != 0)
+					{
 						continue;
 					}
 					pub.contributionCount_++;
