@@ -85,7 +85,19 @@ namespace RankServer
 				{
 					return;
 				}
-				ThreadPool.QueueUserWorkItem(_ => this.Serve(client));
+				ThreadPool.QueueUserWorkItem(_ => this.ServeOne(client));
+			}
+		}
+
+		// 相手が先に切った要求はそれだけが終わる
+		private void ServeOne(TcpClient client)
+		{
+			try
+			{
+				this.Serve(client);
+			}
+			catch (IOException)
+			{
 			}
 		}
 

@@ -442,6 +442,14 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheSecondYearsFirstCeremonyFollowsTheFirstYearsSix()
+		{
+			ap_.player.stateList[2] = 2;
+			ap_.player.stateList[3] = 2;
+			Assert.True(RunShowing(EventWindow.CreateWinning(-1, true, Serial(), Pub), SELECT, 1000, "第7回"));
+		}
+
+				[Fact]
 		public void TheAssetRankingPlacesThePlayerAndScrollsUntilSoft2()
 		{
 			ap_.player.maxHaveMoney_ = 600000;

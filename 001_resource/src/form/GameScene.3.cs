@@ -79,17 +79,18 @@ namespace form
 		private const int CALL_MENU_PLAY_POINT = 10;
 		private const int CALL_MENU_RHYTHM = 11;
 		private const int CALL_MENU_MOVE = 12;
+		private const int CALL_MENU_ASSI_INFO = 13;
 		private static readonly int[] MENU_LIST = {
 			CALL_MENU_PROBLEM, CALL_MENU_SHOPPING, CALL_MENU_GO_OUT, CALL_MENU_PROFILE,
 			CALL_MENU_DETAILS, CALL_MENU_PUBLISHER, CALL_MENU_ADD_ROOM, CALL_MENU_ADD_ASSI,
 			CALL_MENU_GROW_ASSI, EventWindow.CALL_MENU_PRIZE, CALL_MENU_RANKING, CALL_MENU_PLAY_POINT,
-			CALL_MENU_RHYTHM, CALL_MENU_MOVE, EventWindow.CALL_MENU_NETRANK,
+			CALL_MENU_RHYTHM, CALL_MENU_MOVE, EventWindow.CALL_MENU_NETRANK, CALL_MENU_ASSI_INFO,
 		};
 		private static readonly string[] MENU_NAME = {
 			"修行", "购物", "外出", "个人",
 			"作品", "出版社", "增筑", "雇佣助手",
 			"助手成长", "漫画奖", "资产排名", "得分",
-			"变更节奏", "搬家", "网络排名",
+			"变更节奏", "搬家", "网络排名", "助手信息",
 		};
 		// メニューの一列の行数
 		private const int MENU_ROW = 8;
@@ -962,6 +963,9 @@ namespace form
 				break;
 			case CALL_MENU_GROW_ASSI:
 				ap_.subEvent.AddElement(EventWindow.CreateGrowAssi(-1));
+				break;
+			case CALL_MENU_ASSI_INFO:
+				ap_.subEvent.AddElement(EventWindow.CreateAssiInfo(-1));
 				break;
 			case EventWindow.CALL_MENU_PRIZE:
 				ap_.subEvent.AddElement(EventWindow.CreateTrophy(-1, int.MinValue));

@@ -142,7 +142,7 @@ namespace resource
 						ap_.sndMana_.PlayBgm(3, true);
 					}
 					
-					int cnt=(ap_.player.stateList[2]-1)*12+ap_.player.stateList[3]/2;
+					int cnt=(ap_.player.stateList[2]-1)*6+ap_.player.stateList[3]/2;
 					
 					string[] msg={"第"+cnt+"回"+winPub_.name+"大赏\n颁奖仪式开始了。"};
 		

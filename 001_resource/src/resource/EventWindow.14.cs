@@ -363,6 +363,7 @@ namespace resource
 			case 10:						return ProWritingComplete();
 			case 11:						return ProCreateStart();
 			case 20:						return ProAddAssistant();
+			case TYPE_ASSI_INFO:			return ProAssiInfo();
 			case 24:						return ProGrowUp();
 			case TYPE_GO_OUT_HOME:			return ProGoOutHome();
 			}
@@ -429,6 +430,7 @@ namespace resource
 			case TYPE_PROBLEM_TRANS:		DrawProblemTrans(g); break;
 			case 11:						DrawCreateStart(g); break;
 			case 20:						DrawAddAssistant(g); break;
+			case TYPE_ASSI_INFO:			DrawAssiInfo(g); break;
 			case 24:						DrawGrowUp(g); break;
 			case TYPE_DETAILS:				DrawDetails(g); break;
 			}
@@ -980,6 +982,8 @@ namespace resource
 		private const int TYPE_PROBLEM = 9;
 		private const int TYPE_WRITING_COMPLETE = 10;
 		private const int TYPE_CREATE_START = 11;
+		/** 雇っている助手の情報（解雇）の窓 */
+		public const int TYPE_ASSI_INFO = 22;
 
 		/** 原稿の基本の長さと、投入した知識 1 あたりに延びる長さ（createEndPeriod_） */
 		private const int CREATE_PERIOD_BASE = 1000;
@@ -1877,6 +1881,64 @@ namespace resource
 			}
 			int index = ((int[])addAssiList_.ElementAt(winFocus_[0]))[0];
 			DrawAssistantPage(g, 0, index, addAssiList_.Size(), winFocus_[0]);
+			if (dialog_ != null) {
+				dialog_.Draw(g);
+			}
+		}
+
+		//---------------------------------------------------------------
+		// 助手の情報 type 22（雇っている助手は助手の成長と同じ一覧）
+		//---------------------------------------------------------------
+		public static EventWindow CreateAssiInfo(int after)
+		{
+			EventWindow eventWindow = CreateGrowAssi(after);
+			eventWindow.winType_ = TYPE_ASSI_INFO;
+			return eventWindow;
+		}
+
+		/** 0:助手がいない 1:助手を選ぶ 2:解雇の確認 */
+		private bool ProAssiInfo()
+		{
+			if (winExeNum_ == 0) {
+				return ProGrowAssi();
+			}
+			Human human = (Human)growUpAssi_.ElementAt(winFocus_[0]);
+			string name = ap_.assiData_[human.assistantID_].name;
+			if (winExeNum_ == 1) {
+				gc_.SetSoftLabel(string.Empty, "返回", null, null);
+				if (CanvasEx.GetKeyD(gc_, 4194304)) {
+					refreshBackImgFlag_ = true;
+					return true;
+				}
+				winFocus_[0] = FocusPro(winFocus_[0], growUpAssi_.Size(), 1);
+				if (CanvasEx.GetKeyD(gc_, 1048576)) {
+					dialog_ = CreateDialogWindow(-1, name + "\n要解雇么", 1);
+					winExeNum_ = 2;
+					refreshBackImgFlag_ = true;
+				}
+			}
+			else if (dialog_.Process()) {
+				refreshBackImgFlag_ = true;
+				bool yes = dialog_.dialogPushState == 0;
+				dialog_ = null;
+				if (yes) {
+					// 仕事場からいなくなり、給料も止まる
+					ap_.human_.RemoveElement(human);
+					ap_.AddPopup(CreatePopUpMessage(-1, ap_.player.headID_, ap_.player.bodyID_, name + "\n被解雇了", 0, 1));
+					return true;
+				}
+				winExeNum_ = 1;
+			}
+			return false;
+		}
+
+		private void DrawAssiInfo(Graphics g)
+		{
+			if (winExeNum_ == 0) {
+				return;
+			}
+			Human human = (Human)growUpAssi_.ElementAt(winFocus_[0]);
+			DrawAssistantPage(g, 1, human.assistantID_, growUpAssi_.Size(), winFocus_[0]);
 			if (dialog_ != null) {
 				dialog_.Draw(g);
 			}
