@@ -217,8 +217,11 @@ namespace Game.Tests
 			Comic com = StartNewComic();
 			com.createNowPeriod_ = com.createEndPeriod_;
 			EventWindow w = EventWindow.CreateWritingCompleteWindow(-1, com);
+			view_.SetAccessor(w);
 			Assert.False(Frame(w, SELECT));		// 漫画原稿完成了
-			Assert.False(Frame(w, SELECT));		// 继续
+			Assert.False(Frame(w));
+			Assert.True(view_.Tap(130, 205));	// 描かれた「继续」の左の端
+			Assert.False(Frame(w));
 			Assert.True(Shows("保存"));
 			Assert.True(Frame(w, SELECT));		// 保存
 			Assert.Equal(4, com.comicState_);

@@ -85,7 +85,7 @@ namespace resource
                 String[] buf = new String[] { "修改作品名", "继续" };
                 for (int i=0; i<buf.Length; i++) {
                     DrawGeneralBottom(g, TYPE_PLAN+95*(i), H-17, buf[i], false);
-                    AddTouchListEx(3, TYPE_PLAN+130*i-(GROW_UP_COUNT_MAX-g.GetFont(null).StringWidth(buf[i]))/2, H-17-(24-GraphicsEx.GetFontOffset(g))/2+3, GROW_UP_COUNT_MAX, CALL_MENU_NETRANK, 1245184 | i, null);
+                    AddTouchListEx(3, TYPE_PLAN+95*i, H-17-(24-GraphicsEx.GetFontOffset(g))/2+3, GROW_UP_COUNT_MAX, CALL_MENU_NETRANK, 1245184 | i, null);
                 }
             }
             

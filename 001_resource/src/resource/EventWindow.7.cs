@@ -83,7 +83,7 @@ public partial class EventWindow
 				gc_.SetSoftLabel(String.Empty,"返回",null,null);
 			}
 	
-			if(CanvasEx.GetKeyD(gc_,K.CLEAR))
+			if(!deliveryFlag_ && CanvasEx.GetKeyD(gc_,K.CLEAR))
 			{
 				refreshBackImgFlag_=true;
 				winExeNum_=1;

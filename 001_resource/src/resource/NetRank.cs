@@ -219,13 +219,13 @@ namespace resource
 				this.ChangeState(0);
 				AppData appData = AppData.GetInstance();
 				appData.UpdateHighPlayPoint();
-				appData.SetLookHighscore(this.modeSelectFocus_, appData.GetLocalHighscore(this.modeSelectFocus_));
-				appData.SaveSettingData();
 				this.modeSelectFocus_ = 0;
 				if (appData.player != null)
 				{
 					this.modeSelectFocus_ = appData.player.myRoad_;
 				}
+				appData.SetLookHighscore(this.modeSelectFocus_, appData.GetLocalHighscore(this.modeSelectFocus_));
+				appData.SaveSettingData();
 			}
 			public bool Update()
 			{

@@ -179,7 +179,7 @@ public static class GraphicsEx
 		src = 255*100 * src / 10000;
 		dst = 255*100 * dst / 10000;
 		if( 255 < src ) src = 255;
-		if( dst < src ) dst = 255;
+		if( 255 < dst ) dst = 255;
 		
 		g.SetRenderMode( var_operator, src, dst );
 		}
@@ -882,7 +882,7 @@ public static class GraphicsEx
 			{
 			trans_y = minCameraArea_.y;
 			}
-		cameraPos_.SetPos(trans_x,trans_y);
+		cameraPos_.SetPos(trans_x/4096,trans_y/4096);
 		}
 
 	/** カメラの座標を取得する */

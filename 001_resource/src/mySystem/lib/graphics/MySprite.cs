@@ -92,18 +92,24 @@ namespace mySystem.lib.graphics
 			this.h = v.h;	
 			this.drawFlag = v.drawFlag;	
 			this.imageID = v.imageID;
+			this.animeID = v.animeID;
+			this.animeState = v.animeState;
 		}
 
 		public void Copy(MySprite  v)
 		{
 			x = v.x;
 			y = v.y;
+			offx = v.offx;
+			offy = v.offy;
 			u = v.u;
 			this.v = v.v;
 			w = v.w;
 			h = v.h;	
 			drawFlag = v.drawFlag;	
 			imageID = v.imageID;
+			animeID = v.animeID;
+			animeState = v.animeState;
 		}
 
 		public Vector2D GetCenter()
