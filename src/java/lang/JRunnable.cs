@@ -1,5 +1,3 @@
-using java.lang;
-
 namespace java.lang
 {
     public interface JRunnable

@@ -1,5 +1,3 @@
-using bririlin.unity.ad;
-
 namespace bririlin.unity.ad
 {
     public static class AdSize
