@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/** 連載・発売・発見・賞・報告の窓 (EventWindow.8 ～ 13) を本物の道筋で開き、Pro が書く状態を確かめる */
+	/** 連載・発売・発見・賞・報告の窓 を本物の道筋で開き、Pro が書く状態を確かめる */
 	[Collection("game")]
 	public class WindowJobsBTests : GameTestBase
 	{
