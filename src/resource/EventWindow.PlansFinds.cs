@@ -54,28 +54,28 @@ namespace resource
 					exePlanStr_ = new string[exePlan_.GetMoveScript().Length];
 					for (int k = 0; k < exePlan_.GetMoveScript().Length; k++)
 					{
-						var array = exePlan_.GetMoveScript()[k];
-						switch (array[0])
+						var move = exePlan_.GetMoveScript()[k];
+						switch (move[0])
 						{
 						case 0:
 						{
 							int[] totalParam = ap_.player.GetTotalParam();
-							int num = totalParam[0] * array[1] / 100;
-							exePlanAddPoint_[0] = num * 10;
-							exePlanStr_[k] = "体力 \n" + num + "回复了！";
+							int recovered = totalParam[0] * move[1] / 100;
+							exePlanAddPoint_[0] = recovered * 10;
+							exePlanStr_[k] = "体力 \n" + recovered + "回复了！";
 							break;
 						}
 						case 1:
 						{
-							int num2 = CanvasEx.GetRand(gc_, array[1], array[2]);
-							exePlanAddPoint_[1] = num2;
-							exePlanStr_[k] = "知识 \n" + num2 + "得到了！";
+							int knowledge = CanvasEx.GetRand(gc_, move[1], move[2]);
+							exePlanAddPoint_[1] = knowledge;
+							exePlanStr_[k] = "知识 \n" + knowledge + "得到了！";
 							break;
 						}
 						case 2:
-							if (array[1] == 5)
+							if (move[1] == 5)
 							{
-								int rand = CanvasEx.GetRand(gc_, array[2], array[3]);
+								int rand = CanvasEx.GetRand(gc_, move[2], move[3]);
 								for (int l = 0; l < 4; l++)
 								{
 									exePlanComic_.param_[l] += rand * 100;
@@ -84,84 +84,84 @@ namespace resource
 							}
 							else
 							{
-								int randParam = CanvasEx.GetRand(gc_, array[2], array[3]);
-								exePlanComic_.param_[array[1]] += randParam * 100;
-								exePlanStr_[k] = "现在的原稿「" + Comic.paramNameStr[array[1]] + "」\n" + randParam + "上升了";
+								int randParam = CanvasEx.GetRand(gc_, move[2], move[3]);
+								exePlanComic_.param_[move[1]] += randParam * 100;
+								exePlanStr_[k] = "现在的原稿「" + Comic.paramNameStr[move[1]] + "」\n" + randParam + "上升了";
 							}
 							break;
 						default:
-							if (array[0] == 3)
+							if (move[0] == 3)
 							{
 								ap_.subEvent.AddElement(CreateCreateStart(-1, exePlanComic_, 2));
 								return true;
 							}
-							if (array[0] != 5)
+							if (move[0] != 5)
 							{
-								if (array[0] == 7)
+								if (move[0] == 7)
 								{
-									ap_.player.serialEventUp_[0] += CanvasEx.GetRand(gc_, array[1], array[2]);
+									ap_.player.serialEventUp_[0] += CanvasEx.GetRand(gc_, move[1], move[2]);
 									if (AppData.DEBUG_INFO)
 									{
 										Log.Info("商品化上升=" + ap_.player.serialEventUp_[0]);
 									}
 									exePlanStr_[k] = "商品化的可能性\n或许会上升";
 								}
-								else if (array[0] == 8)
+								else if (move[0] == 8)
 								{
-									ap_.player.serialEventUp_[1] += CanvasEx.GetRand(gc_, array[1], array[2]);
+									ap_.player.serialEventUp_[1] += CanvasEx.GetRand(gc_, move[1], move[2]);
 									if (AppData.DEBUG_INFO)
 									{
 										Log.Info("动画化上升=" + ap_.player.serialEventUp_[1]);
 									}
 									exePlanStr_[k] = "动画化的可能性\n上升了！";
 								}
-								else if (array[0] == 9)
+								else if (move[0] == 9)
 								{
-									ap_.player.serialEventUp_[2] += CanvasEx.GetRand(gc_, array[1], array[2]);
+									ap_.player.serialEventUp_[2] += CanvasEx.GetRand(gc_, move[1], move[2]);
 									if (AppData.DEBUG_INFO)
 									{
 										Log.Info("电影化上升=" + ap_.player.serialEventUp_[2]);
 									}
 									exePlanStr_[k] = "电影化的可能性\n上升了！";
 								}
-								else if (array[0] == 10)
+								else if (move[0] == 10)
 								{
-									ap_.player.serialEventUp_[3] += CanvasEx.GetRand(gc_, array[1], array[2]);
+									ap_.player.serialEventUp_[3] += CanvasEx.GetRand(gc_, move[1], move[2]);
 									if (AppData.DEBUG_INFO)
 									{
 										Log.Info("好事件发生=" + ap_.player.serialEventUp_[3]);
 									}
 									exePlanStr_[k] = "我感觉可能会被\n媒体注意到";
 								}
-								else if (array[0] == 11)
+								else if (move[0] == 11)
 								{
-									ap_.player.serialEventUp_[4] += CanvasEx.GetRand(gc_, array[1], array[2]);
+									ap_.player.serialEventUp_[4] += CanvasEx.GetRand(gc_, move[1], move[2]);
 									if (AppData.DEBUG_INFO)
 									{
 										Log.Info("好莱坞上升=" + ap_.player.serialEventUp_[4]);
 									}
 									exePlanStr_[k] = "在海外的知名度\n也上升了！";
 								}
-								else if (array[0] == 12)
+								else if (move[0] == 12)
 								{
-									ap_.player.createSpeedBoost_[0] = array[1];
-									ap_.player.createSpeedBoost_[1] = array[2];
+									ap_.player.createSpeedBoost_[0] = move[1];
+									ap_.player.createSpeedBoost_[1] = move[2];
 									exePlanStr_[k] = "原稿的创作\n变快了！";
 								}
-								else if (array[0] == 13 && ap_.player.requestIndex_ != int.MinValue && ap_.player.requestState_[ap_.player.requestIndex_] != 0)
+								else if (move[0] == 13 && ap_.player.requestIndex_ != int.MinValue && ap_.player.requestState_[ap_.player.requestIndex_] != 0)
 								{
 									Publisher publisher = ap_.publishData_[ap_.player.myRoad_][ap_.player.requestIndex_];
 									int colSaleRate = ap_.GetColSaleRate(exePlanComic_, publisher);
-									int num3 = CanvasEx.GetRand(gc_, array[1], array[2]);
-									if (num3 <= 0)
+									int saleRateUp = CanvasEx.GetRand(gc_, move[1], move[2]);
+									if (saleRateUp <= 0)
 									{
-										num3 = array[2];
+										saleRateUp = move[2];
 									}
 									if (AppData.DEBUG_INFO)
 									{
-										Log.Info("plan add sale rate=" + num3);
+										Log.Info("plan add sale rate=" + saleRateUp);
 									}
-									exePlanComic_.comicSaleRate_ += num3;
+									exePlanComic_.comicSaleRate_ += saleRateUp;
 									exePlanStr_[k] = "杂志的销量\n上升了！";
 								}
 							}
@@ -172,8 +172,8 @@ namespace resource
 					exePlanWord_ = new MyString[exePlanStr_.Length];
 					for (int m = 0; m < exePlanWord_.Length; m++)
 					{
-						string[] array2 = CanvasEx.Split(exePlanStr_[m], "\n");
-						exePlanWord_[m] = new MyString(CanvasEx.ToStrCustomArray(array2, 4, 12), 16, 4, 0);
+						string[] lines = CanvasEx.Split(exePlanStr_[m], "\n");
+						exePlanWord_[m] = new MyString(CanvasEx.ToStrCustomArray(lines, 4, 12), 16, 4, 0);
 					}
 					ap_.sndMana_.PlaySe(7);
 					winExeNum_ = 3;
@@ -181,18 +181,18 @@ namespace resource
 			}
 			else if (winExeNum_ == 3 && !highSpeed && exePlanTalkFocus_ < exePlanWord_.Length)
 			{
-				int num4 = exePlanWord_[exePlanTalkFocus_].Process(false, false, CanvasEx.GetKeyD(gc_, 1048576));
-				if (num4 == 2)
+				int talkState = exePlanWord_[exePlanTalkFocus_].Process(false, false, CanvasEx.GetKeyD(gc_, 1048576));
+				if (talkState == 2)
 				{
 					exePlanTalkFocus_++;
 					if (exePlanWord_.Length - 1 < exePlanTalkFocus_)
 					{
 						exePlanTalkFocus_ = exePlanWord_.Length - 1;
-						int[] totalParam2 = ap_.player.GetTotalParam();
+						int[] totalParam = ap_.player.GetTotalParam();
 						ap_.player.physicalPoint_ += exePlanAddPoint_[0];
-						if (totalParam2[0] * 10 < ap_.player.physicalPoint_)
+						if (totalParam[0] * 10 < ap_.player.physicalPoint_)
 						{
-							ap_.player.physicalPoint_ = totalParam2[0] * 10;
+							ap_.player.physicalPoint_ = totalParam[0] * 10;
 						}
 						ap_.AddKnowPoint(exePlanAddPoint_[1]);
 						if (exePlan_.addUseNum(1))
@@ -217,19 +217,19 @@ namespace resource
 			}
 			if (winExeNum_ == 0 || winExeNum_ == 1 || winExeNum_ == 2)
 			{
-				int num = exePlanBlackCount_;
-				if (num < 0)
+				int alpha = exePlanBlackCount_;
+				if (alpha < 0)
 				{
-					num = 0;
+					alpha = 0;
 				}
-				if (255 < num)
+				if (255 < alpha)
 				{
-					num = 255;
+					alpha = 255;
 				}
-				if (num < 255)
+				if (alpha < 255)
 				{
 					g.SetColor(0, 0, 0);
-					g.SetRenderMode(1, 255, num);
+					g.SetRenderMode(1, 255, alpha);
 					int originX = g.GetOriginX();
 					int originY = g.GetOriginY();
 					g.SetOrigin(0, 0);
@@ -241,31 +241,31 @@ namespace resource
 					GraphicsEx.DrawStringEx(g, "计划实行中", 85, 117);
 					int[] anchorPos = GraphicsEx.GetAnchorPos(46, 0, 0, 144, 240, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), anchorPos[0], anchorPos[1], 106, 17, 46, 7);
-					int num2 = exePlanNowMinute_ * 100 / exePlanAllMinute_;
-					num2 = num2 * 42 / 100;
-					if (num2 <= 0)
+					int barWidth = exePlanNowMinute_ * 100 / exePlanAllMinute_;
+					barWidth = barWidth * 42 / 100;
+					if (barWidth <= 0)
 					{
-						num2 = 0;
+						barWidth = 0;
 					}
 					if (exePlanTime_ <= 0)
 					{
-						num2 = 0;
+						barWidth = 0;
 					}
-					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), anchorPos[0] + 2, anchorPos[1] + 2, 106, 24, num2, 3);
+					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), anchorPos[0] + 2, anchorPos[1] + 2, 106, 24, barWidth, 3);
 					g.SetRenderMode(0, 255, 0);
 				}
 			}
 			if (winExeNum_ == 3)
 			{
-				int num3 = 230;
-				int num4 = 132;
-				AppData.DrawWindow(g, 0, "计划发动", num3, num4, 1, null, true, true);
+				int width = 230;
+				int height = 132;
+				AppData.DrawWindow(g, 0, "计划发动", width, height, 1, null, true, true);
 				GraphicsEx.DrawImageEx(g, ap_.getFloorSetImg().GetImg(5), 26, 40, 0, 0, 18, 33);
 				Human.DrawHuman(g, 8, 0, ap_.player.headID_, ap_.player.bodyID_, 6, 54);
 				GraphicsEx.DrawImageEx(g, ap_.getFloorSetImg().GetImg(13), 21, 50, 1, 7, 51, 38);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 				exePlanWord_[exePlanTalkFocus_].DrawString(g, 80, 56, 1);
-				DrawWindowBottom(g, num3, num4 - 14, "了解", exePlanTalkFocus_ == exePlanWord_.Length - 1 && exePlanWord_[exePlanTalkFocus_].state_ == 1);
+				DrawWindowBottom(g, width, height - 14, "了解", exePlanTalkFocus_ == exePlanWord_.Length - 1 && exePlanWord_[exePlanTalkFocus_].state_ == 1);
 			}
 		}
 
@@ -273,40 +273,40 @@ namespace resource
 		{
 			EventWindow eventWindow = new EventWindow(45, after, 1);
 			eventWindow.newFindList_ = new Vector();
-			Vector vector = new Vector();
+			Vector findLists = new Vector();
 			for (int i = 0; i < v.Size(); i++)
 			{
-				int[] array = (int[])v.ElementAt(i);
-				if (0 <= array[0])
+				int[] entry = (int[])v.ElementAt(i);
+				if (0 <= entry[0])
 				{
-					vector.AddElement(eventWindow.ap_.finadata_[array[0]].ExeScript());
+					findLists.AddElement(eventWindow.ap_.finadata_[entry[0]].ExeScript());
 				}
 			}
 			eventWindow.newFindAssi_ = new Vector();
 			eventWindow.newFindCompany_ = new Vector();
-			for (int j = 0; j < vector.Size(); j++)
+			for (int j = 0; j < findLists.Size(); j++)
 			{
-				Vector vector2 = (Vector)vector.ElementAt(j);
-				for (int k = 0; k < vector2.Size(); k++)
+				Vector findList = (Vector)findLists.ElementAt(j);
+				for (int k = 0; k < findList.Size(); k++)
 				{
-					var array2 = (int[])vector2.ElementAt(k);
-					if (array2[0] == 9)
+					var find = (int[])findList.ElementAt(k);
+					if (find[0] == 9)
 					{
 						eventWindow.newFindAssi_.AddElement(new[]
 						{
-							array2[1]
+							find[1]
 						});
 					}
-					else if (array2[0] == 5)
+					else if (find[0] == 5)
 					{
 						eventWindow.newFindCompany_.AddElement(new[]
 						{
-							array2[1]
+							find[1]
 						});
 					}
 					else
 					{
-						eventWindow.newFindList_.InsertElementAt(array2, 0);
+						eventWindow.newFindList_.InsertElementAt(find, 0);
 					}
 				}
 			}
@@ -383,61 +383,61 @@ namespace resource
 			{
 				return;
 			}
-			int num = 230;
-			int num2 = 132;
-			AppData.DrawWindow(g, 0, "新发现", num, num2, 1, null, true, false);
+			int width = 230;
+			int height = 132;
+			AppData.DrawWindow(g, 0, "新发现", width, height, 1, null, true, false);
 			blinkCount_.BlinkCount();
 			GraphicsEx.SetClipEx(g, 43, 29, 152, newFindAnimCount_);
-			int num3 = 0;
+			int row = 0;
 			int[] offSetPos = GraphicsEx.GetOffSetPos();
 			for (int i = 0; i < 4; i++)
 			{
 				if (i < newFindList_.Size())
 				{
-					int[] array = (int[])newFindList_.ElementAt(newFindList_.Size() - 1 - i);
-					string text = string.Empty;
-					if (array[0] == 3)
+					int[] find = (int[])newFindList_.ElementAt(newFindList_.Size() - 1 - i);
+					string name = string.Empty;
+					if (find[0] == 3)
 					{
-						text = ap_.problemData_[array[1]].name;
+						name = ap_.problemData_[find[1]].name;
 					}
-					if (array[0] == 4)
+					if (find[0] == 4)
 					{
-						text = ap_.planData_[array[1]].name;
+						name = ap_.planData_[find[1]].name;
 					}
-					if (array[0] == 5)
+					if (find[0] == 5)
 					{
-						text = ap_.publishData_[ap_.player.myRoad_][array[1]].name;
+						name = ap_.publishData_[ap_.player.myRoad_][find[1]].name;
 					}
-					if (array[0] == 6)
+					if (find[0] == 6)
 					{
-						text = ap_.comSetting_[ap_.player.myRoad_].settingName[array[1]];
+						name = ap_.comSetting_[ap_.player.myRoad_].settingName[find[1]];
 					}
-					if (array[0] == 7)
+					if (find[0] == 7)
 					{
-						text = ap_.comTheme_[array[1]].name;
+						name = ap_.comTheme_[find[1]].name;
 					}
-					if (array[0] == 8)
+					if (find[0] == 8)
 					{
-						text = ap_.comStage_[array[1]].name;
+						name = ap_.comStage_[find[1]].name;
 					}
-					if (array[0] == 9)
+					if (find[0] == 9)
 					{
-						text = ap_.assiData_[array[1]].name;
+						name = ap_.assiData_[find[1]].name;
 					}
-					if (array[0] == 10)
+					if (find[0] == 10)
 					{
-						text = ap_.goOutData_[array[1]].name_;
+						name = ap_.goOutData_[find[1]].name_;
 					}
 					if (newFindList_.Size() < 4)
 					{
-						int num4 = num2 / 2 - newFindList_.Size() * 12 - 12 - 6 - 2 + newFindList_.Size() * 1;
-						GraphicsEx.AddOffSet(0, num4);
+						int offsetY = height / 2 - newFindList_.Size() * 12 - 12 - 6 - 2 + newFindList_.Size() * 1;
+						GraphicsEx.AddOffSet(0, offsetY);
 					}
 					g.SetColor(26, 121, 236);
 					string str = string.Empty;
-					if (array[0] == 3)
+					if (find[0] == 3)
 					{
-						if (ap_.problemData_[array[1]].attribute == 1)
+						if (ap_.problemData_[find[1]].attribute == 1)
 						{
 							str = "购物";
 						}
@@ -448,16 +448,16 @@ namespace resource
 					}
 					else
 					{
-						str = FindData.commnadListStr[array[0]];
+						str = FindData.commnadListStr[find[0]];
 					}
-					GraphicsEx.DrawStringEx(g, str + "「", 49, 33 + num3 * 16);
-					int num5 = g.GetFont(null).StringWidth(str + "「");
+					GraphicsEx.DrawStringEx(g, str + "「", 49, 33 + row * 16);
+					int labelWidth = g.GetFont(null).StringWidth(str + "「");
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-					GraphicsEx.DrawStringEx(g, text, 49 + num5 + 5, 33 + num3 * 16);
-					int num6 = g.GetFont(null).StringWidth(text);
+					GraphicsEx.DrawStringEx(g, name, 49 + labelWidth + 5, 33 + row * 16);
+					int nameWidth = g.GetFont(null).StringWidth(name);
 					g.SetColor(26, 121, 236);
-					GraphicsEx.DrawStringEx(g, "」", 49 + num5 + num6 + 5 + 5, 33 + num3 * 16);
-					num3++;
+					GraphicsEx.DrawStringEx(g, "」", 49 + labelWidth + nameWidth + 5 + 5, 33 + row * 16);
+					row++;
 					GraphicsEx.SetOffsetPos(offSetPos[0], offSetPos[1]);
 				}
 			}
@@ -555,11 +555,11 @@ namespace resource
 			{
 				if (0 < seEvent_.scrWindow_.Size())
 				{
-					EventWindow eventWindow2 = (EventWindow)seEvent_.scrWindow_.ElementAt(0);
-					if (eventWindow2.Process())
+					EventWindow eventWindow = (EventWindow)seEvent_.scrWindow_.ElementAt(0);
+					if (eventWindow.Process())
 					{
 						refreshBackImgFlag_ = true;
-						seEvent_.scrWindow_.RemoveElement(eventWindow2);
+						seEvent_.scrWindow_.RemoveElement(eventWindow);
 					}
 				}
 				else
@@ -620,11 +620,11 @@ namespace resource
 			{
 				if (0 < fanletterEvent_.scrWindow_.Size())
 				{
-					EventWindow eventWindow2 = (EventWindow)fanletterEvent_.scrWindow_.ElementAt(0);
-					if (eventWindow2.Process())
+					EventWindow eventWindow = (EventWindow)fanletterEvent_.scrWindow_.ElementAt(0);
+					if (eventWindow.Process())
 					{
 						refreshBackImgFlag_ = true;
-						fanletterEvent_.scrWindow_.RemoveElement(eventWindow2);
+						fanletterEvent_.scrWindow_.RemoveElement(eventWindow);
 					}
 				}
 				else
@@ -676,18 +676,18 @@ namespace resource
 				gc_.SetSoftLabel(string.Empty, "返回了", null, null);
 				if (CanvasEx.GetKeyD(gc_, 1048576) || CanvasEx.GetKeyD(gc_, 4194304))
 				{
-					bool flag = false;
+					bool hasAssistantRoom = false;
 					for (int i = 0; i < ap_.room_.Length; i++)
 					{
 						for (int j = 0; j < ap_.room_[i].Length; j++)
 						{
 							if (ap_.room_[i][j].attribute_ == 4)
 							{
-								flag = true;
+								hasAssistantRoom = true;
 							}
 						}
 					}
-					if (!flag && ap_.CheckExeEvent(43))
+					if (!hasAssistantRoom && ap_.CheckExeEvent(43))
 					{
 						ap_.ExeFixedEvent(43);
 					}
@@ -705,8 +705,8 @@ namespace resource
 			}
 			else if (winExeNum_ == 1)
 			{
-				int num = ((int[])findAssiList_.ElementAt(winFocus_[0]))[0];
-				DrawAssistantPage(g, 3, num, findAssiList_.Size(), winFocus_[0]);
+				int assistantId = ((int[])findAssiList_.ElementAt(winFocus_[0]))[0];
+				DrawAssistantPage(g, 3, assistantId, findAssiList_.Size(), winFocus_[0]);
 			}
 		}
 
@@ -733,23 +733,23 @@ namespace resource
 			eventWindow.winningStr_ = "这次的获奖者……………";
 			eventWindow.winningStrCount_ = new Counter(0);
 			eventWindow.winningBlackCount_ = 255;
-			string text = string.Empty;
+			string winnerName = string.Empty;
 			if (type)
 			{
 				eventWindow.winningIndex_ = eventWindow.winningList_.Size() - 1;
-				text = eventWindow.ap_.player.GetFullName();
+				winnerName = eventWindow.ap_.player.GetFullName();
 			}
 			else
 			{
 				eventWindow.winningIndex_ = CanvasEx.GetRandInt(eventWindow.gc_, eventWindow.winningList_.Size() - 1);
 				string[] array = Publisher.winningManStrList_;
-				text = array[eventWindow.winningIndex_];
+				winnerName = array[eventWindow.winningIndex_];
 			}
-			string[] array2 = new[]
+			string[] msg = new[]
 			{
-				text + "得奖了！\n恭喜！"
+				winnerName + "得奖了！\n恭喜！"
 			};
-			eventWindow.winningWord_ = new MyString(CanvasEx.ToStrCustomArray(CanvasEx.Split(array2[0], "\n"), 4, 14), 16, 4, 0);
+			eventWindow.winningWord_ = new MyString(CanvasEx.ToStrCustomArray(CanvasEx.Split(msg[0], "\n"), 4, 14), 16, 4, 0);
 			eventWindow.winningWordEndCnt_ = new Counter(6);
 			eventWindow.winningBgmFlag_ = false;
 			eventWindow.winningRoolFlag_ = false;
