@@ -181,7 +181,7 @@ namespace resource
 			}
 			else if (winExeNum_ == 3 && !highSpeed && exePlanTalkFocus_ < exePlanWord_.Length)
 			{
-				int talkState = exePlanWord_[exePlanTalkFocus_].Process(false, false, CanvasEx.GetKeyD(gc_, 1048576));
+				int talkState = exePlanWord_[exePlanTalkFocus_].Process(false, false, CanvasEx.GetKeyD(gc_, Canvas.KEY_OK));
 				if (talkState == 2)
 				{
 					exePlanTalkFocus_++;
@@ -271,7 +271,7 @@ namespace resource
 
 		public static EventWindow CreateNewFind(int after, Vector v)
 		{
-			EventWindow eventWindow = new EventWindow(45, after, 1);
+			EventWindow eventWindow = new EventWindow(TYPE_NEW_FIND, after, 1);
 			eventWindow.newFindList_ = new Vector();
 			Vector findLists = new Vector();
 			for (int i = 0; i < v.Size(); i++)
@@ -346,7 +346,7 @@ namespace resource
 				if (87 <= newFindAnimCount_)
 				{
 					newFindAnimCount_ = 87;
-					if (CanvasEx.GetKeyD(gc_, 1048576))
+					if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK))
 					{
 						for (int i = 0; i < 4; i++)
 						{
@@ -480,7 +480,7 @@ namespace resource
 
 		public static EventWindow CreateSerialEvent(int after, SerialEvent ev, Comic com, Publisher pub)
 		{
-			EventWindow eventWindow = new EventWindow(46, after, 1);
+			EventWindow eventWindow = new EventWindow(TYPE_SERIAL_EVENT, after, 1);
 			eventWindow.seEvent_ = ev;
 			eventWindow.seCom_ = com;
 			eventWindow.sePub_ = pub;
@@ -513,7 +513,7 @@ namespace resource
 					EventWindow eventWindow = (EventWindow)seEvent_.scrWindow_.ElementAt(0);
 					if (eventWindow.Process())
 					{
-						if (eventWindow.GetWindowType() == 3)
+						if (eventWindow.GetWindowType() == TYPE_DIALOG)
 						{
 							if (eventWindow.dialogPushState == 0)
 							{
@@ -584,7 +584,7 @@ namespace resource
 
 		public static EventWindow CreateFanLetterEvent(int after, FanLetterEvent ev, Comic com, Publisher pub)
 		{
-			return new EventWindow(56, after, 1)
+			return new EventWindow(TYPE_FANLETTER_EVENT, after, 1)
 			{
 				fanletterEvent_ = ev,
 				seCom_ = com,
@@ -649,7 +649,7 @@ namespace resource
 
 		public static EventWindow CreateFindAssi(int after, Vector v)
 		{
-			EventWindow eventWindow = new EventWindow(47, after, 1);
+			EventWindow eventWindow = new EventWindow(TYPE_FIND_ASSI, after, 1);
 			eventWindow.dialog_ = CreateTalkWindow(-1, eventWindow.ap_.player.headID_, eventWindow.ap_.player.bodyID_, eventWindow.ap_.player.GetFullName(), new[]
 			{
 				"候补助手\n" + v.Size() + "人认识了"
@@ -674,7 +674,7 @@ namespace resource
 			{
 				winFocus_[0] = FocusPro(winFocus_[0], findAssiList_.Size(), 1);
 				gc_.SetSoftLabel(string.Empty, "返回了", null, null);
-				if (CanvasEx.GetKeyD(gc_, 1048576) || CanvasEx.GetKeyD(gc_, 4194304))
+				if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK) || CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL))
 				{
 					bool hasAssistantRoom = false;
 					for (int i = 0; i < ap_.room_.Length; i++)
@@ -712,7 +712,7 @@ namespace resource
 
 		public static EventWindow CreateWinning(int after, bool type, Comic com, Publisher pub)
 		{
-			EventWindow eventWindow = new EventWindow(48, after, 1);
+			EventWindow eventWindow = new EventWindow(TYPE_WINNING, after, 1);
 			eventWindow.winningList_ = new Vector();
 			eventWindow.winCom_ = com;
 			eventWindow.winPub_ = pub;
