@@ -4,8 +4,7 @@ using objects;
 using java.lang;
 using main;
 using mySystem.ui;
-using ui = bririlin.unity.ui;
-using NGUI = bririlin.unity.ui;
+using bririlin.unity.ui;
 
  
 namespace resource
@@ -81,7 +80,7 @@ namespace resource
 			ScrollPro(winFocus_[0], num+1, 1, eUp, eDown);
 			return false;
 		}
-		private void DrawRanking(NGUI.Graphics g) {
+		private void DrawRanking(Graphics g) {
 			int width=resource.EventWindow.DISP_WINDOW_WITDH;
 			int height=218;
 			
@@ -213,7 +212,7 @@ namespace resource
 			
 			return false;
 		}
-		private void DrawWinning(NGUI.Graphics g) {
+		private void DrawWinning(Graphics g) {
 			if(winExeNum_==0) {
 				int c=winningBlackCount_;
 				if(c<0) {
@@ -222,7 +221,7 @@ namespace resource
 				if(255<c) {
 					c=255;
 				}
-				ap_.FillScreen(g, ui.Graphics.GetColorOfRGB(0, 0, 0), c);
+				ap_.FillScreen(g, Graphics.GetColorOfRGB(0, 0, 0), c);
 			}
 			else {
 				
@@ -366,7 +365,7 @@ namespace resource
 			}
 			return false;
 		}
-		private void DrawGetState(NGUI.Graphics g) {
+		private void DrawGetState(Graphics g) {
 			const int GS_PAGE_NUM=8;
 			
 			string[] m={"计划","主题","舞台"};
@@ -559,7 +558,7 @@ namespace resource
 		
 		
 		
-		private void DrawGetExp(NGUI.Graphics g) {
+		private void DrawGetExp(Graphics g) {
 			int width=resource.EventWindow.DISP_DIALOG_WITDH;
 			int height=resource.EventWindow.DISP_DIALOG_HEIGHT;
 
