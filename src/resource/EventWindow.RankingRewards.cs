@@ -145,7 +145,7 @@ namespace resource
 					
 					string[] msg={"第"+cnt+"回"+winPub_.name+"大赏\n颁奖仪式开始了。"};
 		
-					winningWord_=new mySystem.lib.graphics.MyString(mySystem.ui.CanvasEx.ToStrCustomArray(mySystem.ui.CanvasEx.Split(msg[0], "\n"), 4, 14), resource.EventWindow.CALL_MENU_NETRANK, 4, 0, 1);
+					winningWord_=new mySystem.lib.graphics.MyString(mySystem.ui.CanvasEx.ToStrCustomArray(mySystem.ui.CanvasEx.Split(msg[0], "\n"), 4, 14), 16, 4, 0, 1);
 					winExeNum_=1;
 					aboutFrame_=0;
 				}
@@ -192,7 +192,7 @@ namespace resource
 					object[] list=(object[])winningList_.ElementAt(winningIndex_);
 					string[] msg={(string)list[0]+"得奖了！\n恭喜！"+(string)list[0]+"老师\n得到了很棒的奖杯那么下次再见吧\n再见"};
 					
-					winningWord_=new mySystem.lib.graphics.MyString(mySystem.ui.CanvasEx.ToStrCustomArray(mySystem.ui.CanvasEx.Split(msg[0], "\n"), 4, 14), resource.EventWindow.CALL_MENU_NETRANK, 4, 0, 1);
+					winningWord_=new mySystem.lib.graphics.MyString(mySystem.ui.CanvasEx.ToStrCustomArray(mySystem.ui.CanvasEx.Split(msg[0], "\n"), 4, 14), 16, 4, 0, 1);
 				}
 			}
 			else if(winExeNum_==4) {
@@ -295,7 +295,7 @@ namespace resource
 			string[] m={"计划", "主题", "舞台"};
 			string[] msg={"哪个"+m[type]+"入手呢\n请选择一个。"};
 			c.getStateWord_ = new mySystem.lib.graphics.MyString(
-				mySystem.ui.CanvasEx.ToStrCustomArray(mySystem.ui.CanvasEx.Split(msg[0], "\n"), 2, 14), resource.EventWindow.CALL_MENU_NETRANK, 2, 0);
+				mySystem.ui.CanvasEx.ToStrCustomArray(mySystem.ui.CanvasEx.Split(msg[0], "\n"), 2, 14), 16, 2, 0);
 			if(v != null) {
 				c.getStateList_ = v;
 				c.winExeNum_ = 0;
@@ -547,8 +547,8 @@ namespace resource
 			else {
 				gc_.SetSoftLabel("", "返回", null, null);
 				if(CanvasEx.GetKeyD(gc_, 1048576) || CanvasEx.GetKeyD(gc_, 4194304)) {
-					if(ap_.CheckExeEvent(resource.EventWindow.TYPE_AWARD_RACE)) {
-						ap_.ExeFixedEvent(resource.EventWindow.TYPE_AWARD_RACE);
+					if(ap_.CheckExeEvent(67)) {
+						ap_.ExeFixedEvent(67);
 					}
 					return true;
 				}
@@ -564,7 +564,7 @@ namespace resource
 
 			AppData.DrawWindow(g, 0, "经验值得到了", width, height, 1, null, true, false);
 			
-			int px=resource.EventWindow.TYPE_BRINGING;
+			int px=58;
 			if(getExpExplain_.Length>0) {
 								
 				px+=11;
@@ -587,7 +587,7 @@ namespace resource
 			AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), ""+point,
 				67, px+1,
 				1,
-				resource.EventWindow.TYPE_COMIC_PARAM_INFO, 10, 12, 0, 2
+				54, 10, 12, 0, 2
 				);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			GraphicsEx.DrawStringEx(g, "得到了！", 83, px+13);
