@@ -58,12 +58,12 @@ namespace resource
 
 			gc_.SetSoftLabel("", "返回", null, null);
 			
-			if(CanvasEx.GetKeyD(gc_, 4194304)==true) {
+			if(CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL)==true) {
 				return true;
 			}
 			
-			bool eUp=CanvasEx.GetKeyDtoA(gc_, 131072);
-			bool eDown=CanvasEx.GetKeyDtoA(gc_, 524288);
+			bool eUp=CanvasEx.GetKeyDtoA(gc_, Canvas.KEY_UP);
+			bool eDown=CanvasEx.GetKeyDtoA(gc_, Canvas.KEY_DOWN);
 			
 			int num=rankingList_.Size()-7;
 			if(eUp==true) {
@@ -152,7 +152,7 @@ namespace resource
 			}
 			else if(winExeNum_==1) {
 				if(winningWord_.Process(false, false, false)==1) {
-					if(CanvasEx.GetKeyD(gc_, 1048576)) {
+					if(CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 						winningRoolFlag_=true;
 						winExeNum_=2;
 						aboutFrame_=0;
@@ -196,7 +196,7 @@ namespace resource
 				}
 			}
 			else if(winExeNum_==4) {
-				if(winningWord_.Process(false, false, CanvasEx.GetKeyD(gc_, 1048576))==2) {
+				if(winningWord_.Process(false, false, CanvasEx.GetKeyD(gc_, Canvas.KEY_OK))==2) {
 					winExeNum_=5;
 					aboutFrame_=0;
 				}
@@ -205,7 +205,7 @@ namespace resource
 			
 			if(winExeNum_==5) {
 				gc_.SetSoftLabel("", "返回", null, null);
-				if(CanvasEx.GetKeyD(gc_, 1048576) || CanvasEx.GetKeyD(gc_, 4194304)) {
+				if(CanvasEx.GetKeyD(gc_, Canvas.KEY_OK) || CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL)) {
 					return true;
 				}
 			}
@@ -319,7 +319,7 @@ namespace resource
 			
 			if(winExeNum_ == 0) {
 				gc_.SetSoftLabel("", "", null, null);
-				if(CanvasEx.GetKeyD(gc_, 1048576) == true) {
+				if(CanvasEx.GetKeyD(gc_, Canvas.KEY_OK) == true) {
 					winExeNum_ = 2;
 				}
 			}
@@ -341,14 +341,14 @@ namespace resource
 				if(getStateList_.Size() -1 < getStateFocus_.x * GS_PAGE_NUM + getStateFocus_.y) {
 					getStateFocus_.y=0;
 				}
-				if(CanvasEx.GetKeyD(gc_, 1048576)) {
+				if(CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 					refreshBackImgFlag_ = true;
 					winExeNum_ = 3;
 				}
 			}
 			else if(winExeNum_ == 3) {
 				gc_.SetSoftLabel("", "返回", null, null);
-				if(CanvasEx.GetKeyD(gc_, 1048576) == true || CanvasEx.GetKeyD(gc_, 4194304) == true) {
+				if(CanvasEx.GetKeyD(gc_, Canvas.KEY_OK) == true || CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL) == true) {
 					int index = ((int[])getStateList_.ElementAt(getStateFocus_.x * GS_PAGE_NUM + getStateFocus_.y))[0];
 					if(getStateType_ == 0) {
 						ap_.player.openPlan_[index] = 0;
@@ -546,7 +546,7 @@ namespace resource
 			}
 			else {
 				gc_.SetSoftLabel("", "返回", null, null);
-				if(CanvasEx.GetKeyD(gc_, 1048576) || CanvasEx.GetKeyD(gc_, 4194304)) {
+				if(CanvasEx.GetKeyD(gc_, Canvas.KEY_OK) || CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL)) {
 					if(ap_.CheckExeEvent(67)) {
 						ap_.ExeFixedEvent(67);
 					}
@@ -611,7 +611,7 @@ namespace resource
 			knowEventAnim_+=3;
 			if(knowEventAnim_>0x59) {
 				knowEventAnim_=0x59;
-				if(CanvasEx.GetKeyD(gc_, 1048576)==true) {
+				if(CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)==true) {
 					if(winExeNum_==0) {
 						int num=int.MinValue;
 						
@@ -640,7 +640,7 @@ namespace resource
 			if(winExeNum_==1) {
 				gc_.SetSoftLabel("", "返回", null, null);
 				
-				if(CanvasEx.GetKeyD(gc_, 4194304) || eBl) {
+				if(CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL) || eBl) {
 					ap_.subEvent.AddElement(CreateNextSerial(-1));
 					return true;
 				}
