@@ -65,19 +65,19 @@ namespace resource
 			bool eUp=CanvasEx.GetKeyDtoA(gc_, Canvas.KEY_UP);
 			bool eDown=CanvasEx.GetKeyDtoA(gc_, Canvas.KEY_DOWN);
 			
-			int num=rankingList_.Size()-7;
+			int focusCount=rankingList_.Size()-7;
 			if(eUp==true) {
-				winFocus_[0]=(winFocus_[0]-1+num)%num;
+				winFocus_[0]=(winFocus_[0]-1+focusCount)%focusCount;
 			}
 			if(eDown==true) {
-				winFocus_[0]=(winFocus_[0]+1)%num;
+				winFocus_[0]=(winFocus_[0]+1)%focusCount;
 			}
 			
-			if(eUp==true && winFocus_[0]==num-1) {
+			if(eUp==true && winFocus_[0]==focusCount-1) {
 				scrollFocus_=winFocus_[0];
 			}
 			
-			ScrollPro(winFocus_[0], num+1, 1, eUp, eDown);
+			ScrollPro(winFocus_[0], focusCount+1, 1, eUp, eDown);
 			return false;
 		}
 		private void DrawRanking(Graphics g) {
@@ -214,14 +214,14 @@ namespace resource
 		}
 		private void DrawWinning(Graphics g) {
 			if(winExeNum_==0) {
-				int c=winningBlackCount_;
-				if(c<0) {
-					c=0;
+				int alpha=winningBlackCount_;
+				if(alpha<0) {
+					alpha=0;
 				}
-				if(255<c) {
-					c=255;
+				if(255<alpha) {
+					alpha=255;
 				}
-				ap_.FillScreen(g, Graphics.GetColorOfRGB(0, 0, 0), c);
+				ap_.FillScreen(g, Graphics.GetColorOfRGB(0, 0, 0), alpha);
 			}
 			else {
 				
@@ -613,15 +613,15 @@ namespace resource
 				knowEventAnim_=0x59;
 				if(CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)==true) {
 					if(winExeNum_==0) {
-						int num=int.MinValue;
+						int effectIndex=int.MinValue;
 						
 						for(int i=0; i<ap_.knowEffect_.Length; i++) {
-							if(num==int.MinValue && ap_.knowEffect_[i].CheckExEffect(winCom_)==true) {
-								num=i;
+							if(effectIndex==int.MinValue && ap_.knowEffect_[i].CheckExEffect(winCom_)==true) {
+								effectIndex=i;
 							}
 						}
 					
-						script.KnowEffect e=ap_.knowEffect_[num];
+						script.KnowEffect e=ap_.knowEffect_[effectIndex];
 						
 						if(e.effectType_==1) {
 							ap_.sndMana_.PlaySe(7);
