@@ -2,14 +2,12 @@ namespace resource
 {
 	using Graphics = bririlin.unity.ui.Graphics;
 	using Canvas = bririlin.unity.ui.Canvas;
-	using Font = bririlin.unity.ui.Font;
 	using TouchOption = bririlin.unity.surface.TouchOption;
 	
 	using main;
 	using java.util;
 	using script;
 	using objects;
-	using mySystem;
 	using mySystem.lib.counter;
 	using mySystem.lib.graphics;
 	using mySystem.ui;
