@@ -21,7 +21,7 @@ namespace resource
 			int dlg_w = DISP_DIALOG_WITDH, dlg_h = DISP_DIALOG_HEIGHT;
 
 			AppData.DrawWindow(g, 0, "事件",
-					dlg_w, dlg_h, 1,  (string[])null, true, false);
+					dlg_w, dlg_h, 1,  null, true, false);
 			
 
 			GraphicsEx.SetClipEx(g, 37, 28, 159, knowEventAnim_);
@@ -185,7 +185,7 @@ namespace resource
 			int dlg_w = DISP_WINDOW_WITDH, dlg_h = 218;
 			
 			AppData.DrawWindow(g, -1, rankTitle_,
-					dlg_w, dlg_h, 1,  (string[])null, true, false);
+					dlg_w, dlg_h, 1,  null, true, false);
 			
 			
 
@@ -344,7 +344,7 @@ namespace resource
 			int dlg_w = DISP_DIALOG_WITDH, dlg_h = DISP_DIALOG_HEIGHT;
 
 			AppData.DrawWindow(g, 0, "漫画说明",
-					dlg_w, dlg_h, 1,  (string[])null, true, false);
+					dlg_w, dlg_h, 1,  null, true, false);
 			string[] str = {
 							"画力   … 作画的质量",
 							"角色   … 登场角色的魅力",
@@ -411,7 +411,7 @@ namespace resource
 			int dlg_w = DISP_DIALOG_WITDH, dlg_h = DISP_DIALOG_HEIGHT;
 
 			AppData.DrawWindow(g, 0, "新发现",
-					dlg_w, dlg_h, 1,  (string[])null, true, false);
+					dlg_w, dlg_h, 1,  null, true, false);
 			
 
 			blinkCount_.BlinkCount();
@@ -575,7 +575,7 @@ namespace resource
 			int dlg_w = DISP_DIALOG_WITDH, dlg_h = DISP_DIALOG_HEIGHT;
 
 			AppData.DrawWindow(g, 0, "变更节奏",
-					dlg_w, dlg_h, 1,  (string[])null, true, false);
+					dlg_w, dlg_h, 1,  null, true, false);
 			
 			string[] shift = {
 								"9：00～4：00",
