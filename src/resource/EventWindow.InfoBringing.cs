@@ -288,7 +288,7 @@ namespace resource
 			}
 			
 			
-			int mag =  TYPE_GROW_ASSI;
+			int mag =  32;
 			g.SetColor(182, 233, 255);
 			
 			int viewCount = 0;
@@ -354,7 +354,7 @@ namespace resource
 			
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			for(int i = 0; i < str.Length; i++) {
-				GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(39), 12+12+1, 37+i*18, 0, CALL_MENU_PRIZE*i, CALL_MENU_PRIZE, CALL_MENU_PRIZE);
+				GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(39), 12+12+1, 37+i*18, 0, 15*i, 15, 15);
 				GraphicsEx.DrawStringEx(g, str[i], 46, 49+i*18);
 			}
 		
@@ -448,7 +448,7 @@ namespace resource
 			// ライン(点滅で表示)
 			if (blinkCount_.GetFlag()) {
 				// 5フレーム点滅
-				GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), DISP_PAGE_ARRORW_SPACE, 109, 86, 21, 7, 5);
+				GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), 186, 109, 86, 21, 7, 5);
 			}
 			GraphicsEx.ClearClipEx(g);
 			// 主人公(サブ)の顔
