@@ -140,21 +140,21 @@ namespace resource
 			bool flgDown	= CanvasEx.GetKeyDtoA(gc_, Canvas.KEY_DOWN);
 			
 			// 選択肢
-			int num = 8;
+			int itemCount = 8;
 
 			// 縦スクロール設定
 			int viewMaxNum = 5;
 			
-			if(0 < num) {
+			if(0 < itemCount) {
 				if(CanvasEx.GetKeyDtoA(gc_, Canvas.KEY_UP)) {
-					winFocus_[0] = (winFocus_[0]-1+num)%num;
+					winFocus_[0] = (winFocus_[0]-1+itemCount)%itemCount;
 					
-					if(viewMaxNum-1 < num) {
+					if(viewMaxNum-1 < itemCount) {
 						if(winFocus_[0] < scrollFocus_) {
 							scrollFocus_ --;
 						}
-						if(winFocus_[0] == (num-1)) {
-							scrollFocus_ = num-viewMaxNum;
+						if(winFocus_[0] == (itemCount-1)) {
+							scrollFocus_ = itemCount-viewMaxNum;
 						}
 					}
 					
@@ -163,9 +163,9 @@ namespace resource
 					}
 				}
 				if(CanvasEx.GetKeyDtoA(gc_, Canvas.KEY_DOWN)) {
-					winFocus_[0] = (winFocus_[0]+1)%num;
+					winFocus_[0] = (winFocus_[0]+1)%itemCount;
 					
-					if(viewMaxNum-1 < num) {
+					if(viewMaxNum-1 < itemCount) {
 						if(scrollFocus_+viewMaxNum-1 < winFocus_[0]) {
 							scrollFocus_ ++;
 						}
@@ -612,13 +612,13 @@ namespace resource
 				}
 				
 				for(int j = 0; j < rhmyth.Length; j++) {
-					bool flg = false;
+					bool selected = false;
 					// frame
 					if(i == 0 && j == ap_.player.stateList[9]) {
-						flg = true;
+						selected = true;
 					}
 					if(i == 1 && j == ap_.lifeRyhthm_) {
-						flg = true;
+						selected = true;
 					}
 					
 					int mag = 0;
@@ -628,7 +628,7 @@ namespace resource
 					if(j == 2) {
 						mag = 112;
 					}
-					int frame = flg?1:0;
+					int frame = selected?1:0;
 					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(140), 34+mag, 61+i*47-16, 55*frame, 0, 55, 24);
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 					GraphicsEx.DrawStringBoldEx(g, rhmyth[j], 40+mag+22-g.GetFont(null ).StringWidth(rhmyth[j])/2, 61+i*47, GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 1 );
