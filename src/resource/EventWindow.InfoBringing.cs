@@ -2,13 +2,11 @@ namespace resource
 {
 	using Graphics = bririlin.unity.ui.Graphics;
 	using Canvas = bririlin.unity.ui.Canvas;
-	using TouchOption = bririlin.unity.surface.TouchOption;
 	
 	using main;
 	using java.util;
 	using script;
 	using objects;
-	using mySystem.lib.counter;
 	using mySystem.lib.graphics;
 	using mySystem.ui;
 	
