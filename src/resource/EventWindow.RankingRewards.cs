@@ -1,5 +1,3 @@
-using System;
-using System.Linq;
 using objects;
 using java.lang;
 using main;
