@@ -741,8 +741,7 @@ namespace resource
 			else
 			{
 				eventWindow.winningIndex_ = CanvasEx.GetRandInt(eventWindow.gc_, eventWindow.winningList_.Size() - 1);
-				string[] array = Publisher.winningManStrList_;
-				winnerName = array[eventWindow.winningIndex_];
+				winnerName = Publisher.winningManStrList_[eventWindow.winningIndex_];
 			}
 			string[] msg = new[]
 			{
