@@ -321,8 +321,7 @@ namespace resource
 		/// <param name="after">After.</param>
 		public static EventWindow CreateComicParamInfo(int after)
 		{
-			EventWindow ins = new EventWindow(TYPE_COMIC_PARAM_INFO, after, 1);
-			return ins;
+			return new EventWindow(TYPE_COMIC_PARAM_INFO, after, 1);
 		}
 		bool ProComicParamInfo()
 		{
