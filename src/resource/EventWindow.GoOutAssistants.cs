@@ -18,25 +18,25 @@ namespace resource
 				int winWidth = EventWindow.DISP_WINDOW_WITDH;
 				int winHeight = 218;
 				AppData.DrawWindow(g, -1, "外出", winWidth, winHeight, 1, null, true, false);
-				AppData.DrawBox(g, 8, EventWindow.TYPE_SELIAL_BALLOON, 218, 136);
+				AppData.DrawBox(g, 8, 42, 218, 136);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_GRAY);
-				GraphicsEx.DrawRectEx(g, 9, 23, 107, EventWindow.CALL_MENU_NETRANK);
+				GraphicsEx.DrawRectEx(g, 9, 23, 107, 16);
 				g.SetColor(Graphics.GetColorOfRGB(182, 255, 182));
-				GraphicsEx.FillRectEx(g, 10, 24, EventWindow.TYPE_EVALUATION, EventWindow.CALL_MENU_PRIZE);
-				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(2), 19, 22, 194, 163, EventWindow.TYPE_REQUEST, EventWindow.CALL_MENU_NETRANK);
-				AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + this.ap_.player.physicalPoint_ / 10, 100, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 1, EventWindow.GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+				GraphicsEx.FillRectEx(g, 10, 24, 59, 15);
+				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(2), 19, 22, 194, 163, 37, 16);
+				AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + this.ap_.player.physicalPoint_ / 10, 100, 21, 1, 80, 8, 12, 0, 4);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_GRAY);
-				GraphicsEx.DrawRectEx(g, 117, 23, 107, EventWindow.CALL_MENU_NETRANK);
+				GraphicsEx.DrawRectEx(g, 117, 23, 107, 16);
 				g.SetColor(Graphics.GetColorOfRGB(182, 255, 182));
-				GraphicsEx.FillRectEx(g, 118, 24, EventWindow.TYPE_EVALUATION, EventWindow.CALL_MENU_PRIZE);
-				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(2), 127, 22, 194, 179, EventWindow.TYPE_REQUEST, EventWindow.CALL_MENU_NETRANK);
-				AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + this.ap_.player.stateList[8], 215, EventWindow.TYPE_DEBUG_HUMAN_ANIME, 1, EventWindow.GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+				GraphicsEx.FillRectEx(g, 118, 24, 59, 15);
+				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(2), 127, 22, 194, 179, 37, 16);
+				AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + this.ap_.player.stateList[8], 215, 21, 1, 80, 8, 12, 0, 4);
 				bool knowledgeMax = this.ap_.player.stateList[8] >= this.ap_.player.stateList[19];
 				if (knowledgeMax)
 				{
 					GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(174), 177, 24);
 				}
-				this.DrawVerticalScroll(g, EventWindow.DISP_SCROLL_BAR_X, EventWindow.TYPE_SELIAL_BALLOON, 3, 137, -1, this.goOutList_.Size(), 3);
+				this.DrawVerticalScroll(g, EventWindow.DISP_SCROLL_BAR_X, 42, 3, 137, -1, this.goOutList_.Size(), 3);
 				int[] offSetPos = GraphicsEx.GetOffSetPos();
 				int row = 0;
 				GoOutData focusData = null;
@@ -52,17 +52,17 @@ namespace resource
 						}
 						bool affordable = goOutData.cost_ <= this.ap_.player.haveMoney;
 						int focused = (this.scrollFocus_ + row == this.winFocus_[0]) ? 1 : 0;
-						GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(131), 18, EventWindow.TYPE_FIND_ASSI + row * EventWindow.TYPE_MOVE, 0, focused * EventWindow.TYPE_MOVE, 180, EventWindow.TYPE_MOVE);
+						GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(131), 18, 47 + row * 40, 0, focused * 40, 180, 40);
 						if (this.ap_.goOutFirstFlag_[goOutData.ID] == 1)
 						{
 							g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-							GraphicsEx.DrawAnchorString(g, string.Empty + goOutData.playNum, EventWindow.TYPE_DEAD_LINE, EventWindow.TYPE_GENERAL_REPORT + row * EventWindow.TYPE_MOVE, 4);
+							GraphicsEx.DrawAnchorString(g, string.Empty + goOutData.playNum, 38, 64 + row * 40, 4);
 							g.SetColor(24, 97, 149);
-							GraphicsEx.DrawStringEx(g, "回", EventWindow.TYPE_MOVE, EventWindow.TYPE_GENERAL_REPORT + row * EventWindow.TYPE_MOVE);
+							GraphicsEx.DrawStringEx(g, "回", 40, 64 + row * 40);
 						}
 						else
 						{
-							GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(EventWindow.TYPE_MOVE), 19, EventWindow.TYPE_KNOW_EVENT + row * EventWindow.TYPE_MOVE);
+							GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(40), 19, 52 + row * 40);
 						}
 						if (affordable)
 						{
@@ -72,11 +72,11 @@ namespace resource
 						{
 							g.SetColor(GraphicsEx.DEFAULT_COLOR_RED);
 						}
-						GraphicsEx.DrawStringEx(g, goOutData.name_, EventWindow.TYPE_BRINGING, EventWindow.TYPE_GENERAL_REPORT + row * EventWindow.TYPE_MOVE);
+						GraphicsEx.DrawStringEx(g, goOutData.name_, 58, 64 + row * 40);
 						if (goOutData.cost_ <= 0)
 						{
 							g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
-							GraphicsEx.DrawStringEx(g, "免费", 168, EventWindow.GROW_UP_COUNT_MAX + row * EventWindow.TYPE_MOVE);
+							GraphicsEx.DrawStringEx(g, "免费", 168, 80 + row * 40);
 						}
 						else
 						{
@@ -88,7 +88,7 @@ namespace resource
 							{
 								g.SetColor(GraphicsEx.DEFAULT_COLOR_RED);
 							}
-							GraphicsEx.DrawAnchorString(g, CanvasEx.CommaSeparate(goOutData.cost_), 166, EventWindow.GROW_UP_COUNT_MAX + row * EventWindow.TYPE_MOVE, 4);
+							GraphicsEx.DrawAnchorString(g, CanvasEx.CommaSeparate(goOutData.cost_), 166, 80 + row * 40, 4);
 							if (affordable)
 							{
 								g.SetColor(24, 97, 149);
@@ -97,11 +97,11 @@ namespace resource
 							{
 								g.SetColor(GraphicsEx.DEFAULT_COLOR_RED);
 							}
-							GraphicsEx.DrawStringEx(g, "万円", 168, EventWindow.GROW_UP_COUNT_MAX + row * EventWindow.TYPE_MOVE);
+							GraphicsEx.DrawStringEx(g, "万円", 168, 80 + row * 40);
 						}
 						g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-						GraphicsEx.DrawAnchorString(g, goOutData.costTime_ + "时间", 190, EventWindow.TYPE_GENERAL_REPORT + row * EventWindow.TYPE_MOVE, 4);
-						AddTouchListEx(11, 18, EventWindow.TYPE_FIND_ASSI + row * EventWindow.TYPE_MOVE, 180, EventWindow.TYPE_MOVE, 196608 | i, TouchOption.Create(EventWindow.CALL_MENU_NETRANK).Margin(0, 0, 0, 0));
+						GraphicsEx.DrawAnchorString(g, goOutData.costTime_ + "时间", 190, 64 + row * 40, 4);
+						AddTouchListEx(11, 18, 47 + row * 40, 180, 40, 196608 | i, TouchOption.Create(16).Margin(0, 0, 0, 0));
 						GraphicsEx.AddOffSet(-10, -1);
 						row++;
 					}
@@ -149,10 +149,10 @@ namespace resource
 						costTime,
 						"体力"
 					});
-					GraphicsEx.DrawStringEx(g, text, EventWindow.CALL_MENU_NETRANK, 201);
+					GraphicsEx.DrawStringEx(g, text, 16, 201);
 				}
-				GraphicsEx.SetClipEx(g, EventWindow.DISP_DLG_BOX_SIZE, 180, EventWindow.TYPE_GROW_ASSI, EventWindow.TYPE_PLAN);
-				Human.DrawHuman(g, 3, 0, this.ap_.player.headID_, this.ap_.player.bodyID_, EventWindow.DISP_DLG_BOX_SIZE, 204);
+				GraphicsEx.SetClipEx(g, 200, 180, 32, 30);
+				Human.DrawHuman(g, 3, 0, this.ap_.player.headID_, this.ap_.player.bodyID_, 200, 204);
 				g.ClearClip();
 				if (this.dialog_ != null)
 				{
@@ -170,40 +170,40 @@ namespace resource
 				int winWidth = EventWindow.DISP_WINDOW_WITDH;
 				int winHeight = 218;
 				AppData.DrawWindow(g, -1, "外出", winWidth, winHeight, 1, null, true, false);
-				AppData.DrawBox(g, 8, EventWindow.TYPE_SELIAL_BALLOON, 218, 138);
+				AppData.DrawBox(g, 8, 42, 218, 138);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-				GraphicsEx.DrawAnchorString(g, (this.goOutTime_ + this.ap_.player.stateList[5]) % 24 + ":00时为止外出", 119, EventWindow.TYPE_REQUEST, 2);
-				GraphicsEx.AddOffSet(7, EventWindow.CALL_MENU_PRIZE);
+				GraphicsEx.DrawAnchorString(g, (this.goOutTime_ + this.ap_.player.stateList[5]) % 24 + ":00时为止外出", 119, 37, 2);
+				GraphicsEx.AddOffSet(7, 15);
 				g.SetColor(96, 169, 148);
-				GraphicsEx.DrawRectEx(g, 24, EventWindow.TYPE_TROPHY, EventWindow.TYPE_CONFIDENCE_CHANGE, EventWindow.TYPE_AUTO_DENIAL);
+				GraphicsEx.DrawRectEx(g, 24, 36, 61, 60);
 				GoOutData goOutData = (GoOutData)this.goOutList_.ElementAt(this.winFocus_[0]);
 				int imageNum = 19;
 				if (goOutData.background_ == 1)
 				{
-					imageNum = EventWindow.TYPE_DEAD_LINE;
+					imageNum = 38;
 				}
-				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(imageNum), 25, EventWindow.TYPE_REQUEST);
-				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(2), 20, EventWindow.TYPE_TITLE, 194, 163, EventWindow.TYPE_TROPHY, EventWindow.CALL_MENU_NETRANK);
-				AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + this.ap_.player.physicalPoint_ / 10, 89, EventWindow.TYPE_GO_OUT_HOME, 1, EventWindow.GROW_UP_COUNT_MAX, 8, 12, 0, 4);
-				GraphicsEx.SetClipEx(g, 24, EventWindow.TYPE_TROPHY, EventWindow.TYPE_CONFIDENCE_CHANGE, EventWindow.TYPE_AUTO_DENIAL);
+				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(imageNum), 25, 37);
+				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(2), 20, 29, 194, 163, 36, 16);
+				AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + this.ap_.player.physicalPoint_ / 10, 89, 31, 1, 80, 8, 12, 0, 4);
+				GraphicsEx.SetClipEx(g, 24, 36, 61, 60);
 				if (this.winExeNum_ == 1)
 				{
-					Human.DrawHuman(g, 1, this.ap_.player.headID_, this.ap_.player.bodyID_, EventWindow.TYPE_BIG_EVENT, 78);
+					Human.DrawHuman(g, 1, this.ap_.player.headID_, this.ap_.player.bodyID_, 27, 78);
 				}
 				else
 				{
-					Human.DrawHuman(g, 1, 0, this.ap_.player.headID_, this.ap_.player.bodyID_, EventWindow.TYPE_BIG_EVENT, 78);
+					Human.DrawHuman(g, 1, 0, this.ap_.player.headID_, this.ap_.player.bodyID_, 27, 78);
 				}
 				if (this.winExeNum_ == 2 && this.goOutAnimStep_ == 0 && this.goOutAnimCount_.GetFlag())
 				{
-					DrawMark(g, EventWindow.TYPE_USE_ITEM, EventWindow.TYPE_KNOW_EVENT, 3);
+					DrawMark(g, 33, 52, 3);
 				}
 				GraphicsEx.ClearClipEx(g);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-				GraphicsEx.DrawAnchorString(g, goOutData.name_, 94, EventWindow.TYPE_FANLETTER_EVENT, 102, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
-				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(7), 113, EventWindow.TYPE_CONFIDENCE_CHANGE, 120, 166, EventWindow.TYPE_PROBLEM_TRANS, 10);
+				GraphicsEx.DrawAnchorString(g, goOutData.name_, 94, 56, 102, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(7), 113, 61, 120, 166, 68, 10);
 				int progress = this.goOutNowMinute_ * 100 / this.goOutAllMinute_;
-				progress = EventWindow.TYPE_GENERAL_REPORT * progress / 100;
+				progress = 64 * progress / 100;
 				if (progress < 0)
 				{
 					progress = 0;
@@ -212,13 +212,13 @@ namespace resource
 				{
 					progress = 0;
 				}
-				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(7), 115, EventWindow.TYPE_FIRST_STAGE_THEME, 122, 176, progress, 6);
+				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(7), 115, 63, 122, 176, progress, 6);
 				if (this.goOutTime_ != 0)
 				{
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 					GraphicsEx.DrawAnchorString(g, this.goOutTime_ + "时间", 158, 88, 4);
 				}
-				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(7), 21, 98, 1, EventWindow.TYPE_DELIVERY, 182, EventWindow.TYPE_SELIAL_BALLOON);
+				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(7), 21, 98, 1, 66, 182, 42);
 				if (this.winExeNum_ == 2 || this.winExeNum_ == 3)
 				{
 					string text = string.Empty;
@@ -274,7 +274,7 @@ namespace resource
 					GraphicsEx.DrawAnchorString(g, text, 0, 129 + this.goOutAnimPos_[1], winWidth, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 					GraphicsEx.ClearClipEx(g);
 				}
-				GraphicsEx.SetClipEx(g, 173, 130, EventWindow.TYPE_BIG_EVENT, 25);
+				GraphicsEx.SetClipEx(g, 173, 130, 27, 25);
 				Human.DrawHuman(g, 2, 0, this.ap_.player.headID_, this.ap_.player.bodyID_, 177, 147);
 				GraphicsEx.ClearClipEx(g);
 				if (this.winExeNum_ == 2 || this.winExeNum_ == 3)
@@ -285,12 +285,12 @@ namespace resource
 						if (this.goOutExeType_ == 1)
 						{
 							dispValue = this.ap_.player.physicalPoint_ / 10;
-							GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(2), 71, 138, 194, 163, EventWindow.TYPE_REQUEST, EventWindow.CALL_MENU_NETRANK);
+							GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(2), 71, 138, 194, 163, 37, 16);
 						}
 						if (this.goOutExeType_ == 2)
 						{
 							dispValue = this.ap_.player.stateList[8];
-							GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(2), 71, 138, 194, 179, EventWindow.TYPE_REQUEST, EventWindow.CALL_MENU_NETRANK);
+							GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(2), 71, 138, 194, 179, 37, 16);
 						}
 						if (this.goOutExeType_ == 3 || this.goOutExeType_ == 4)
 						{
@@ -304,8 +304,8 @@ namespace resource
 								comicData = this.ap_.comStage_[this.goOutExeTypeId_];
 							}
 							dispValue = 100;
-							GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(EventWindow.TYPE_DETAILS), 24, 138, 120, 0, 24, 24);
-							GraphicsEx.DrawStringEx(g, comicData.name, EventWindow.TYPE_KNOW_EVENT, 154);
+							GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(28), 24, 138, 120, 0, 24, 24);
+							GraphicsEx.DrawStringEx(g, comicData.name, 52, 154);
 							float rate = 0f;
 							int level = comicData.Lv;
 							if (this.goOutAnimStep_ < 3)
@@ -328,39 +328,39 @@ namespace resource
 							}
 							int gaugeWidth = (int)(AppData.Clamp(rate, 0f, 1f) * 63f);
 							DrawMark(g, 144, 141, 0);
-							AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + level, 167, 139, 1, EventWindow.TYPE_COMIC_PARAM_INFO, 10, 12, 0, 4);
+							AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + level, 167, 139, 1, 54, 10, 12, 0, 4);
 							g.SetColor(Graphics.GetColorOfRGB(89, 89, 89));
-							GraphicsEx.DrawRectEx(g, 102, 153, EventWindow.TYPE_GENERAL_REPORT, 6);
-							g.SetColor(255, 214, EventWindow.TYPE_GENERAL_REPORT);
+							GraphicsEx.DrawRectEx(g, 102, 153, 64, 6);
+							g.SetColor(255, 214, 64);
 							GraphicsEx.FillRectEx(g, 103, 154, gaugeWidth, 5);
 						}
-						GraphicsEx.SetClipEx(g, 108, 138, EventWindow.TYPE_TROPHY, EventWindow.CALL_MENU_PRIZE);
+						GraphicsEx.SetClipEx(g, 108, 138, 36, 15);
 						if (this.winExeNum_ == 2 && this.goOutAnimStep_ == 2)
 						{
 							if (this.goOutAnimCount_.GetFlag())
 							{
 								if (0 < this.goOutExePoint_)
 								{
-									int numWidth = AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + this.goOutExePoint_, 139, 140, 1, EventWindow.GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+									int numWidth = AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + this.goOutExePoint_, 139, 140, 1, 80, 8, 12, 0, 4);
 									GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(1), 139 - numWidth - 8 - 3, 142, 82, 82, 8, 8);
 								}
 								else
 								{
-									int numWidth = AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + this.goOutExePoint_, 139, 140, 1, EventWindow.TYPE_AWARD_RACE, 8, 12, 0, 4);
+									int numWidth = AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + this.goOutExePoint_, 139, 140, 1, 67, 8, 12, 0, 4);
 									GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(1), 139 - numWidth - 8 + 3 + 1 + 1 + 2, 142, 82, 69, 8, 8);
 								}
 							}
 						}
 						else if (this.goOutExeType_ != 3 && this.goOutExeType_ != 4)
 						{
-							AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + dispValue, 139, 139 + this.goOutAnimPos_[2] + 1, 1, EventWindow.GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+							AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + dispValue, 139, 139 + this.goOutAnimPos_[2] + 1, 1, 80, 8, 12, 0, 4);
 						}
 						GraphicsEx.ClearClipEx(g);
 					}
 					else
 					{
 						g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-						GraphicsEx.SetClipEx(g, 22, 138, 160, EventWindow.CALL_MENU_PRIZE);
+						GraphicsEx.SetClipEx(g, 22, 138, 160, 15);
 						if (this.winExeNum_ == 2 && this.goOutAnimStep_ == 2)
 						{
 							if (this.goOutAnimCount_.GetFlag())
@@ -536,9 +536,9 @@ namespace resource
 						{
 							this.ap_.player.actionState[3] = 0;
 							this.ap_.subEvent.AddElement(CreateDialogWindow(-1, "体力耗尽\n入院了", 0));
-							if (this.ap_.CheckExeEvent(EventWindow.TYPE_RANKING))
+							if (this.ap_.CheckExeEvent(49))
 							{
-								this.ap_.ExeFixedEvent(EventWindow.TYPE_RANKING);
+								this.ap_.ExeFixedEvent(49);
 							}
 						}
 						return true;
@@ -607,26 +607,26 @@ namespace resource
 			}
 			if (this.winExeNum_ == 0)
 			{
-				int[] pos = GraphicsEx.DrawAnchorString(g, this.useItemObj_.item_.name_, 0, EventWindow.TYPE_SELIAL_BALLOON, width, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
-				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(20), pos[0] - EventWindow.CALL_MENU_NETRANK, pos[1] - 12 - 2, this.useItemObj_.item_.u_, this.useItemObj_.item_.v_, EventWindow.CALL_MENU_NETRANK, EventWindow.CALL_MENU_NETRANK);
+				int[] pos = GraphicsEx.DrawAnchorString(g, this.useItemObj_.item_.name_, 0, 42, width, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(20), pos[0] - 16, pos[1] - 12 - 2, this.useItemObj_.item_.u_, this.useItemObj_.item_.v_, 16, 16);
 				g.SetColor(192, 192, 192);
-				GraphicsEx.DrawRectEx(g, 13, EventWindow.TYPE_KNOW_EVENT, 204, EventWindow.TYPE_MOVE);
+				GraphicsEx.DrawRectEx(g, 13, 52, 204, 40);
 				int[][] effects = this.ap_.dataList_[this.useItemObj_.item_.effectNum_];
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
 				for (int i = 0; i < effects.Length; i++)
 				{
 					int[] effect = effects[i];
-					GraphicsEx.DrawAnchorString(g, this.GetItemExplainText(effect[0]), 118, 72 + i * EventWindow.CALL_MENU_NETRANK, 2);
+					GraphicsEx.DrawAnchorString(g, this.GetItemExplainText(effect[0]), 118, 72 + i * 16, 2);
 				}
 			}
 			else if (this.winExeNum_ == 1)
 			{
 				for (int j = 0; j < lines.Length; j++)
 				{
-					int[] pos = GraphicsEx.DrawAnchorString(g, lines[j], 0, EventWindow.TYPE_BRINGING + j * 19, width, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+					int[] pos = GraphicsEx.DrawAnchorString(g, lines[j], 0, 58 + j * 19, width, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 					if (j == 0)
 					{
-						GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(20), pos[0] - EventWindow.CALL_MENU_NETRANK, pos[1] - 12 - 2, this.useItemObj_.item_.u_, this.useItemObj_.item_.v_, EventWindow.CALL_MENU_NETRANK, EventWindow.CALL_MENU_NETRANK);
+						GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(20), pos[0] - 16, pos[1] - 12 - 2, this.useItemObj_.item_.u_, this.useItemObj_.item_.v_, 16, 16);
 					}
 				}
 			}
@@ -649,11 +649,11 @@ namespace resource
 				DrawGeneralBottom(g, 25 + k * 100, height - 17, labels[k], focus == k);
 				if (this.winExeNum_ == 1)
 				{
-					AddTouchListEx(3, EventWindow.TYPE_GET_STATE + k * 100 - 25, 96, EventWindow.GROW_UP_COUNT_MAX, 24, 1048576 | k, null);
+					AddTouchListEx(3, 50 + k * 100 - 25, 96, 80, 24, 1048576 | k, null);
 				}
 				else
 				{
-					AddTouchListEx(3, EventWindow.TYPE_GET_STATE + k * 100 - 25, 96, EventWindow.GROW_UP_COUNT_MAX, 24, 196608 | k, null);
+					AddTouchListEx(3, 50 + k * 100 - 25, 96, 80, 24, 196608 | k, null);
 				}
 			}
 		}
