@@ -425,13 +425,13 @@ namespace resource
 			if (this.winExeNum_ == 1)
 			{
 				this.gc_.SetSoftLabel(string.Empty, "返回", null, null);
-				if (CanvasEx.GetKeyD(this.gc_, 4194304))
+				if (CanvasEx.GetKeyD(this.gc_, Canvas.KEY_CANCEL))
 				{
 					this.growUpAssiFlag_ = 1;
 					return true;
 				}
 				this.winFocus_[0] = this.FocusPro(this.winFocus_[0], this.growUpAssi_.Size(), 1);
-				if (CanvasEx.GetKeyD(this.gc_, 1048576))
+				if (CanvasEx.GetKeyD(this.gc_, Canvas.KEY_OK))
 				{
 					Human human = (Human)this.growUpAssi_.ElementAt(this.winFocus_[0]);
 					AssistantData assistantData = this.ap_.assiData_[human.assistantID_];
@@ -489,7 +489,7 @@ namespace resource
 				{
 					this.gc_.SetSoftLabel(string.Empty, "返回", null, null);
 				}
-				if (CanvasEx.GetKeyD(this.gc_, 4194304))
+				if (CanvasEx.GetKeyD(this.gc_, Canvas.KEY_CANCEL))
 				{
 					return true;
 				}
@@ -500,7 +500,7 @@ namespace resource
 					return false;
 				}
 				this.winFocus_[0] = this.FocusPro(this.winFocus_[0], 2, 1);
-				if (CanvasEx.GetKeyD(this.gc_, 1048576))
+				if (CanvasEx.GetKeyD(this.gc_, Canvas.KEY_OK))
 				{
 					if (this.winFocus_[0] == 0)
 					{
@@ -548,12 +548,12 @@ namespace resource
 			else if (this.winExeNum_ == 1)
 			{
 				this.gc_.SetSoftLabel(string.Empty, "返回", null, null);
-				if (CanvasEx.GetKeyD(this.gc_, 4194304))
+				if (CanvasEx.GetKeyD(this.gc_, Canvas.KEY_CANCEL))
 				{
 					this.winExeNum_ = 0;
 				}
 				this.winFocus_[1] = this.FocusPro(this.winFocus_[1], 2, 1);
-				if (CanvasEx.GetKeyD(this.gc_, 1048576))
+				if (CanvasEx.GetKeyD(this.gc_, Canvas.KEY_OK))
 				{
 					if (this.winFocus_[1] == 0)
 					{
