@@ -121,18 +121,18 @@ namespace resource
 						hasParking = true;
 					}
 				}
-				string text = string.Empty;
+				string hint = string.Empty;
 				if (focusData != null && this.ap_.player.physicalPoint_ / 10 <= focusData.costTime_)
 				{
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_RED);
-					text = "体力不足";
-					GraphicsEx.DrawAnchorString(g, text, 118, 201, 2);
+					hint = "体力不足";
+					GraphicsEx.DrawAnchorString(g, hint, 118, 201, 2);
 				}
 				else if (knowledgeMax)
 				{
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_RED);
-					text = "知识已经最大";
-					GraphicsEx.DrawAnchorString(g, text, 118, 201, 2);
+					hint = "知识已经最大";
+					GraphicsEx.DrawAnchorString(g, hint, 118, 201, 2);
 				}
 				else if (focusData != null)
 				{
@@ -142,14 +142,14 @@ namespace resource
 						costTime /= 2;
 					}
 					int returnHour = (this.ap_.player.stateList[5] + costTime) % 24;
-					text = string.Concat(new object[]
+					hint = string.Concat(new object[]
 					{
 						returnHour,
 						":00回家时､将减少",
 						costTime,
 						"体力"
 					});
-					GraphicsEx.DrawStringEx(g, text, 16, 201);
+					GraphicsEx.DrawStringEx(g, hint, 16, 201);
 				}
 				GraphicsEx.SetClipEx(g, 200, 180, 32, 30);
 				Human.DrawHuman(g, 3, 0, this.ap_.player.headID_, this.ap_.player.bodyID_, 200, 204);
@@ -221,49 +221,49 @@ namespace resource
 				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(7), 21, 98, 1, 66, 182, 42);
 				if (this.winExeNum_ == 2 || this.winExeNum_ == 3)
 				{
-					string text = string.Empty;
+					string gainText = string.Empty;
 					if (this.goOutExeType_ == 0)
 					{
 						if (0 < this.goOutExePoint_)
 						{
-							text = "金钱 +" + this.goOutExePoint_ + "万円";
+							gainText = "金钱 +" + this.goOutExePoint_ + "万円";
 						}
 						else
 						{
-							text = "金钱" + this.goOutExePoint_ + "万円";
+							gainText = "金钱" + this.goOutExePoint_ + "万円";
 						}
 					}
 					if (this.goOutExeType_ == 1)
 					{
 						if (0 < this.goOutExePoint_)
 						{
-							text = "体力 +" + this.goOutExePoint_ + "";
+							gainText = "体力 +" + this.goOutExePoint_ + "";
 						}
 						else
 						{
-							text = "体力 " + this.goOutExePoint_ + "";
+							gainText = "体力 " + this.goOutExePoint_ + "";
 						}
 					}
 					if (this.goOutExeType_ == 2)
 					{
 						if (0 < this.goOutExePoint_)
 						{
-							text = "知识 +" + this.goOutExePoint_ + "";
+							gainText = "知识 +" + this.goOutExePoint_ + "";
 						}
 						else
 						{
-							text = "知识" + this.goOutExePoint_ + "";
+							gainText = "知识" + this.goOutExePoint_ + "";
 						}
 					}
 					if (this.goOutExeType_ == 3 || this.goOutExeType_ == 4)
 					{
 						if (0 < this.goOutExePoint_)
 						{
-							text = "技能 +" + this.goOutExePoint_ + "";
+							gainText = "技能 +" + this.goOutExePoint_ + "";
 						}
 						else
 						{
-							text = "技能" + this.goOutExePoint_ + "";
+							gainText = "技能" + this.goOutExePoint_ + "";
 						}
 					}
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
@@ -271,7 +271,7 @@ namespace resource
 					GraphicsEx.DrawAnchorString(g, this.goOutExeStr_, 0, 113 + this.goOutAnimPos_[0], winWidth, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 					GraphicsEx.ClearClipEx(g);
 					GraphicsEx.SetClipEx(g, 23, 116, 178, 17);
-					GraphicsEx.DrawAnchorString(g, text, 0, 129 + this.goOutAnimPos_[1], winWidth, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+					GraphicsEx.DrawAnchorString(g, gainText, 0, 129 + this.goOutAnimPos_[1], winWidth, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 					GraphicsEx.ClearClipEx(g);
 				}
 				GraphicsEx.SetClipEx(g, 173, 130, 27, 25);
