@@ -1,4 +1,3 @@
-using System;
 using java.util;
 using bririlin.unity.surface;
 using bririlin.unity.ui;
@@ -310,7 +309,7 @@ namespace resource
 							int level = comicData.Lv;
 							if (this.goOutAnimStep_ < 3)
 							{
-								rate = (float)comicData.createNum / (float)ComicData.LvUpTable[comicData.Lv];
+								rate = (float)comicData.createNum / ComicData.LvUpTable[comicData.Lv];
 							}
 							else if (this.goOutAnimStep_ == 3)
 							{
@@ -320,7 +319,7 @@ namespace resource
 								{
 									level--;
 								}
-								rate = (float)point / (float)ComicData.LvUpTable[level];
+								rate = (float)point / ComicData.LvUpTable[level];
 								if (ComicData.LvUpTable[level] <= point)
 								{
 									level++;
