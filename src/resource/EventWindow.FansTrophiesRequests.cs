@@ -184,7 +184,7 @@ namespace resource
 
                             GraphicsEx.DrawStringEx(g, Player.skillStrList[k], 8 + i * paramSpace + paramOffset, 51 + j * 27);
 
-                            GraphicsEx.SetClipEx(g, 44+i*strWidth - 6, 38 + j * 27, 50, CALL_MENU_PRIZE);
+                            GraphicsEx.SetClipEx(g, 44+i*strWidth - 6, 38 + j * 27, 50, 15);
 
                             if (winExeNum_ == 0 && winBlinkCount_.GetFlag() && paramUpList_[k] != 0)
                             {
@@ -195,13 +195,13 @@ namespace resource
                                 }
                                 else
                                 {
-                                    int showWidth = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + paramUpList_[k], paramStrX[i] - 2, 40 + j * 27, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+                                    int showWidth = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + paramUpList_[k], paramStrX[i] - 2, 40 + j * 27, 1, 80, 8, 12, 0, 4);
                                     GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), paramStrX[i] - showWidth - 8 - 3 , 42 + j * 27, 82, 82, 8, 8);
                                 }
                             }
                             if (winExeNum_ == 1)
                             {
-                                AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + move[k], paramStrX[i] - 2, 40 + j * 27 + paramUpPos_[k] / 4096, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+                                AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + move[k], paramStrX[i] - 2, 40 + j * 27 + paramUpPos_[k] / 4096, 1, 80, 8, 12, 0, 4);
                             }
                             GraphicsEx.ClearClipEx(g);
                         }
@@ -225,7 +225,7 @@ namespace resource
                             }
                             GraphicsEx.DrawStringEx(g, Player.skillStrList[k], paramStrX[i] - paramOffset + xPlus, 46 + j * 17);
 
-                            GraphicsEx.SetClipEx(g, paramStrX[i] - paramOffset + xPlus, 33 + j * 17, 85, CALL_MENU_PRIZE);
+                            GraphicsEx.SetClipEx(g, paramStrX[i] - paramOffset + xPlus, 33 + j * 17, 85, 15);
 
                             if (winExeNum_ == 0 && winBlinkCount_.GetFlag() && paramUpList_[k] != 0)
                             {
@@ -236,13 +236,13 @@ namespace resource
                                 }
                                 else
                                 {
-                                    int showWidth = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + paramUpList_[k], paramStrX[i] - 2, 35 + j * 17, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+                                    int showWidth = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + paramUpList_[k], paramStrX[i] - 2, 35 + j * 17, 1, 80, 8, 12, 0, 4);
                                     GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), paramStrX[i] - showWidth - 8 - 3 , 37 + j * 17, 82, 82, 8, 8);
                                 }
                             }
                             if (winExeNum_ == 1)
                             {
-                                AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + move[k], paramStrX[i] - 2, 35 + j * 17 + paramUpPos_[k] / 4096, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+                                AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + move[k], paramStrX[i] - 2, 35 + j * 17 + paramUpPos_[k] / 4096, 1, 80, 8, 12, 0, 4);
                             }
                             GraphicsEx.ClearClipEx(g);
                         }
@@ -262,7 +262,7 @@ namespace resource
                             g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                             for (int i = 0; i < list.Length; i++)
                             {
-                                GraphicsEx.DrawStringEx(g, list[i], pos[0], 112 + i * CALL_MENU_NETRANK);
+                                GraphicsEx.DrawStringEx(g, list[i], pos[0], 112 + i * 16);
                             }
                         }
 
@@ -517,8 +517,8 @@ namespace resource
             AppData.DrawMoveArrow(g, 1, 2, 10, 116, 208);
             AppData.DrawFingerSelectArrow(g, 2, true, 64 + trophyFocus_.x * 63, 70 + trophyFocus_.y * 65);
 
-            AddTouchListEx(4, 0, 56, 32, 120, 1572864 | ((trophyPageFocus_ - 1 + showPageNum) % showPageNum), TouchOption.Create(4).Margin(CALL_MENU_PRIZE,0,0,0));
-            AddTouchListEx(4, winW - CALL_MENU_NETRANK - 10, 56, 32, 120, 1572864 | ((trophyPageFocus_ + 1)              % showPageNum), TouchOption.Create(4).Margin(0,CALL_MENU_PRIZE,0,0));
+            AddTouchListEx(4, 0, 56, 32, 120, 1572864 | ((trophyPageFocus_ - 1 + showPageNum) % showPageNum), TouchOption.Create(4).Margin(15,0,0,0));
+            AddTouchListEx(4, winW - 16 - 10, 56, 32, 120, 1572864 | ((trophyPageFocus_ + 1)              % showPageNum), TouchOption.Create(4).Margin(0,15,0,0));
 
         }
 		#endregion TYPE_TROPHY
@@ -717,7 +717,7 @@ namespace resource
                 if(requestPub_.confidence_ < 4){
                     g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                     GraphicsEx.DrawStringEx(g, "短篇漫画", 124, strY);
-                    GraphicsEx.DrawStringEx(g, deadLineDay_ + "日后", DISP_DIALOG_HEIGHT, strY + 18);
+                    GraphicsEx.DrawStringEx(g, deadLineDay_ + "日后", 132, strY + 18);
                     int momPay = 1;
                     if(requestPub_.getTrophyFlag_[2] == 0){
                         momPay = 8;
@@ -726,7 +726,7 @@ namespace resource
                 }else{
                     g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                     GraphicsEx.DrawStringEx(g, "连载漫画", 124, strY);
-                    GraphicsEx.DrawStringEx(g, "七天左右", DISP_DIALOG_HEIGHT, strY + 18);
+                    GraphicsEx.DrawStringEx(g, "七天左右", 132, strY + 18);
                     int add = requestPub_.exeSerialNum_*50;
                     if(add < 0){
                         add = 0;
