@@ -94,7 +94,7 @@ namespace resource
                 if (moveEndFlag)
                 {
                     // 戻る
-                    if (gc_.GetKeyD(1048576) || gc_.GetKeyD(4194304))
+                    if (gc_.GetKeyD(Canvas.KEY_OK) || gc_.GetKeyD(Canvas.KEY_CANCEL))
                     {
                         return true;
                     }
@@ -344,7 +344,7 @@ namespace resource
                 }
                 gc_.SetSoftLabel(string.Empty, string.Empty);
 
-                if (endFlag && gc_.GetKeyD(1048576))
+                if (endFlag && gc_.GetKeyD(Canvas.KEY_OK))
                 {
 					int beforeFan = fanAddPub_.GetCirculation();
 
@@ -422,7 +422,7 @@ namespace resource
             gc_.SetSoftLabel(string.Empty, "返回");
 
             // 戻る
-            if (gc_.GetKeyD(4194304))
+            if (gc_.GetKeyD(Canvas.KEY_CANCEL))
             {
                 return true;
             }
@@ -611,7 +611,7 @@ namespace resource
                 winFocus_[0] = FocusPro(winFocus_[0], 2, 1);
                 
                 // 決定
-                if(gc_.GetKeyD(1048576)){
+                if(gc_.GetKeyD(Canvas.KEY_OK)){
                     string[] reTalk = null;
                     if(winFocus_[0] == 0){
                         // 承諾
