@@ -679,13 +679,13 @@ namespace resource
 						}
                     }else{
                         // 依頼辞退は自信が下がる
-						int beforeCompanyType = requestPub_.confidence_;
+						int oldConfidence = requestPub_.confidence_;
                         requestPub_.confidence_--;
                         if(requestPub_.confidence_ <= 1){
                             requestPub_.confidence_ = 1;
 							requestPub_.noRequestModeFlag_ = 0;
                         }
-						if(beforeCompanyType > requestPub_.confidence_){
+						if(oldConfidence > requestPub_.confidence_){
 							ap_.subEvent.AddElement(CreateConfidenceChange(-1, requestPub_, 2));
 						}
                     }
