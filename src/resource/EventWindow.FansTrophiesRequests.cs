@@ -1,13 +1,10 @@
-using System;
 using mySystem;
 using mySystem.resource;
 using mySystem.lib.geom;
 using mySystem.lib.graphics;
-using mySystem.lib.counter;
 using mySystem.ui;
 using java.lang;
 using java.util;
-using bririlin.unity;
 using bririlin.unity.surface;
 using bririlin.unity.ui;
 using script;
