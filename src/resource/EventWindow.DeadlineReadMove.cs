@@ -195,17 +195,17 @@ public partial class EventWindow
 				
 			for(int i=0;i<photoName.Length;i++){
                 int offY = i == winFocus_[0] ? 0 : 1;
-				GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(129),CALL_MENU_PRIZE + 69*i,TYPE_TITLE,64*offY,0,64,64);
-                GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(130),CALL_MENU_PRIZE + 69*i + 14,TYPE_FAN_LIST,0 + 32*i,0,32,32);
+				GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(129),15 + 69*i,29,64*offY,0,64,64);
+                GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(130),15 + 69*i + 14,35,0 + 32*i,0,32,32);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                GraphicsEx.DrawAnchorString(g, photoName[i], CALL_MENU_PRIZE + 69 * i, 87, 64, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+                GraphicsEx.DrawAnchorString(g, photoName[i], 15 + 69 * i, 87, 64, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 			
-                AddTouchListEx(10,CALL_MENU_PRIZE + 69*i, TYPE_TITLE, TYPE_GENERAL_REPORT, TYPE_GENERAL_REPORT, 0x030000|i, TouchOption.Create().Margin(0,0,0,0));
+                AddTouchListEx(10,15 + 69*i, 29, 64, 64, 0x030000|i, TouchOption.Create().Margin(0,0,0,0));
             }
 			
 			//备忘录
 			g.SetColor(22,110,255);
-			GraphicsEx.DrawStringEx(g, "保存原稿数",TYPE_AUTO_DENIAL,116);
+			GraphicsEx.DrawStringEx(g, "保存原稿数",60,116);
 			int savecount=0;
 			for(int i = 0; i < ap_.comicList_.Size(); i++){
 				Comic type = (Comic)ap_.comicList_.ElementAt(i);
@@ -231,8 +231,8 @@ public partial class EventWindow
 			AppData.DrawBox(g,8,26,218,158);
 			if(moveCursor){
 				AppData.DrawMoveArrow(g,1,2,20,5, DISP_PAGE_ARRORW_SPACE);
-                AddTouchListEx(1,0,0,120, TYPE_WINNING, 0x010010, TouchOption.Create(4).Margin(0, 0, CALL_MENU_PRIZE, 0));
-                AddTouchListEx(1,120,0,120, TYPE_WINNING, 0x010012, TouchOption.Create(4).Margin(0, 0, CALL_MENU_PRIZE, 0));
+                AddTouchListEx(1,0,0,120, 48, 0x010010, TouchOption.Create(4).Margin(0, 0, 15, 0));
+                AddTouchListEx(1,120,0,120, 48, 0x010012, TouchOption.Create(4).Margin(0, 0, 15, 0));
 			}
 			
 			Comic selCom = (Comic)deadLineStock_.ElementAt(winFocus_[1]);
@@ -246,14 +246,14 @@ public partial class EventWindow
 					"</co>";
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			GraphicsEx.SetFontSize(g,11);
-			g.DrawString2(comStr,120,TYPE_MOVE+GraphicsEx.GetOffSetPosY()+GraphicsEx.GetFontOffset(g),2);
+			g.DrawString2(comStr,120,40+GraphicsEx.GetOffSetPosY()+GraphicsEx.GetFontOffset(g),2);
 
 			GraphicsEx.SetFontSize(g,12);
-			GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(145),CALL_MENU_PRIZE,TYPE_SERIAL_EVENT);
+			GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(145),15,46);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_WHITE);
-			GraphicsEx.DrawStringEx(g, "作品名",22,TYPE_RECIEVE_SERIAL);
+			GraphicsEx.DrawStringEx(g, "作品名",22,62);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			GraphicsEx.DrawAnchorString(g, selCom.name_,20,TYPE_RECIEVE_SERIAL,w,0,GraphicsEx.ANCHOR_WIDTH_CENTER);
+			GraphicsEx.DrawAnchorString(g, selCom.name_,20,62,w,0,GraphicsEx.ANCHOR_WIDTH_CENTER);
 			
 			DrawComicState(g,selCom,1,w,h,false);
 		}
@@ -355,7 +355,7 @@ public partial class EventWindow
             sentence = new  String[]{"编辑部商讨的结果…\n都觉得这个原稿十分有","没能被采用。\n我觉得十分有趣虽然…。","相信您是有实力的，请等待下次机会吧","因为没有采用,所以也没有稿酬\n那么失礼了。"};
 		}
 		
-		if(AppData.DEBUG_INFO && AppData.GetDebugFlag(TYPE_REQUEST)){
+		if(AppData.DEBUG_INFO && AppData.GetDebugFlag(37)){
 			CanvasEx.ShowDialog(String.Empty,AppData.debugComicStr_);
 			AppData.debugComicStr_=String.Empty;
 		}
@@ -450,7 +450,7 @@ public partial class EventWindow
 				int befCon=resultPub_.confidence_;
 				resultPub_.confidence_++;
 				//CheckExeEvent
-				if(ap_.CheckExeEvent(TYPE_EXE_PLAN)){ap_.ExeFixedEvent(TYPE_EXE_PLAN);}
+				if(ap_.CheckExeEvent(44)){ap_.ExeFixedEvent(44);}
 				ap_.subEvent.InsertElementAt(CreateEvaluation(-1,winCom_,resultPub_,judgment[0]),0);
 				if(befCon < resultPub_.confidence_){
 				  ap_.subEvent.AddElement(CreateConfidenceChange(-1,resultPub_,1));
@@ -586,7 +586,7 @@ public partial class EventWindow
 			//文
 			if(dialog_.Process()){
 				//CheckExeEvent
-				if(ap_.CheckExeEvent(TYPE_GENERAL_REPORT)){ap_.ExeFixedEvent(TYPE_GENERAL_REPORT);}
+				if(ap_.CheckExeEvent(64)){ap_.ExeFixedEvent(64);}
 				dialog_=null;
 				return true;
 			}
