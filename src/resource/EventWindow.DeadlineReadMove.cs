@@ -2,7 +2,6 @@ using System;
 using bririlin.unity.ui;
 using bririlin.unity.surface;
 using bririlin.unity.util;
-using K=bririlin.unity.ui.Key;
 
 using main;
 using objects;
@@ -32,7 +31,7 @@ public partial class EventWindow
 		
 			gc_.SetSoftLabel(String.Empty,String.Empty,null,null);
 			winFocus_[0]=FocusPro(winFocus_[0],3,0);
-			if(CanvasEx.GetKeyD(gc_,K.FIRE))
+			if(CanvasEx.GetKeyD(gc_,Key.FIRE))
 			{
 				refreshBackImgFlag_=true;
 				if(winFocus_[0]==0){	//交原稿
@@ -83,14 +82,14 @@ public partial class EventWindow
 				gc_.SetSoftLabel(String.Empty,"返回",null,null);
 			}
 	
-			if(!deliveryFlag_ && CanvasEx.GetKeyD(gc_,K.CLEAR))
+			if(!deliveryFlag_ && CanvasEx.GetKeyD(gc_,Key.CLEAR))
 			{
 				refreshBackImgFlag_=true;
 				winExeNum_=1;
 			}
 			
 			winFocus_[1]=FocusPro(winFocus_[1],deadLineStock_.Size(),1);
-			if(CanvasEx.GetKeyD(gc_,K.FIRE))
+			if(CanvasEx.GetKeyD(gc_,Key.FIRE))
 			{
 				Comic type = (Comic)deadLineStock_.ElementAt(winFocus_[1]);
 				type.publisherIndex_=deadLinePub_.ID;
