@@ -1,14 +1,12 @@
 using System;
 using bririlin.unity.ui;
 using bririlin.unity.surface;
-using bririlin.unity.util;
 
 using main;
 using objects;
 using java.util;
 using form;
 using script;
-using mySystem.lib.counter;
 using mySystem.ui;
 using mySystem.resource;
 
