@@ -15,7 +15,7 @@ public partial class EventWindow
 {
     private bool ProDeadLine()
     {
-        int b = winExeNum_;
+        int oldExeNum = winExeNum_;
 		if(winExeNum_ == 0){			//开场对话
 			if(dialog_.Process())
 			{
@@ -36,9 +36,9 @@ public partial class EventWindow
 					
 					deadLineStock_.RemoveAllElements();
 					for(int i = 0; i < ap_.comicList_.Size(); i++){
-						Comic type = (Comic)ap_.comicList_.ElementAt(i);
-						if(type.comicState_ == 4){
-							deadLineStock_.AddElement(type);
+						Comic comic = (Comic)ap_.comicList_.ElementAt(i);
+						if(comic.comicState_ == 4){
+							deadLineStock_.AddElement(comic);
 						}
 					}
 					if(0<deadLineStock_.Size()){
@@ -89,24 +89,24 @@ public partial class EventWindow
 			winFocus_[1]=FocusPro(winFocus_[1],deadLineStock_.Size(),1);
 			if(CanvasEx.GetKeyD(gc_,Key.FIRE))
 			{
-				Comic type = (Comic)deadLineStock_.ElementAt(winFocus_[1]);
-				type.publisherIndex_=deadLinePub_.ID;
+				Comic comic = (Comic)deadLineStock_.ElementAt(winFocus_[1]);
+				comic.publisherIndex_=deadLinePub_.ID;
 				deadLinePub_.deadLinePlus_ = 0;
                 String[] sentence = null;
 				if(ap_.player.requestState_[ap_.player.requestIndex_] == 1){
 
-					type.comicState_=9;
-					type.readOneWait_=3;
+					comic.comicState_=9;
+					comic.readOneWait_=3;
 					ap_.player.requestState_[ap_.player.requestIndex_]=3;
                     sentence = new String[]{"确实收到了。\n我马上带回编辑部","谢谢"};
                     ap_.subEvent.AddElement(CreateTalkWindow(-1,deadLinePub_.headID_,deadLinePub_.bodyID_,deadLinePub_.GetName(),sentence,String.Empty));
 
 				}
 				if(ap_.player.requestState_[ap_.player.requestIndex_] == 2){
-					ap_.player.serialIndex_=type.createID_;
+					ap_.player.serialIndex_=comic.createID_;
 					ap_.player.createType_=2;
-					type.serialNum_=1;
-					type.comicState_=12;
+					comic.serialNum_=1;
+					comic.comicState_=12;
 					
 					for(int j=0;j<ap_.player.serialPlanHistory_.Length;j++){
 						ap_.player.serialPlanHistory_[j]=0;
@@ -173,7 +173,7 @@ public partial class EventWindow
 				}
 			}
 		}
-		if(b != winExeNum_){ refreshBackImgFlag_=true; }
+		if(oldExeNum != winExeNum_){ refreshBackImgFlag_=true; }
 		return false;
     }
 
@@ -205,8 +205,8 @@ public partial class EventWindow
 			GraphicsEx.DrawStringEx(g, "保存原稿数",60,116);
 			int savecount=0;
 			for(int i = 0; i < ap_.comicList_.Size(); i++){
-				Comic type = (Comic)ap_.comicList_.ElementAt(i);
-				if(type.comicState_==4){
+				Comic comic = (Comic)ap_.comicList_.ElementAt(i);
+				if(comic.comicState_==4){
 					savecount++;
 				}
 			}
@@ -291,8 +291,8 @@ public partial class EventWindow
 			Adopt ad=null;
 			for(int i = 0; i<e.ap_.adoptList_.Length; i++)
 			{
-                Adopt type = e.ap_.adoptList_[i];
-				if(pub.ID == type.companyID_ && type.type_ == index){ad=type;}
+                Adopt adopt = e.ap_.adoptList_[i];
+				if(pub.ID == adopt.companyID_ && adopt.type_ == index){ad=adopt;}
 			}
 
 	          //相性检查！！
@@ -412,8 +412,8 @@ public partial class EventWindow
 				Adopt ad=null;
 				for(int i = 0; i<ap_.adoptList_.Length; i++)
 				{
-					Adopt type = ap_.adoptList_[i];
-					if(resultPub_.ID == type.companyID_ && type.type_ == index){ad=type;}
+					Adopt adopt = ap_.adoptList_[i];
+					if(resultPub_.ID == adopt.companyID_ && adopt.type_ == index){ad=adopt;}
 				}
 				
 				int winBonus = ad.bonusList_[CanvasEx.GetRandInt(gc_,ad.bonusList_.Length)];
