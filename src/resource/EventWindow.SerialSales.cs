@@ -25,7 +25,7 @@ namespace resource
 
 			bool grandFinalCheck = false;
 			if (ew.ap_.player.createType_ != 3) {
-				int pBonus = (pub.exeSerialNum_ - 1) * TYPE_GET_STATE;
+				int pBonus = (pub.exeSerialNum_ - 1) * 50;
 				if (pBonus < 0) {
 					pBonus = 0;
 				}
@@ -63,7 +63,7 @@ namespace resource
 				}
 				bririlin.unity.util.Log.Info("\n");
 			}
-			if (main.AppData.DEBUG_INFO && main.AppData.GetDebugFlag(TYPE_REQUEST)) {
+			if (main.AppData.DEBUG_INFO && main.AppData.GetDebugFlag(37)) {
 				mySystem.ui.CanvasEx.ShowDialog(string.Empty, main.AppData.debugComicStr_);
 				main.AppData.debugComicStr_ = string.Empty;
 			}
@@ -83,11 +83,11 @@ namespace resource
 			}
 			else if (rankList[3] <= point) {
 				rank = 22;
-				setRank = mySystem.ui.CanvasEx.GetRand(ew.gc_, 10, CALL_MENU_PRIZE);//4位
+				setRank = mySystem.ui.CanvasEx.GetRand(ew.gc_, 10, 15);//4位
 			}
 			else {
 				rank = 23;
-				setRank = mySystem.ui.CanvasEx.GetRand(ew.gc_, CALL_MENU_PRIZE, 20);//5位
+				setRank = mySystem.ui.CanvasEx.GetRand(ew.gc_, 15, 20);//5位
 				if (5 <= com.serialNum_) {
 					com.serialEndCount_++;
 				}
@@ -174,11 +174,11 @@ namespace resource
 					}
 					else if (rankList[3] <= point) {
 						rank = 22;
-						setRank = mySystem.ui.CanvasEx.GetRand(ew.gc_, 10, CALL_MENU_PRIZE);//4位
+						setRank = mySystem.ui.CanvasEx.GetRand(ew.gc_, 10, 15);//4位
 					}
 					else {
 						rank = 23;
-						setRank = mySystem.ui.CanvasEx.GetRand(ew.gc_, CALL_MENU_PRIZE, 20);//5位
+						setRank = mySystem.ui.CanvasEx.GetRand(ew.gc_, 15, 20);//5位
 						if (5 <= com.serialNum_) {
 							com.serialEndCount_++;
 						}
@@ -218,7 +218,7 @@ namespace resource
 							setRank = rank3Ago;
 						}
 					}
-					else if (TYPE_GET_STATE <= diff && diff <= 100) {
+					else if (50 <= diff && diff <= 100) {
 						if (mySystem.ui.CanvasEx.GetRandInt(ew.gc_, 2) == 0) {
 							setRank = rank3Ago - mySystem.ui.CanvasEx.GetRand(ew.gc_, 2, 4);
 						}
@@ -384,14 +384,14 @@ namespace resource
 						}
 						ap_.player.createType_ = 2;
 						if (com.serialNum_ == pub.maxSerialNum_ - 3) {
-							ap_.ExeFixedEvent(TYPE_DEAD_LINE);
+							ap_.ExeFixedEvent(38);
 						}
 					
 						int checkRank = ((int[])com.rankHistory.LastElement())[0];
 						if (checkRank == 1 && 1 < com.rankHistory.Size()) {
 							int oldRank = ((int[])com.rankHistory.FirstElement())[0];
-							if (oldRank != 1 && ap_.CheckExeEvent(TYPE_MOVE)) {
-								ap_.ExeFixedEvent(ap_.subEvent, TYPE_MOVE, true, string.Empty, com, pub);
+							if (oldRank != 1 && ap_.CheckExeEvent(40)) {
+								ap_.ExeFixedEvent(ap_.subEvent, 40, true, string.Empty, com, pub);
 							}
 						}
 						if (ap_.CheckExeEvent(83)) {
@@ -418,14 +418,14 @@ namespace resource
 							int checkRank = ((int[])com.rankHistory.LastElement())[0];
 							if (checkRank == 1 && 1 < com.rankHistory.Size()) {
 								int oldRank = ((int[])com.rankHistory.FirstElement())[0];
-								if (oldRank != 1 && ap_.CheckExeEvent(TYPE_MOVE)) {
-									ap_.ExeFixedEvent(ap_.subEvent, TYPE_MOVE, true, string.Empty, com, pub);
+								if (oldRank != 1 && ap_.CheckExeEvent(40)) {
+									ap_.ExeFixedEvent(ap_.subEvent, 40, true, string.Empty, com, pub);
 								}
 							}
 
 							//排名急剧恶化
-							if (nextRankDownFlag_ && ap_.CheckExeEvent(TYPE_NEXT_SERIAL)) {
-								ap_.ExeFixedEvent(TYPE_NEXT_SERIAL);
+							if (nextRankDownFlag_ && ap_.CheckExeEvent(41)) {
+								ap_.ExeFixedEvent(41);
 							}
 
 							return true;
@@ -475,11 +475,11 @@ namespace resource
 				main.AppData.DrawWindow(g, -1, com.name_, ptx, pty, 0, (string[]) null, true, false);
 			
 				//連載スペース
-				main.AppData.DrawBox(g, 8, TYPE_SALE_COMIC, 218, 146);
+				main.AppData.DrawBox(g, 8, 43, 218, 146);
 
 				//連載の情報
 				g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-				mySystem.ui.GraphicsEx.DrawStringEx(g, "连载", 71, TYPE_DEAD_LINE);
+				mySystem.ui.GraphicsEx.DrawStringEx(g, "连载", 71, 38);
 				script.Publisher pub = ap_.publishData_[ap_.player.myRoad_][com.publisherIndex_];
 				string countStr = com.serialNum_ + 1 + "话/" + pub.maxSerialNum_ + "话目的创作";
 
@@ -487,21 +487,21 @@ namespace resource
 					countStr = "最终话";
 				}
 				if (com.serialState_ != 1) {
-					mySystem.ui.GraphicsEx.DrawAnchorString(g, countStr, 119, TYPE_DEAD_LINE, 1);
+					mySystem.ui.GraphicsEx.DrawAnchorString(g, countStr, 119, 38, 1);
 				}
 				else {
-					mySystem.ui.GraphicsEx.DrawAnchorString(g, countStr, 129, TYPE_DEAD_LINE, 1);
+					mySystem.ui.GraphicsEx.DrawAnchorString(g, countStr, 129, 38, 1);
 				}
-				mySystem.ui.GraphicsEx.DrawAnchorString(g, pub.magazineName, 23, TYPE_RECIEVE_SERIAL, 1);
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, pub.magazineName, 23, 62, 1);
 
 				//刊行情報
-				g.SetColor(TYPE_NEXT_SERIAL, TYPE_BRINGING, 252);
-				mySystem.ui.GraphicsEx.DrawStringEx(g, "发行", 128, TYPE_RECIEVE_SERIAL);
-				mySystem.ui.GraphicsEx.DrawAnchorString(g, "" + mySystem.ui.CanvasEx.CommaSeparate((pub.GetFanAllNum() + ap_.player.GetPlayerFan() / 10) / 2) + "万部", DISP_DLG_BOX_SIZE, TYPE_RECIEVE_SERIAL, 4);
+				g.SetColor(41, 58, 252);
+				mySystem.ui.GraphicsEx.DrawStringEx(g, "发行", 128, 62);
+				mySystem.ui.GraphicsEx.DrawAnchorString(g, "" + mySystem.ui.CanvasEx.CommaSeparate((pub.GetFanAllNum() + ap_.player.GetPlayerFan() / 10) / 2) + "万部", 200, 62, 4);
 			
 				//人気
 				mySystem.ui.GraphicsEx.AddOffSet(6, -6);
-				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(14), 23, 76, TYPE_AUTO_DENIAL, TYPE_GET_EXP, 178, TYPE_NEXT_SERIAL);
+				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(14), 23, 76, 60, 51, 178, 41);
 				if (1 < com.rankHistory.Size()) {
 					int startIndex = 0;
 					if (22 < com.rankHistory.Size()) {
@@ -522,7 +522,7 @@ namespace resource
 						if (i + 1 == com.rankHistory.Size() - 1) {
 							g.SetColor(255, 240, 135);
 							mySystem.ui.GraphicsEx.FillRectEx(g, 112 + pPos * 4 + 4, 76 + next[0] * 2, 4, 4);
-							g.SetColor(255, TYPE_NEXT_SERIAL, TYPE_NEXT_SERIAL);
+							g.SetColor(255, 41, 41);
 							mySystem.ui.GraphicsEx.FillRectEx(g, 113 + pPos * 4 + 4, 77 + next[0] * 2, 2, 2);
 						}
 						else {
@@ -531,10 +531,10 @@ namespace resource
 						}
 						pPos++;
 					}
-					g.SetColor(TYPE_NEXT_SERIAL, TYPE_BRINGING, 252);
-					mySystem.ui.GraphicsEx.DrawStringEx(g, "人气", TYPE_DETAILS, 95);
-					mySystem.ui.GraphicsEx.DrawStringEx(g, "(前回\u3000\u3000 )", TYPE_USE_ITEM, 112);
-					g.SetColor(TYPE_READ_ONE_RESULT, 87, 18);
+					g.SetColor(41, 58, 252);
+					mySystem.ui.GraphicsEx.DrawStringEx(g, "人气", 28, 95);
+					mySystem.ui.GraphicsEx.DrawStringEx(g, "(前回\u3000\u3000 )", 33, 112);
+					g.SetColor(39, 87, 18);
 					int[] lastRank = (int[]) com.rankHistory.LastElement();
 					mySystem.ui.GraphicsEx.DrawAnchorString(g, "" + lastRank[0], 69, 95, 4);
 					mySystem.ui.GraphicsEx.DrawStringEx(g, "/20位", 71, 95);
@@ -549,7 +549,7 @@ namespace resource
 				}
 				else if (com.rankHistory.Size() == 1) {
 					g.SetColor(192, 192, 192);
-					mySystem.ui.GraphicsEx.FillRectEx(g, 23, 76, 178, TYPE_NEXT_SERIAL);
+					mySystem.ui.GraphicsEx.FillRectEx(g, 23, 76, 178, 41);
 					mySystem.ui.GraphicsEx.DrawStringBoldEx(g, "还没有人气情报", 115, 102, mySystem.ui.GraphicsEx.DEFAULT_COLOR_WHITE, mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK, 2);
 				}
 				mySystem.ui.GraphicsEx.AddOffSet(-6, 6);
@@ -558,19 +558,19 @@ namespace resource
 				String[] menuStr = new String[]{"画下周的", "休刊", "连载结束"};
 				for (int i = 0; i < menuStr.Length; i++) {
 					int frame = (winFocus_[0] == i) ? 0 : 1;
-					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(129), 17 + 69 * i, 124, TYPE_GENERAL_REPORT * frame, 0, TYPE_GENERAL_REPORT, TYPE_GENERAL_REPORT);
-					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(151), 17 + 69 * i + CALL_MENU_NETRANK, 130, 0 + TYPE_GROW_ASSI * i, 0, TYPE_GROW_ASSI, TYPE_GROW_ASSI);
+					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(129), 17 + 69 * i, 124, 64 * frame, 0, 64, 64);
+					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(151), 17 + 69 * i + 16, 130, 0 + 32 * i, 0, 32, 32);
 					g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-					mySystem.ui.GraphicsEx.DrawAnchorString(g, menuStr[i], 17 + 69 * i + TYPE_GROW_ASSI, 182, 2);
-					AddTouchListEx(3, 17 + 69 * i, 124, TYPE_GENERAL_REPORT, TYPE_GENERAL_REPORT, 196608 | i, null);
+					mySystem.ui.GraphicsEx.DrawAnchorString(g, menuStr[i], 17 + 69 * i + 32, 182, 2);
+					AddTouchListEx(3, 17 + 69 * i, 124, 64, 64, 196608 | i, null);
 				}
 
 			
 				//体力・在灵力
-				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), TYPE_USE_ITEM, pty - TYPE_DEBUG_HUMAN_ANIME, 194, 163, TYPE_TROPHY, CALL_MENU_NETRANK);
-				main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + ap_.player.physicalPoint_ / 10, 98, pty - TYPE_DEBUG_HUMAN_ANIME + 2, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4);
-				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), 116, pty - TYPE_DEBUG_HUMAN_ANIME, 194, 179, TYPE_REQUEST, CALL_MENU_NETRANK);
-				main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + ap_.player.stateList[8], 183, pty - TYPE_DEBUG_HUMAN_ANIME + 2, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), 33, pty - 21, 194, 163, 36, 16);
+				main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + ap_.player.physicalPoint_ / 10, 98, pty - 21 + 2, 1, 80, 8, 12, 0, 4);
+				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), 116, pty - 21, 194, 179, 37, 16);
+				main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + ap_.player.stateList[8], 183, pty - 21 + 2, 1, 80, 8, 12, 0, 4);
 			}
 			if (winExeNum_ == 2) {
 				dialog_.Draw(g);
@@ -624,10 +624,10 @@ namespace resource
 			pty = (int) (pty * (main.AppData.GetInstance().scale_ / 100f));
 			mySystem.ui.GraphicsEx.SetCamera(ap_.mainCamera_);
 			mySystem.ui.GraphicsEx.UseCamera();
-			mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(TYPE_PLAN), ptx, pty);
+			mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(30), ptx, pty);
 			g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLACK);
-			mySystem.ui.GraphicsEx.DrawStringEx(g, "完成!!", ptx + TYPE_CIRCULATION - TYPE_DEAD_LINE - 10, pty + 114 - 83 - 10 - 5 + 2);
-			main.AppData.DrawMoveArrow(g, 1, 4, ptx + 107 - TYPE_DEAD_LINE - 10, pty + 110 - 83 - 10 - 5 + 2, 0);
+			mySystem.ui.GraphicsEx.DrawStringEx(g, "完成!!", ptx + 65 - 38 - 10, pty + 114 - 83 - 10 - 5 + 2);
+			main.AppData.DrawMoveArrow(g, 1, 4, ptx + 107 - 38 - 10, pty + 110 - 83 - 10 - 5 + 2, 0);
 			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
 			mySystem.ui.GraphicsEx.UnuseCamera();
 		}
