@@ -344,7 +344,7 @@ namespace resource
 				gc_.SetSoftLabel(string.Empty, string.Empty, (string) null, (string) null);
 				winFocus_[0] = FocusPro(winFocus_[0], 3, 0);
 				winFocus_[0] = FocusPro(winFocus_[0], 3, 1);
-				if (mySystem.ui.CanvasEx.GetKeyD(gc_, 1048576)) {
+				if (mySystem.ui.CanvasEx.GetKeyD(gc_, bririlin.unity.ui.Canvas.KEY_OK)) {
 					if (winFocus_[0] == 0) {
 						dialog_ = CreateCreateStart(-1, com, -1);
 						dialog_.oldSerialParam_ = oldSerialParam_;
@@ -606,7 +606,7 @@ namespace resource
 			}
 			else {
 				gc_.SetSoftLabel(string.Empty, "返回", (string) null, (string) null);
-				if (mySystem.ui.CanvasEx.GetKeyD(gc_, 1048576) || mySystem.ui.CanvasEx.GetKeyD(gc_, 4194304)) {
+				if (mySystem.ui.CanvasEx.GetKeyD(gc_, bririlin.unity.ui.Canvas.KEY_OK) || mySystem.ui.CanvasEx.GetKeyD(gc_, bririlin.unity.ui.Canvas.KEY_CANCEL)) {
 					return true;
 				}
 			}
