@@ -266,8 +266,8 @@ namespace resource
 			if (com.serialState_ == 2) {
 				if (com.serialNum_ < pub.maxSerialNum_) {
 				
-					string[] text7 = new string[]{"辛苦了\n这样的话" + com.name_ + "连在就结束了", "下次能再连载一些日子就好了", "告辞了"};
-					ew.dialog_ = CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.name, text7, string.Empty);
+					string[] talk = new string[]{"辛苦了\n这样的话" + com.name_ + "连在就结束了", "下次能再连载一些日子就好了", "告辞了"};
+					ew.dialog_ = CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.name, talk, string.Empty);
 				}
 				else {
 					long comicNum = com.comicSaleAllNum_ / 3L / 10000L * 10000L;//全卷数量的1/3
@@ -286,13 +286,13 @@ namespace resource
 					com.comicSaleAllNum_ += comicNum / 2L;//卖出去的话一半的数量
 					ew.ap_.player.haveMoney += comicNum / 2L / 220L;
 				
-					string[] text7 = new string[]{"到达了最大连载回数，辛苦您了。", com.name_ + "对，此后\n" + mySystem.ui.CanvasEx.CommaSeparate(comicNum / 2L) + "要进行增印", mySystem.ui.CanvasEx.CommaSeparate(com.comicSaleAllNum_) + "册的新纪录啊", "下次连载也请您关照我们", "那么先告辞了"};
-					int get = pub.confidence_;
+					string[] talk = new string[]{"到达了最大连载回数，辛苦您了。", com.name_ + "对，此后\n" + mySystem.ui.CanvasEx.CommaSeparate(comicNum / 2L) + "要进行增印", mySystem.ui.CanvasEx.CommaSeparate(com.comicSaleAllNum_) + "册的新纪录啊", "下次连载也请您关照我们", "那么先告辞了"};
+					int oldConfidence = pub.confidence_;
 					com.serialNum_ = pub.maxSerialNum_;
-					ew.dialog_ = CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.name, text7, string.Empty);
+					ew.dialog_ = CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.name, talk, string.Empty);
 					ew.grandFinal_ = true;
 					pub.confidence_ = 5;
-					if (get < pub.confidence_) {
+					if (oldConfidence < pub.confidence_) {
 						main.AppData.GetInstance().subEvent.AddElement(CreateConfidenceChange(-1, pub, 1));
 					}
 				}
@@ -309,8 +309,8 @@ namespace resource
 
 			//如果这个漫画是最大回数的前一话
 			if ((com.serialNum_ == pub.maxSerialNum_ - 1) && !readOneFlag) {
-				string[] text = new string[]{"下周就是最大连载回数的" + pub.maxSerialNum_ + "话了", "期待您的原稿"};
-				ew.ap_.subEvent.InsertElementAt(CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.name, text, string.Empty), 0);
+				string[] talk = new string[]{"下周就是最大连载回数的" + pub.maxSerialNum_ + "话了", "期待您的原稿"};
+				ew.ap_.subEvent.InsertElementAt(CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.name, talk, string.Empty), 0);
 				com.serialState_ = 1;
 			}
 			return ew;
@@ -352,19 +352,19 @@ namespace resource
 					}
 					if (winFocus_[0] == 1) {
 						//对话内容
-						string[][] text = new string[][]{new string[]{"休载？\n你在说什么啊！", "请重新考虑一下"}, new string[]{"我知道了\n" + com.name_ + "本周休息。", "下周请您努力。"}, new string[]{"上周已经结束了，本周不能休息。"}};
+						string[][] replies = new string[][]{new string[]{"休载？\n你在说什么啊！", "请重新考虑一下"}, new string[]{"我知道了\n" + com.name_ + "本周休息。", "下周请您努力。"}, new string[]{"上周已经结束了，本周不能休息。"}};
 						if (ap_.player.createType_ == 3) {
-							restCheck_ = text.Length - 1;
+							restCheck_ = replies.Length - 1;
 						}
 						refreshBackImgFlag_ = true;
-						dialog_ = CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.name, text[restCheck_], string.Empty);
+						dialog_ = CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.name, replies[restCheck_], string.Empty);
 						winExeNum_ = 3;
 					}
 					if (winFocus_[0] == 2) {
 						//对话内容
-						string[][] text = new string[][]{new string[]{"完结？\n您在说什么啊！请重新考虑一下。"}, new string[]{"我知道了...\n" + com.name_ + "那么就这样完结吧", "真遗憾"}};
+						string[][] replies = new string[][]{new string[]{"完结？\n您在说什么啊！请重新考虑一下。"}, new string[]{"我知道了...\n" + com.name_ + "那么就这样完结吧", "真遗憾"}};
 						refreshBackImgFlag_ = true;
-						dialog_ = CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.name, text[serialEndCheck_], string.Empty);
+						dialog_ = CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.name, replies[serialEndCheck_], string.Empty);
 						winExeNum_ = 4;
 					}
 				}
@@ -446,11 +446,11 @@ namespace resource
 					ap_.player.requestState_[ap_.player.requestIndex_] = 0;
 					ap_.player.createType_ = 0;
 					com.comicState_ = 13;
-					int get = pub.confidence_;
+					int oldConfidence = pub.confidence_;
 					pub.confidence_ -= 2;
 					pub.visitWait_ = 2;
 					ap_.player.serialIndex_ = int.MinValue;
-					if (get > pub.confidence_) {
+					if (oldConfidence > pub.confidence_) {
 						ap_.subEvent.AddElement(CreateConfidenceChange(-1, pub, 2));
 					}
 					return true;
@@ -469,10 +469,10 @@ namespace resource
 				dialog_.Draw(g);
 			}
 			if (winExeNum_ == 1) {
-				int ptx = DISP_WINDOW_WITDH;
-				int pty = 218;
+				int winW = DISP_WINDOW_WITDH;
+				int winH = 218;
 				Comic com = ap_.GetComic(ap_.player.serialIndex_);
-				main.AppData.DrawWindow(g, -1, com.name_, ptx, pty, 0, (string[]) null, true, false);
+				main.AppData.DrawWindow(g, -1, com.name_, winW, winH, 0, (string[]) null, true, false);
 			
 				//連載スペース
 				main.AppData.DrawBox(g, 8, 43, 218, 146);
@@ -514,11 +514,11 @@ namespace resource
 						}
 						int[] now = (int[]) com.rankHistory.ElementAt(i);
 						int[] next = (int[]) com.rankHistory.ElementAt(i + 1);
-						int point = now[0] * 2;
-						int point2 = 112 + pPos * 4;
-						int point3 = 112 + pPos * 4 + 4;
+						int rankY = now[0] * 2;
+						int x = 112 + pPos * 4;
+						int nextX = 112 + pPos * 4 + 4;
 						g.SetColor(mySystem.ui.GraphicsEx.DEFAULT_COLOR_BLUE);
-						mySystem.ui.GraphicsEx.DrawLineEx(g, point2 + 1, 77 + now[0] * 2, point3 + 1, 77 + next[0] * 2);
+						mySystem.ui.GraphicsEx.DrawLineEx(g, x + 1, 77 + now[0] * 2, nextX + 1, 77 + next[0] * 2);
 						if (i + 1 == com.rankHistory.Size() - 1) {
 							g.SetColor(255, 240, 135);
 							mySystem.ui.GraphicsEx.FillRectEx(g, 112 + pPos * 4 + 4, 76 + next[0] * 2, 4, 4);
@@ -527,7 +527,7 @@ namespace resource
 						}
 						else {
 							g.SetColor(97, 175, 255);
-							mySystem.ui.GraphicsEx.FillRectEx(g, 113 + pPos * 4, 77 + point, 2, 2);
+							mySystem.ui.GraphicsEx.FillRectEx(g, 113 + pPos * 4, 77 + rankY, 2, 2);
 						}
 						pPos++;
 					}
@@ -567,10 +567,10 @@ namespace resource
 
 			
 				//体力・在灵力
-				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), 33, pty - 21, 194, 163, 36, 16);
-				main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + ap_.player.physicalPoint_ / 10, 98, pty - 21 + 2, 1, 80, 8, 12, 0, 4);
-				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), 116, pty - 21, 194, 179, 37, 16);
-				main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + ap_.player.stateList[8], 183, pty - 21 + 2, 1, 80, 8, 12, 0, 4);
+				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), 33, winH - 21, 194, 163, 36, 16);
+				main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + ap_.player.physicalPoint_ / 10, 98, winH - 21 + 2, 1, 80, 8, 12, 0, 4);
+				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(2), 116, winH - 21, 194, 179, 37, 16);
+				main.AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + ap_.player.stateList[8], 183, winH - 21 + 2, 1, 80, 8, 12, 0, 4);
 			}
 			if (winExeNum_ == 2) {
 				dialog_.Draw(g);
@@ -643,13 +643,13 @@ namespace resource
 			script.Publisher pub = ew.ap_.publishData_[ew.ap_.player.myRoad_][com.publisherIndex_];
 			ew.salePub_ = pub;
 			int[] pointHistory = (int[]) ew.saleComic_.rankHistory.LastElement();
-			int winVolume = pointHistory[0];
-			string starNum = string.Empty;
-			if (winVolume == 1) {
-				starNum = "本周是第一名、销量也可以期待了！";
+			int lastRank = pointHistory[0];
+			string firstPlaceNote = string.Empty;
+			if (lastRank == 1) {
+				firstPlaceNote = "本周是第一名、销量也可以期待了！";
 			}
-			string[] text = new string[]{"连载的" + com.name_ + "的事情", "已经有了一定长度\n杂志" + ew.saleComic_.comicSaleNum_ + "卷发卖开始了！" + starNum};
-			ew.dialog_ = CreateTalkWindow(after, pub.headID_, pub.bodyID_, pub.GetName(), text, string.Empty);
+			string[] talk = new string[]{"连载的" + com.name_ + "的事情", "已经有了一定长度\n杂志" + ew.saleComic_.comicSaleNum_ + "卷发卖开始了！" + firstPlaceNote};
+			ew.dialog_ = CreateTalkWindow(after, pub.headID_, pub.bodyID_, pub.GetName(), talk, string.Empty);
 			return ew;
 		}
 	
@@ -660,14 +660,14 @@ namespace resource
 		{
 			if (dialog_.Process()) {
 				saleComic_.comicSaleRate_ += ap_.GetColSaleRate(saleComic_, salePub_);
-				int winVolume = ((int[]) saleComic_.rankHistory.LastElement())[0];
-				if (winVolume == 1) {
+				int lastRank = ((int[]) saleComic_.rankHistory.LastElement())[0];
+				if (lastRank == 1) {
 					saleComic_.comicSaleRate_ = saleComic_.comicSaleRate_ * 12 / 10;
 					bririlin.unity.util.Log.Info("20%ON=" + saleComic_.comicSaleRate_);
 				}
 				if (saleComic_.comicSaleNum_ == 1) {
-					string[] text = new string[]{"难得\n不去书店看看杂志的上架吗！"};
-					ap_.subEvent.AddElement(CreateTalkWindow(-1, salePub_.headID_, salePub_.bodyID_, salePub_.GetName(), text, string.Empty));
+					string[] talk = new string[]{"难得\n不去书店看看杂志的上架吗！"};
+					ap_.subEvent.AddElement(CreateTalkWindow(-1, salePub_.headID_, salePub_.bodyID_, salePub_.GetName(), talk, string.Empty));
 					ap_.subEvent.AddElement(CreateBigEvent(-1, 0, saleComic_, salePub_));
 				}
 				dialog_ = null;
