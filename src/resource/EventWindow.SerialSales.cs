@@ -1,5 +1,4 @@
 using System;
-using mySystem.ui;
 
 namespace resource
 {
@@ -341,7 +340,7 @@ namespace resource
 				}
 			}
 			else if (winExeNum_ == 1) {
-				gc_.SetSoftLabel(string.Empty, string.Empty, (string) null, (string) null);
+				gc_.SetSoftLabel(string.Empty, string.Empty, null, null);
 				winFocus_[0] = FocusPro(winFocus_[0], 3, 0);
 				winFocus_[0] = FocusPro(winFocus_[0], 3, 1);
 				if (mySystem.ui.CanvasEx.GetKeyD(gc_, bririlin.unity.ui.Canvas.KEY_OK)) {
@@ -472,7 +471,7 @@ namespace resource
 				int winW = DISP_WINDOW_WITDH;
 				int winH = 218;
 				Comic com = ap_.GetComic(ap_.player.serialIndex_);
-				main.AppData.DrawWindow(g, -1, com.name_, winW, winH, 0, (string[]) null, true, false);
+				main.AppData.DrawWindow(g, -1, com.name_, winW, winH, 0, null, true, false);
 			
 				//連載スペース
 				main.AppData.DrawBox(g, 8, 43, 218, 146);
@@ -601,11 +600,11 @@ namespace resource
 		{
 			//载入完成画面
 			if (!mySystem.ui.GraphicsEx.CenterCamera(ap_.mainCamera_, ap_.mainCurPos_, 240, 240, 1000, 10)) {
-				gc_.SetSoftLabel(string.Empty, string.Empty, (string) null, (string) null);
+				gc_.SetSoftLabel(string.Empty, string.Empty, null, null);
 				refreshBackImgFlag_ = true;
 			}
 			else {
-				gc_.SetSoftLabel(string.Empty, "返回", (string) null, (string) null);
+				gc_.SetSoftLabel(string.Empty, "返回", null, null);
 				if (mySystem.ui.CanvasEx.GetKeyD(gc_, bririlin.unity.ui.Canvas.KEY_OK) || mySystem.ui.CanvasEx.GetKeyD(gc_, bririlin.unity.ui.Canvas.KEY_CANCEL)) {
 					return true;
 				}
