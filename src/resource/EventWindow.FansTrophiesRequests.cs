@@ -1,4 +1,3 @@
-using mySystem;
 using mySystem.resource;
 using mySystem.lib.geom;
 using mySystem.lib.graphics;
