@@ -1,16 +1,11 @@
-using System.Linq;
 using bririlin.unity.ui;
 using mySystem.ui;
-using mainc = mainClass;
-using form;
-using UnityEngine;
 using main;
 using resource;
 using objects;
 using script;
 using comic;
 using mySystem.lib.geom;
-using mySystem.lib.counter;
 
 namespace form
 {
