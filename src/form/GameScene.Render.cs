@@ -4,11 +4,8 @@ using mySystem.ui;
 using script;
 using resource;
 using bririlin.unity.graphics;
-using java.util;
-using mySystem.lib;
 using bririlin.unity.surface;
 using main;
-using mySystem.lib.geom;
 using bririlin.unity.util;
 
 namespace form
@@ -28,9 +25,9 @@ namespace form
                 this.offscreenObject_ = Offscreen.CreateOffscreen(DynamicRender, null, GetLayoutMethod, 0);
             }
             // 上画面を描画
-            int srcWidth = (int)((float)this.view_.GetGameWidth() * (100f / this.ap_.scale_));
-            int srcHeight = (int)((float)this.view_.GetGameHeight() * (100f / this.ap_.scale_));
-            g.DrawScaledImage(this.offscreenObject_.Image, 0f, 0f, (float)this.view_.GetGameWidth(), (float)this.view_.GetGameHeight(), 0, 0, srcWidth, srcHeight);
+            int srcWidth = (int)(this.view_.GetGameWidth() * (100f / this.ap_.scale_));
+            int srcHeight = (int)(this.view_.GetGameHeight() * (100f / this.ap_.scale_));
+            g.DrawScaledImage(this.offscreenObject_.Image, 0f, 0f, this.view_.GetGameWidth(), this.view_.GetGameHeight(), 0, 0, srcWidth, srcHeight);
             g.SetRenderMode(1, 255, 255);
             GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(116), 0, 0);
             g.SetRenderMode();
@@ -47,7 +44,7 @@ namespace form
             g.SetOrigin(originX, dy);
             this.DrawDownInfoBar(g);
 
-            if (((Vector<object>)this.ap_.subEvent).Size() == 0 && this.ap_.workWindow_ == null)
+            if (this.ap_.subEvent.Size() == 0 && this.ap_.workWindow_ == null)
             {
                 int offset = 0;
                 if (this.ap_.player.actionState[1] == 1)
@@ -70,7 +67,7 @@ namespace form
             }
             g.SetOrigin(originX, originY);
 
-            if (this.ap_.workWindow_ == null && ((Vector<object>)this.ap_.subEvent).Size() == 0)
+            if (this.ap_.workWindow_ == null && this.ap_.subEvent.Size() == 0)
             {
                 #region 挿入部
                 GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(109), surface.GameView.GetInstance().GetGameWidth() + 1 - 32, 64);
@@ -209,7 +206,7 @@ namespace form
             this._drawRescueCar(g);
 
             #region 警告メッセージ
-            if (0 < ((Vector<object>)this.ap_.popUpMessasge).Size() && ((Vector<object>)this.ap_.subEvent).Size() <= 0)
+            if (0 < this.ap_.popUpMessasge.Size() && this.ap_.subEvent.Size() <= 0)
             {
                 EventWindow eventWindow = (EventWindow)this.ap_.popUpMessasge.ElementAt(0);
                 eventWindow.Draw(g);
@@ -219,7 +216,7 @@ namespace form
             {
                 this.ap_.workWindow_.Draw(g);
             }
-            else if (this.ap_.workWindow_ != null && this.ap_.workWindow_.GetWindowType() == 31 && this.ap_.player.actionState[3] != 0 && ((Vector<object>)this.ap_.subEvent).Size() <= 0)
+            else if (this.ap_.workWindow_ != null && this.ap_.workWindow_.GetWindowType() == 31 && this.ap_.player.actionState[3] != 0 && this.ap_.subEvent.Size() <= 0)
             {
                 this.ap_.workWindow_.Draw(g);
             }
@@ -230,7 +227,7 @@ namespace form
             }
             g.SetOrigin(originX, originY);
 
-            if (this.ap_.workWindow_ == null && ((Vector<object>)this.ap_.subEvent).Size() == 0)
+            if (this.ap_.workWindow_ == null && this.ap_.subEvent.Size() == 0)
             {
                 base.AttachTouchList(g);
             }
@@ -254,7 +251,7 @@ namespace form
         public void _draw(Graphics g, int frameCount)
         {
             bool isRecordScene = false;
-            if (0 < ((Vector<object>)this.ap_.subEvent).Size())
+            if (0 < this.ap_.subEvent.Size())
             {
                 EventWindow eventWindow = (EventWindow)this.ap_.subEvent.ElementAt(0);
                 if (eventWindow.GetWindowType() == 44)
