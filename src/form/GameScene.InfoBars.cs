@@ -837,8 +837,8 @@ namespace form
                 }
             }
 
-            int gp = (int)(220.0f * ((float)ap_.scale_ / 100.0f));
-            int gp2 = (int)(110.0f * ((float)ap_.scale_ / 100.0f));
+            int gp = (int)(220.0f * (ap_.scale_ / 100.0f));
+            int gp2 = (int)(110.0f * (ap_.scale_ / 100.0f));
 
             mapBBox.w += gp;
             mapBBox.h += gp2;
