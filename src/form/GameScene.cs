@@ -904,16 +904,16 @@ namespace form
 		private void MenuPro()
 		{
 			gc_.SetSoftLabel(string.Empty, "返回");
-			if (CanvasEx.GetKeyD(gc_, 4194304) || CanvasEx.GetKeyD(gc_, 1 << 25))
+			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL) || CanvasEx.GetKeyD(gc_, 1 << 25))
 			{
 				menuOpen_ = false;
 				return;
 			}
-			if (CanvasEx.GetKeyD(gc_, 131072))
+			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_UP))
 			{
 				menuFocus_ = (menuFocus_ + MENU_LIST.Length - 1) % MENU_LIST.Length;
 			}
-			if (CanvasEx.GetKeyD(gc_, 524288))
+			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_DOWN))
 			{
 				menuFocus_ = (menuFocus_ + 1) % MENU_LIST.Length;
 			}
@@ -925,7 +925,7 @@ namespace form
 			{
 				menuFocus_ += MENU_ROW;
 			}
-			if (CanvasEx.GetKeyD(gc_, 1048576))
+			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK))
 			{
 				MenuSelect(menuFocus_);
 			}
