@@ -706,8 +706,8 @@ namespace form
                 jBoost = 10;
             }
 
-            bool LEFT = CanvasEx.GetKeyA(gc_, 131072);
-            bool RIGHT = CanvasEx.GetKeyA(gc_, 524288);
+            bool LEFT = CanvasEx.GetKeyA(gc_, Canvas.KEY_UP);
+            bool RIGHT = CanvasEx.GetKeyA(gc_, Canvas.KEY_DOWN);
             bool UP = CanvasEx.GetKeyA(gc_, 65536);
             bool DOWN = CanvasEx.GetKeyA(gc_, 262144);
 
@@ -905,7 +905,7 @@ namespace form
                     gc_.SetSoftLabel(string.Empty, "返回",
                         null, null);
 
-                    if (CanvasEx.GetKeyD(gc_, 4194304) || CanvasEx.GetKeyD(gc_, 64))
+                    if (CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL) || CanvasEx.GetKeyD(gc_, 64))
                     {
                         return true;
                     }
@@ -913,7 +913,7 @@ namespace form
                     CursorPro();
 
                     // OK
-                    if (CanvasEx.GetKeyD(gc_, 1048576))
+                    if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK))
                     {
                         int px = ap_.mainCurPos_.x / 4096;
                         int py = ap_.mainCurPos_.y / 4096;
@@ -960,7 +960,7 @@ namespace form
                     gc_.SetSoftLabel("決定", "返回",
                         null, null);
 
-                    if (CanvasEx.GetKeyD(gc_, 4194304))
+                    if (CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL))
                     {
                         adjustWorkPos_.Copy(adjustOrgPos_);
                         adjustExeNum_ = 1;
@@ -982,11 +982,11 @@ namespace form
                     int addX = 0;
                     int addY = 0;
 
-                    if (CanvasEx.GetKeyA(gc_, 131072))
+                    if (CanvasEx.GetKeyA(gc_, Canvas.KEY_UP))
                     {
                         --addY;
                     }
-                    if (CanvasEx.GetKeyA(gc_, 524288))
+                    if (CanvasEx.GetKeyA(gc_, Canvas.KEY_DOWN))
                     {
                         ++addY;
                     }
