@@ -144,7 +144,7 @@ namespace form
                     if (0 < this.ap_.subEvent.Size())
                     {
                         EventWindow eventWindow = (EventWindow)this.ap_.subEvent.ElementAt(0);
-                        if (eventWindow.GetWindowType() == 4)
+                        if (eventWindow.GetWindowType() == EventWindow.TYPE_POPUP)
                         {
                             timeBarOffsetX = 0;
                         }
@@ -212,11 +212,11 @@ namespace form
                 eventWindow.Draw(g);
             }
             #endregion
-            if (this.ap_.workWindow_ != null && this.ap_.workWindow_.GetWindowType() == 44)
+            if (this.ap_.workWindow_ != null && this.ap_.workWindow_.GetWindowType() == EventWindow.TYPE_EXE_PLAN)
             {
                 this.ap_.workWindow_.Draw(g);
             }
-            else if (this.ap_.workWindow_ != null && this.ap_.workWindow_.GetWindowType() == 31 && this.ap_.player.actionState[3] != 0 && this.ap_.subEvent.Size() <= 0)
+            else if (this.ap_.workWindow_ != null && this.ap_.workWindow_.GetWindowType() == EventWindow.TYPE_GO_OUT_HOME && this.ap_.player.actionState[3] != 0 && this.ap_.subEvent.Size() <= 0)
             {
                 this.ap_.workWindow_.Draw(g);
             }
@@ -254,7 +254,7 @@ namespace form
             if (0 < this.ap_.subEvent.Size())
             {
                 EventWindow eventWindow = (EventWindow)this.ap_.subEvent.ElementAt(0);
-                if (eventWindow.GetWindowType() == 44)
+                if (eventWindow.GetWindowType() == EventWindow.TYPE_EXE_PLAN)
                 {
                     isRecordScene = true;
                 }
