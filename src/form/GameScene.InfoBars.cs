@@ -177,7 +177,7 @@ namespace form
                 for (int i = 0; i < ap_.subEvent.Size(); ++i)
                 {
                     EventWindow subWork = (EventWindow)ap_.subEvent.ElementAt(i);
-                    if (subWork.GetWindowType() == 4)
+                    if (subWork.GetWindowType() == EventWindow.TYPE_POPUP)
                     {
                         return;
                     }
@@ -223,7 +223,7 @@ namespace form
                             ew = (EventWindow)ap_.subEvent.FirstElement();
                         }
                         if (comic.rankHistory.Size() == 1 && ew != null
-                            && (ew.GetWindowType() == 41 || ew.GetWindowType() == 25))
+                            && (ew.GetWindowType() == EventWindow.TYPE_NEXT_SERIAL || ew.GetWindowType() == 25))
                         {
                             GraphicsEx.DrawAnchorString(g, "--/20位",
                                 88, 238, 4);                            
