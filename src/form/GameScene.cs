@@ -426,7 +426,7 @@ namespace form
 				else
 				{
 					rescueCarCount_ = 0;
-					ap_.ExeFixedEvent(EventWindow.TYPE_RANKING);
+					ap_.ExeFixedEvent(49);
 				}
 			}
 			if (com.createEndPeriod_ <= com.createNowPeriod_)
