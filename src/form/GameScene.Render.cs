@@ -165,7 +165,7 @@ namespace form
 
                     if ((publisher.deadLine_ == 1 && this.ap_.player.stateList[5] > 20) || publisher.deadLine_ == 0)
                     {
-                        int requestDay = (this.ap_.player.stateList[5] > 20) ? TOP_INFOBAR_SIZE - this.ap_.player.stateList[5] + 20 : 20 - this.ap_.player.stateList[5];
+                        int requestDay = (this.ap_.player.stateList[5] > 20) ? 24 - this.ap_.player.stateList[5] + 20 : 20 - this.ap_.player.stateList[5];
                         AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), string.Empty + requestDay, 45 + timeBarOffsetX, 26, 1, 106, 8, 12, 0, 4);
                         GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(164), 46 + timeBarOffsetX, 26);
                     }
