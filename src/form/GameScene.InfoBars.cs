@@ -505,7 +505,7 @@ namespace form
                                 }
                             }
                             comic.DrawParam(g, i,
-                                geByia + 98 + ((i / 2) * 120), work + PINCH_SACLE_PADDING + (18 * (i % 2)), geByi);
+                                geByia + 98 + ((i / 2) * 120), work + 35 + (18 * (i % 2)), geByi);
                         }
                     }
                     else if (recreateFlag == 2 || recreateFlag == 3)
@@ -540,7 +540,7 @@ namespace form
                                 }
                             }
                             comic.DrawParam(g, i,
-                                geByia + 98 + ((i / 2) * 120), work + PINCH_SACLE_PADDING + (18 * (i % 2)), geByi);
+                                geByia + 98 + ((i / 2) * 120), work + 35 + (18 * (i % 2)), geByi);
                         }
                     }
                 }
@@ -855,30 +855,30 @@ namespace form
             // 二重マップ
             if (ap_.player.stateList[11] == 0)
             {
-                mapBBox.w -= PINCH_SACLE_PADDING + 50;
+                mapBBox.w -= 35 + 50;
                 mapBBox.x += 45;
-                mapBBox.h -= PINCH_SACLE_PADDING;
+                mapBBox.h -= 35;
                 mapBBox.y += 20;
             }
             if (ap_.player.stateList[11] == 1)
             {
-                mapBBox.w -= PINCH_SACLE_PADDING + 15;
+                mapBBox.w -= 35 + 15;
                 mapBBox.x += 45;
-                mapBBox.h -= PINCH_SACLE_PADDING;
+                mapBBox.h -= 35;
                 mapBBox.y += 20;
             }
             if (ap_.player.stateList[11] == 2)
             {
-                mapBBox.h -= PINCH_SACLE_PADDING;
+                mapBBox.h -= 35;
                 mapBBox.y += 20;
                 if (ap_.player.stateList[18] >= 3)
                 {
-                    mapBBox.w += PINCH_SACLE_PADDING + 25;
+                    mapBBox.w += 35 + 25;
                 }
                 else
                 {
-                    mapBBox.w -= -PINCH_SACLE_PADDING / 4;
-                    mapBBox.x += PINCH_SACLE_PADDING / 4;
+                    mapBBox.w -= -35 / 4;
+                    mapBBox.x += 35 / 4;
                 }
             }
 
