@@ -706,44 +706,44 @@ namespace form
                 jBoost = 10;
             }
 
-            bool LEFT = CanvasEx.GetKeyA(gc_, Canvas.KEY_UP);
-            bool RIGHT = CanvasEx.GetKeyA(gc_, Canvas.KEY_DOWN);
-            bool UP = CanvasEx.GetKeyA(gc_, 65536);
-            bool DOWN = CanvasEx.GetKeyA(gc_, 262144);
+            bool up = CanvasEx.GetKeyA(gc_, Canvas.KEY_UP);
+            bool down = CanvasEx.GetKeyA(gc_, Canvas.KEY_DOWN);
+            bool left = CanvasEx.GetKeyA(gc_, 65536);
+            bool right = CanvasEx.GetKeyA(gc_, 262144);
 
-            if (DOWN && LEFT)
+            if (right && up)
             {
                 moveCameraX = (jBoost / 1) * 1;
                 moveCameraY = (-jBoost / 1) * 1 / 2;
             }
-            else if (DOWN && RIGHT)
+            else if (right && down)
             {
                 moveCameraX = (jBoost / 1) * 1;
                 moveCameraY = (jBoost / 1) * 1 / 2;
             }
-            else if (UP && LEFT)
+            else if (left && up)
             {
                 moveCameraX = (-jBoost / 1) * 1;
                 moveCameraY = (-jBoost / 1) * 1 / 2;
             }
-            else if (UP && RIGHT)
+            else if (left && down)
             {
                 moveCameraX = (-jBoost / 1) * 1;
                 moveCameraY = (jBoost / 1) * 1 / 2;
             }
-            else if (LEFT)
+            else if (up)
             {
                 moveCameraY = -iBoost;
             }
-            else if (RIGHT)
+            else if (down)
             {
                 moveCameraY = iBoost;
             }
-            else if (DOWN)
+            else if (right)
             {
                 moveCameraX = iBoost;
             }
-            else if (UP)
+            else if (left)
             {
                 moveCameraX = -iBoost;
             }
