@@ -242,14 +242,14 @@ namespace main
 			@param type -1 = ページ見出し (高さ 24) それ以外 = タイトル帯の色の段
 			@param mode 枠の絵の段
 			@param sub タイトル帯の右に並べる小さい見出し (null = なし)
-			@param flag1 タイトルを描く
-			@param flag2 後ろの遊び場を暗くする (問いかけ)
+			@param drawTitle タイトルを描く
+			@param darkenBack 後ろの遊び場を暗くする (問いかけ)
 		*/
-		public static void DrawWindow(Graphics g, int type, string title, int w, int h, int mode, string[] sub, bool flag1, bool flag2)
+		public static void DrawWindow(Graphics g, int type, string title, int w, int h, int mode, string[] sub, bool drawTitle, bool darkenBack)
 		{
 			AppData ap = GetInstance();
 			GraphicsEx.SetOffsetPos(0, 0);
-			if (flag2) {
+			if (darkenBack) {
 				ap.FillScreen2(g, GraphicsEx.DEFAULT_COLOR_BLACK, 96);
 			}
 			int[] pos = GraphicsEx.GetAnchorPos(w, h, 0, 0, 240, 240, 2);
@@ -260,7 +260,7 @@ namespace main
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_WHITE);
 			GraphicsEx.FillRectEx(g, 2, 2, w - 4, h - 4);
 			GraphicsEx.DrawImageEx(g, ap.commonImg.GetImg(WINDOW_IMG), 0, 0, 0, mode * 8, w, 8);
-			if (!flag1) {
+			if (!drawTitle) {
 				return;
 			}
 			// タイトル
@@ -321,11 +321,11 @@ namespace main
 			}
 		}
 
-		/** 選んでいるものを指す指 (type = 向きの段、flag = 揺らす) */
-		public static void DrawFingerSelectArrow(Graphics g, int type, bool flag, int x, int y)
+		/** 選んでいるものを指す指 (type = 向きの段、swing = 揺らす) */
+		public static void DrawFingerSelectArrow(Graphics g, int type, bool swing, int x, int y)
 		{
 			arrowCount_++;
-			int move = flag ? arrowCount_ / 8 % 2 * 2 : 0;
+			int move = swing ? arrowCount_ / 8 % 2 * 2 : 0;
 			GraphicsEx.DrawImageEx(g, GetInstance().commonImg.GetImg(FINGER_IMG), x + move, y, 0, type * 16, 16, 16);
 		}
 
@@ -472,11 +472,11 @@ namespace main
 			}
 		}
 
-		/** 部屋一つをその場所に描く。flag が false ならその部屋にいる人も (奥から) 描く */
-		public void DrawOneRoom(Graphics g, Room room, bool flag)
+		/** 部屋一つをその場所に描く。roomOnly が false ならその部屋にいる人も (奥から) 描く */
+		public void DrawOneRoom(Graphics g, Room room, bool roomOnly)
 		{
 			room.Draw(g, room.pos_.x, room.pos_.y);
-			if (flag) {
+			if (roomOnly) {
 				return;
 			}
 			ZSrotListClear();
@@ -603,12 +603,12 @@ namespace main
 
 		/**
 			固定イベント id のウィンドウを list に入れる
-			@param flag true = 後ろに足す false = 先頭に入れる
+			@param append true = 後ろに足す false = 先頭に入れる
 			@param str 台詞の %s に入れる言葉 (漫画名、雑誌名の後)
 			@param com 台詞に名前を出す漫画 (null 可)
 			@param pub 話す編集者と雑誌名 (null なら今の依頼の出版社)
 		*/
-		public void ExeFixedEvent(Vector list, int id, bool flag, string str, Comic com, Publisher pub)
+		public void ExeFixedEvent(Vector list, int id, bool append, string str, Comic com, Publisher pub)
 		{
 			if (!CheckExeEvent(id)) {
 				return;
@@ -657,7 +657,7 @@ namespace main
 			} else {
 				win = EventWindow.CreateTalkWindow(-1, head, body, name, talk, feed);
 			}
-			if (flag) {
+			if (append) {
 				list.AddElement(win);
 			} else {
 				list.InsertElementAt(win, 0);
@@ -763,18 +763,18 @@ namespace main
 			Publisher[] all = LoadList<Publisher>("publisher.txt", (d, s) => d.Load(s));
 			publishData_ = new Publisher[3][];
 			for (int road = 0; road < publishData_.Length; road++) {
-				int num = 0;
+				int count = 0;
 				for (int i = 0; i < all.Length; i++) {
 					if (all[i].roadID_ == road) {
-						num++;
+						count++;
 					}
 				}
-				publishData_[road] = new Publisher[num];
-				num = 0;
+				publishData_[road] = new Publisher[count];
+				count = 0;
 				for (int i = 0; i < all.Length; i++) {
 					if (all[i].roadID_ == road) {
-						all[i].ID = num;
-						publishData_[road][num++] = all[i];
+						all[i].ID = count;
+						publishData_[road][count++] = all[i];
 					}
 				}
 			}
@@ -903,9 +903,9 @@ namespace main
 
 		/**
 			セーブを読む (LoadMasterData の後。無ければ player は null のまま)
-			@param flag false = 主人公だけ (ランキング画面で道と得点を見る)
+			@param all false = 主人公だけ (ランキング画面で道と得点を見る)
 		*/
-		public void LoadSaveData(bool flag)
+		public void LoadSaveData(bool all)
 		{
 			string path = Path.Combine(GetSaveDir(), SAVE_FILE);
 			if (!System.IO.File.Exists(path)) {
@@ -915,12 +915,12 @@ namespace main
 			try {
 				player = new Player(0);
 				player.Load(i);
-				if (!flag) {
+				if (!all) {
 					return;
 				}
 				comicList_ = new Vector();
-				int num = MyConnection.ReadInt(i);
-				for (int k = 0; k < num; k++) {
+				int count = MyConnection.ReadInt(i);
+				for (int k = 0; k < count; k++) {
 					comicList_.AddElement(Comic.Load(i));
 				}
 				for (int road = 0; road < publishData_.Length; road++) {
@@ -936,8 +936,8 @@ namespace main
 					}
 				}
 				human_ = new Vector();
-				num = MyConnection.ReadInt(i);
-				for (int k = 0; k < num; k++) {
+				count = MyConnection.ReadInt(i);
+				for (int k = 0; k < count; k++) {
 					int head = MyConnection.ReadInt(i);
 					int body = MyConnection.ReadInt(i);
 					human_.AddElement(new Human(head, body, MyConnection.ReadInt(i)));
@@ -954,8 +954,8 @@ namespace main
 				firstAddRoomFlag_ = i.ReadBoolean();
 				plagiarismWait_ = MyConnection.ReadInt(i);
 				effectObj_ = new Vector();
-				num = MyConnection.ReadInt(i);
-				for (int k = 0; k < num; k++) {
+				count = MyConnection.ReadInt(i);
+				for (int k = 0; k < count; k++) {
 					effectObj_.AddElement(ObjectBase.LoadParamUp(i));
 				}
 				subEvent = new Vector();
