@@ -370,13 +370,13 @@ namespace resource
 			int width;
 			int height;
 			if(winExeNum_ == 0) {
-				height=resource.EventWindow.DISP_DIALOG_WITDH;
-				width=resource.EventWindow.DISP_DIALOG_HEIGHT;
+				width=resource.EventWindow.DISP_DIALOG_WITDH;
+				height=resource.EventWindow.DISP_DIALOG_HEIGHT;
 				
-				AppData.DrawWindow(g, 0, "奖励", height, width, 1, null, true, true);
+				AppData.DrawWindow(g, 0, "奖励", width, height, 1, null, true, true);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-				GraphicsEx.DrawAnchorString(g, "新漫画"+m[getStateType_]+"发现！", height/2, 67, 2);
-				DrawWindowBottom(g, height, width-14, "了解", true, -1, -1, -1);
+				GraphicsEx.DrawAnchorString(g, "新漫画"+m[getStateType_]+"发现！", width/2, 67, 2);
+				DrawWindowBottom(g, width, height-14, "了解", true, -1, -1, -1);
 			}
 			if(winExeNum_ == 2 || winExeNum_ == 1) {
 				
