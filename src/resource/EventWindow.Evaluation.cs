@@ -1,18 +1,10 @@
-using System;
 using mySystem.ui;
 using mySystem.lib.graphics;
 using java.util;
-using java.lang;
-using System.CodeDom.Compiler;
 using bririlin.unity.ui;
-using bririlin.unity;
-using mySystem.lib;
 using mySystem.lib.counter;
-using mySystem;
-using UnityEngine;
 using script;
 using main;
-using mySystem.io;
 using objects;
 using Graphics = bririlin.unity.ui.Graphics;
 
