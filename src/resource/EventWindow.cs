@@ -1,7 +1,6 @@
 using System;
 using bririlin.unity.surface;
 using bririlin.unity.ui;
-using java.lang;
 using java.util;
 using main;
 using mySystem.lib.counter;
