@@ -1,4 +1,3 @@
-using System;
 using bririlin.unity.ui;
 using bririlin.unity.util;
 using mySystem.io;
