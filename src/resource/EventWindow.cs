@@ -496,7 +496,7 @@ namespace resource
 			switch (type) {
 			case 0:
 				// 0:画面タップで次へ、それ以外はそのキー
-				gc_.KeyClick(value == 0 ? 1048576 : 1 << value);
+				gc_.KeyClick(value == 0 ? Canvas.KEY_OK : 1 << value);
 				break;
 			case 0x010000:
 				gc_.KeyClick(1 << value);
@@ -514,7 +514,7 @@ namespace resource
 				}
 				else {
 					winFocus_[0] = value;
-					gc_.KeyClick(1048576);
+					gc_.KeyClick(Canvas.KEY_OK);
 				}
 				break;
 			case 0x040000:
@@ -527,7 +527,7 @@ namespace resource
 				else {
 					winFocus_[1] = value;
 					if (winType_ != 23 && !(winType_ == 19 && value == 0)) {
-						gc_.KeyClick(1048576);
+						gc_.KeyClick(Canvas.KEY_OK);
 					}
 				}
 				break;
@@ -537,7 +537,7 @@ namespace resource
 				break;
 			case 0x130000:
 				winFocus_[0] = value;
-				gc_.KeyClick(1048576);
+				gc_.KeyClick(Canvas.KEY_OK);
 				break;
 			case 0x140000:
 				getStateFocus_.y = TouchRow(getStateFocus_.y, value);
@@ -571,7 +571,7 @@ namespace resource
 		private int TouchRow(int focus, int row)
 		{
 			if (focus == row) {
-				gc_.KeyClick(1048576);
+				gc_.KeyClick(Canvas.KEY_OK);
 			}
 			return row;
 		}
@@ -596,7 +596,7 @@ namespace resource
 			if (dialogType_ == 1) {
 				gc_.SetSoftLabel(string.Empty, "返回", null, null);
 				winFocus_[0] = FocusPro(winFocus_[0], 2, 1);
-				if (CanvasEx.GetKeyD(gc_, 4194304)) {
+				if (CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL)) {
 					dialogPushState = 1;
 					return true;
 				}
@@ -604,7 +604,7 @@ namespace resource
 			else {
 				gc_.SetSoftLabel(string.Empty, string.Empty, null, null);
 			}
-			if (CanvasEx.GetKeyD(gc_, 1048576)) {
+			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 				dialogPushState = winFocus_[0];
 				return true;
 			}
@@ -674,7 +674,7 @@ namespace resource
 			if (talkIndex_ >= talkList_.Length) {
 				return true;
 			}
-			if (talkWord_.Process(false, false, CanvasEx.GetKeyD(gc_, 1048576)) == 2) {
+			if (talkWord_.Process(false, false, CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) == 2) {
 				talkIndex_++;
 				if (talkIndex_ >= talkList_.Length) {
 					return true;
@@ -734,7 +734,7 @@ namespace resource
 		private bool ProPopUpMessage()
 		{
 			popUpCount_++;
-			if (POPUP_TIME < popUpCount_ || CanvasEx.GetKeyD(gc_, 1048576)) {
+			if (POPUP_TIME < popUpCount_ || CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 				return true;
 			}
 			return false;
@@ -790,7 +790,7 @@ namespace resource
 				winExeNum_ = 1;
 				ap_.sndMana_.PlaySe(7);
 			}
-			if (CanvasEx.GetKeyD(gc_, 1048576)) {
+			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 				return true;
 			}
 			return false;
@@ -917,8 +917,8 @@ namespace resource
 			if (max <= 0) {
 				return focus;
 			}
-			int prev = dir == 0 ? 131072 : 65536;
-			int next = dir == 0 ? 524288 : 262144;
+			int prev = dir == 0 ? Canvas.KEY_UP : 65536;
+			int next = dir == 0 ? Canvas.KEY_DOWN : 262144;
 			if (CanvasEx.GetKeyDtoA(gc_, prev)) {
 				focus = (focus - 1 + max) % max;
 			}
@@ -1039,7 +1039,7 @@ namespace resource
 		{
 			if (winExeNum_ == 0) {
 				gc_.SetSoftLabel(string.Empty, "返回", null, null);
-				if (CanvasEx.GetKeyD(gc_, 4194304)) {
+				if (CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL)) {
 					refreshBackImgFlag_ = true;
 					return true;
 				}
@@ -1057,7 +1057,7 @@ namespace resource
 				if (problemWorkFocus_[page] + 3 <= problemFocus_[page]) {
 					problemWorkFocus_[page] = problemFocus_[page] - 2;
 				}
-				if (CanvasEx.GetKeyD(gc_, 1048576)) {
+				if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 					ProblemData pd = (ProblemData)list.ElementAt(problemFocus_[page]);
 					string lack = GetProblemLack(pd);
 					refreshBackImgFlag_ = true;
@@ -1221,15 +1221,15 @@ namespace resource
 					return false;
 				}
 				gc_.SetSoftLabel(string.Empty, "返回", null, null);
-				if (CanvasEx.GetKeyD(gc_, 4194304)) {
+				if (CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL)) {
 					refreshBackImgFlag_ = true;
 					return true;
 				}
-				bool up = CanvasEx.GetKeyDtoA(gc_, 131072);
-				bool down = CanvasEx.GetKeyDtoA(gc_, 524288);
+				bool up = CanvasEx.GetKeyDtoA(gc_, Canvas.KEY_UP);
+				bool down = CanvasEx.GetKeyDtoA(gc_, Canvas.KEY_DOWN);
 				winFocus_[0] = FocusPro(winFocus_[0], goOutList_.Size(), 0);
 				ScrollPro(winFocus_[0], goOutList_.Size(), 3, up, down);
-				if (CanvasEx.GetKeyD(gc_, 1048576) && 0 < goOutList_.Size()) {
+				if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK) && 0 < goOutList_.Size()) {
 					GoOutData go = (GoOutData)goOutList_.ElementAt(winFocus_[0]);
 					if (ap_.player.haveMoney < go.cost_) {
 						dialog_ = CreateDialogWindow(-1, "资金不足", 0);
@@ -1271,7 +1271,7 @@ namespace resource
 					winExeNum_ = 3;
 					return false;
 				}
-				if (CanvasEx.GetKeyD(gc_, 1048576)) {
+				if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 					dialog_ = CreateDialogWindow(-1, "要回家么", 1);
 				}
 			}
@@ -1283,11 +1283,11 @@ namespace resource
 				goOutWait_++;
 				if (goOutResultIndex_ >= goOutResult_.Size() && goOutTime_ <= 0) {
 					gc_.SetSoftLabel(string.Empty, string.Empty, null, null);
-					if (CanvasEx.GetKeyD(gc_, 1048576)) {
+					if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 						return EndGoOut();
 					}
 				}
-				else if (CanvasEx.GetKeyD(gc_, 1048576) || 60 < goOutWait_) {
+				else if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK) || 60 < goOutWait_) {
 					winExeNum_ = 1;
 				}
 			}
@@ -1505,7 +1505,7 @@ namespace resource
 			requestIcon_.Count();
 			if (winExeNum_ == 0) {
 				gc_.SetSoftLabel(string.Empty, string.Empty, null, null);
-				if (CanvasEx.GetKeyD(gc_, 1048576)) {
+				if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 					FirstComplete(c);
 					winFocus_[0] = 1;
 					winExeNum_ = 1;
@@ -1515,7 +1515,7 @@ namespace resource
 			else if (winExeNum_ == 1) {
 				gc_.SetSoftLabel(string.Empty, string.Empty, null, null);
 				winFocus_[0] = FocusPro(winFocus_[0], 2, 1);
-				if (CanvasEx.GetKeyD(gc_, 1048576)) {
+				if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 					if (winFocus_[0] == 0) {
 						writingCompOldName_ = c.name_;
 						writingCompNameIndex_ = 0;
@@ -1542,11 +1542,11 @@ namespace resource
 				if (old != writingCompNameIndex_) {
 					c.name_ = names[writingCompNameIndex_];
 				}
-				if (CanvasEx.GetKeyD(gc_, 4194304)) {
+				if (CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL)) {
 					c.name_ = writingCompOldName_;
 					winExeNum_ = 1;
 				}
-				else if (CanvasEx.GetKeyD(gc_, 1048576)) {
+				else if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 					winFocus_[0] = 1;
 					winExeNum_ = 1;
 				}
@@ -1554,7 +1554,7 @@ namespace resource
 			else if (winExeNum_ == 3) {
 				gc_.SetSoftLabel(string.Empty, string.Empty, null, null);
 				winFocus_[0] = FocusPro(winFocus_[0], 3, 1);
-				if (CanvasEx.GetKeyD(gc_, 1048576)) {
+				if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 					refreshBackImgFlag_ = true;
 					if (winFocus_[0] == 0) {
 						// 保存：締切に編集が持って行くか、後で出す
@@ -1604,7 +1604,7 @@ namespace resource
 				if (writingCompFlyingPos_ < 280) {
 					writingCompFlyingPos_ += 4;
 				}
-				else if (CanvasEx.GetKeyD(gc_, 1048576)) {
+				else if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 					refreshBackImgFlag_ = true;
 					return true;
 				}
@@ -1683,7 +1683,7 @@ namespace resource
 		private bool ProCreateStart()
 		{
 			gc_.SetSoftLabel(string.Empty, "返回", null, null);
-			if (CanvasEx.GetKeyD(gc_, 4194304)) {
+			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL)) {
 				createReturnState_ = 0;
 				refreshBackImgFlag_ = true;
 				return true;
@@ -1718,7 +1718,7 @@ namespace resource
 					createSelect_[4] = FocusPro(createSelect_[4], createPlanList_.Size() + 1, 1);
 				}
 			}
-			if (CanvasEx.GetKeyD(gc_, 1048576)) {
+			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 				StartCreate();
 				refreshBackImgFlag_ = true;
 				return true;
@@ -1827,12 +1827,12 @@ namespace resource
 			}
 			if (winExeNum_ == 0) {
 				gc_.SetSoftLabel(string.Empty, "返回", null, null);
-				if (CanvasEx.GetKeyD(gc_, 4194304)) {
+				if (CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL)) {
 					refreshBackImgFlag_ = true;
 					return true;
 				}
 				winFocus_[0] = FocusPro(winFocus_[0], addAssiList_.Size(), 1);
-				if (CanvasEx.GetKeyD(gc_, 1048576)) {
+				if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 					AssistantData ad = ap_.assiData_[((int[])addAssiList_.ElementAt(winFocus_[0]))[0]];
 					dialog_ = CreateDialogWindow(-1, ad.name + "\n月薪" + ad.pay_ + "万円\n要雇佣么", 1);
 					winExeNum_ = 1;
@@ -1905,12 +1905,12 @@ namespace resource
 			string name = ap_.assiData_[human.assistantID_].name;
 			if (winExeNum_ == 1) {
 				gc_.SetSoftLabel(string.Empty, "返回", null, null);
-				if (CanvasEx.GetKeyD(gc_, 4194304)) {
+				if (CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL)) {
 					refreshBackImgFlag_ = true;
 					return true;
 				}
 				winFocus_[0] = FocusPro(winFocus_[0], growUpAssi_.Size(), 1);
-				if (CanvasEx.GetKeyD(gc_, 1048576)) {
+				if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 					dialog_ = CreateDialogWindow(-1, name + "\n要解雇么", 1);
 					winExeNum_ = 2;
 					refreshBackImgFlag_ = true;
@@ -1959,7 +1959,7 @@ namespace resource
 				}
 			}
 			if (winExeNum_ == 0) {
-				if (GROW_UP_APPLY <= growUpCount_.GetPassCount() || CanvasEx.GetKeyD(gc_, 1048576)) {
+				if (GROW_UP_APPLY <= growUpCount_.GetPassCount() || CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 					ApplyGrowUp();
 					ap_.sndMana_.PlaySe(7);
 					winExeNum_ = 1;
@@ -1975,7 +1975,7 @@ namespace resource
 						growUpPointPos_[i] = Math.Max(growUpPointPos_[i] - 6144, 0);
 					}
 				}
-				if (CanvasEx.GetKeyD(gc_, 1048576)) {
+				if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 					refreshBackImgFlag_ = true;
 					return true;
 				}
