@@ -152,7 +152,7 @@ namespace resource
 		/// </summary>
 		private bool ProEvaluation()
 		{
-			if (CanvasEx.GetKeyD(gc_, 1048576)) {
+			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 				return true;
 			}
 			return false;
@@ -223,11 +223,11 @@ namespace resource
 		private bool ProAutoDenial()
 		{
 			gc_.SetSoftLabel("", "返回", null, null);
-			if (CanvasEx.GetKeyD(gc_, 4194304)) {
+			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL)) {
 				return true;
 			}
 			winFocus_[0] = FocusPro(winFocus_[0], 2, 1);
-			if (CanvasEx.GetKeyD(gc_, 1048576)) {
+			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 				if (denialType == 0) {
 					if (winFocus_[0] == 1) {
 						winPub_.readOneAutoDenial_ = 0;
@@ -311,7 +311,7 @@ namespace resource
 					}
 				}
 			}
-			if (CanvasEx.GetKeyD(gc_, 1048576) && 20 < confidenceChangeCount_) {
+			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK) && 20 < confidenceChangeCount_) {
 				return true;
 			}
 			return false;
@@ -415,7 +415,7 @@ namespace resource
 		private bool ProRecieveSerial()
 		{
 			winBlinkCount_.BlinkCount();
-			if (CanvasEx.GetKeyD(gc_, 1048576)) {
+			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
 				for (int i =0; i < oldSerialParam_.Length; ++i) {
 					if (ap_.player.comicMaxParam_[i] < oldSerialParam_[i]) {
 						ap_.player.comicMaxParam_[i] = oldSerialParam_[i];
@@ -508,7 +508,7 @@ namespace resource
 			if (stageThemeCount_ == 2) {
 				ap_.sndMana_.PlaySe(7);
 			}
-			if (CanvasEx.GetKeyD(gc_, 1048576) && TYPE_PLAN < stageThemeCount_) {
+			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK) && TYPE_PLAN < stageThemeCount_) {
 				AppData.GetInstance().player.stateList[13] += stageThemePoint;
 				return true;
 			}
@@ -573,7 +573,7 @@ namespace resource
 			if (generalReportCount_ == 2) {
 				ap_.sndMana_.PlaySe(7);
 			}
-			if (CanvasEx.GetKeyD(gc_, 1048576) && TYPE_PLAN < generalReportCount_) {
+			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK) && TYPE_PLAN < generalReportCount_) {
 				return true;
 			}
 			return false;
