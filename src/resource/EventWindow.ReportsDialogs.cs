@@ -83,7 +83,7 @@ namespace resource{
 					growUpStar_.RemoveElementAt(i);
 				}
 			}
-			if(CanvasEx.GetKeyD(gc_,1048576) && circulationCount_ >TYPE_MOVE){
+			if(CanvasEx.GetKeyD(gc_,Canvas.KEY_OK) && circulationCount_ >TYPE_MOVE){
 				return true;
 			}
 			return false;
@@ -182,10 +182,10 @@ namespace resource{
 		
 		private bool ProAwardRace(){
 			gc_.SetSoftLabel("","返回",null,null);
-			if(CanvasEx.GetKeyD(gc_,4194304)){
+			if(CanvasEx.GetKeyD(gc_,Canvas.KEY_CANCEL)){
 				return true;
 			}
-			if(CanvasEx.GetKeyD(gc_,1048576)){
+			if(CanvasEx.GetKeyD(gc_,Canvas.KEY_OK)){
 				return true;
 			}
 			return false;
