@@ -249,11 +249,11 @@ namespace resource
 				long num = appData.GetLocalHighscore(this.modeSelectFocus_);
 				if (this.state_ == 0)
 				{
-					if (CanvasEx.GetKeyDtoA(instance, 131072))
+					if (CanvasEx.GetKeyDtoA(instance, Canvas.KEY_UP))
 					{
 						this.topMenuSelect_ = (this.topMenuSelect_ - 1 + this.TOP_MENU.Length) % this.TOP_MENU.Length;
 					}
-					if (CanvasEx.GetKeyDtoA(instance, 524288))
+					if (CanvasEx.GetKeyDtoA(instance, Canvas.KEY_DOWN))
 					{
 						this.topMenuSelect_ = (this.topMenuSelect_ + 1) % this.TOP_MENU.Length;
 					}
@@ -270,7 +270,7 @@ namespace resource
 					{
 						appData.SetLookHighscore(this.modeSelectFocus_, appData.GetLocalHighscore(this.modeSelectFocus_));
 					}
-					if (CanvasEx.GetKeyD(instance, 1048576))
+					if (CanvasEx.GetKeyD(instance, Canvas.KEY_OK))
 					{
 						if (this.topMenuSelect_ == 0)
 						{
@@ -325,7 +325,7 @@ namespace resource
 							this.ChangeState(2);
 						}
 					}
-					else if (CanvasEx.GetKeyD(instance, 4194304))
+					else if (CanvasEx.GetKeyD(instance, Canvas.KEY_CANCEL))
 					{
 						if (this.imgArrow != null)
 						{
@@ -345,38 +345,38 @@ namespace resource
 				}
 				else if (this.state_ == 2)
 				{
-					if (CanvasEx.GetKeyDtoA(instance, 131072))
+					if (CanvasEx.GetKeyDtoA(instance, Canvas.KEY_UP))
 					{
 						this.rankMenuSelect_ = (this.rankMenuSelect_ - 1 + this.RANK_MENU.Length) % this.RANK_MENU.Length;
 					}
-					if (CanvasEx.GetKeyDtoA(instance, 524288))
+					if (CanvasEx.GetKeyDtoA(instance, Canvas.KEY_DOWN))
 					{
 						this.rankMenuSelect_ = (this.rankMenuSelect_ + 1) % this.RANK_MENU.Length;
 					}
-					if (CanvasEx.GetKeyD(instance, 1048576))
+					if (CanvasEx.GetKeyD(instance, Canvas.KEY_OK))
 					{
 						this.nextRankFocus_ = 0;
 						this.Connect(NetRank.CgiRankingURL(JString.ValueOf(this.modeSelectFocus_), JString.ValueOf(this.rankMenuSelect_), "-1"));
 					}
-					else if (CanvasEx.GetKeyD(instance, 4194304))
+					else if (CanvasEx.GetKeyD(instance, Canvas.KEY_CANCEL))
 					{
 						this.ChangeState(0);
 					}
 				}
 				else if (this.state_ == 4)
 				{
-					if (CanvasEx.GetKeyD(instance, 4194304))
+					if (CanvasEx.GetKeyD(instance, Canvas.KEY_CANCEL))
 					{
 						this.ChangeState(0);
 					}
 				}
 				else if (this.state_ == 3)
 				{
-					if (CanvasEx.GetKeyD(instance, 131072) && this.rankPage_ > 0)
+					if (CanvasEx.GetKeyD(instance, Canvas.KEY_UP) && this.rankPage_ > 0)
 					{
 						this.Connect(NetRank.CgiRankingURL(JString.ValueOf(this.modeSelectFocus_), JString.ValueOf(this.rankMenuSelect_), JString.ValueOf(this.rankPage_ - 1)));
 					}
-					else if (CanvasEx.GetKeyD(instance, 524288) && this.rankPageNext_ != -1)
+					else if (CanvasEx.GetKeyD(instance, Canvas.KEY_DOWN) && this.rankPageNext_ != -1)
 					{
 						this.Connect(NetRank.CgiRankingURL(JString.ValueOf(this.modeSelectFocus_), JString.ValueOf(this.rankMenuSelect_), JString.ValueOf(this.rankPageNext_)));
 					}
@@ -390,7 +390,7 @@ namespace resource
 						this.nextRankFocus_ = 1;
 						this.Connect(NetRank.CgiRankingURL(JString.ValueOf(this.modeSelectFocus_), JString.ValueOf(this.rankMenuSelect_), "0"));
 					}
-					else if (CanvasEx.GetKeyD(instance, 4194304))
+					else if (CanvasEx.GetKeyD(instance, Canvas.KEY_CANCEL))
 					{
 						this.ChangeState(2);
 					}
