@@ -358,9 +358,9 @@ namespace resource
 			case TYPE_DELIVERY:				return ProDelivery();
 			case TYPE_AWARD_RACE:			return ProAwardRace();
 			case TYPE_PROBLEM_TRANS:		return ProProblemTrans();
-			case 9:							return ProProblem();
-			case 10:						return ProWritingComplete();
-			case 11:						return ProCreateStart();
+			case TYPE_PROBLEM:				return ProProblem();
+			case TYPE_WRITING_COMPLETE:		return ProWritingComplete();
+			case TYPE_CREATE_START:			return ProCreateStart();
 			case 20:						return ProAddAssistant();
 			case TYPE_ASSI_INFO:			return ProAssiInfo();
 			case 24:						return ProGrowUp();
@@ -382,8 +382,8 @@ namespace resource
 			case TYPE_TALK:					DrawTalk(g); break;
 			case TYPE_EVENT:				DrawEventWindow(g); break;
 			case 7:							DrawProfile(g); break;
-			case 9:							DrawProblem(g); break;
-			case 10:						DrawWritingComplete(g); break;
+			case TYPE_PROBLEM:				DrawProblem(g); break;
+			case TYPE_WRITING_COMPLETE:		DrawWritingComplete(g); break;
 			case 12:						DrawObjSelect(g); break;
 			case 19:						DrawAddRoomSelect(g); break;
 			case TYPE_DEBUG_HUMAN_ANIME:	DrawDebugHumanAnime(g); break;
@@ -427,7 +427,7 @@ namespace resource
 			case TYPE_DELIVERY:				DrawDelivery(g); break;
 			case TYPE_AWARD_RACE:			DrawAwardRace(g); break;
 			case TYPE_PROBLEM_TRANS:		DrawProblemTrans(g); break;
-			case 11:						DrawCreateStart(g); break;
+			case TYPE_CREATE_START:			DrawCreateStart(g); break;
 			case 20:						DrawAddAssistant(g); break;
 			case TYPE_ASSI_INFO:			DrawAssiInfo(g); break;
 			case 24:						DrawGrowUp(g); break;
