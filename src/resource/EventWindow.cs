@@ -880,7 +880,7 @@ namespace resource
 		public static void AddTouchListEx(int type, int x, int y, int w, int h, int id, TouchOption option)
 		{
 			if (type == 2 && (w <= 0 || h <= 0)) {
-				GameView.AddTouch((Graphics)null, type, 0, 0, GameView.GAME_WIDTH, GameView.GAME_HEIGHT, id, option);
+				GameView.AddTouch(null, type, 0, 0, GameView.GAME_WIDTH, GameView.GAME_HEIGHT, id, option);
 				return;
 			}
 			x += GraphicsEx.GetOffSetPosX();
@@ -2100,7 +2100,7 @@ namespace resource
 						 "</co>  × <co=3d64c8>" + ap_.comStage_[c.setting_[2]].name + "</co>";
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			GraphicsEx.SetFontSize(g, 11);
-			g.DrawString2(str, 120f, (float)(TYPE_MOVE + GraphicsEx.GetOffSetPosY() + GraphicsEx.GetFontOffset(g)), 2);
+			g.DrawString2(str, 120f, TYPE_MOVE + GraphicsEx.GetOffSetPosY() + GraphicsEx.GetFontOffset(g), 2);
 			GraphicsEx.SetFontSize(g, 12);
 			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(145), CALL_MENU_PRIZE, TYPE_SERIAL_EVENT);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_WHITE);
