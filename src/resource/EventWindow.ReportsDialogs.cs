@@ -35,7 +35,7 @@ namespace resource{
 				for(int i=0; i<text.Length; ++i){
 					int drawy = (TYPE_WINNING-(text.Length*6));
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-					g.DrawString2(text[i], (float)(118+GraphicsEx.getDrawOffsetPosX()), (float)(drawy+18+GraphicsEx.getDrawOffsetPosY()+GraphicsEx.GetFontOffset(g)+CALL_MENU_NETRANK*i), 2);
+					g.DrawString2(text[i], 118+GraphicsEx.getDrawOffsetPosX(), drawy+18+GraphicsEx.getDrawOffsetPosY()+GraphicsEx.GetFontOffset(g)+CALL_MENU_NETRANK*i, 2);
 				}
 			}
 			GraphicsEx.ClearClipEx(g);
