@@ -655,7 +655,7 @@ namespace resource
 			"regist_score.php?uid=NULLGWDOCOMO&pid=" + 20 + "&ver=" + 101,
 			"get_score.php?uid=NULLGWDOCOMO&pid=" + 20 + "&ver=" + 101
 		};
-		public static string siteURL = Language.Japanese() ? (string)("http://games.example/android/?pid=" + 20 + "&from=on50") : (string)("http://games.example/android/en/?pid=" + 20 + "&from=on50");
+		public static string siteURL = Language.Japanese() ? "http://games.example/android/?pid=" + 20 + "&from=on50" : "http://games.example/android/en/?pid=" + 20 + "&from=on50";
 		private static Font font_;
 		private static int gy_;
 		public static void Init()
