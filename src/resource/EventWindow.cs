@@ -1773,7 +1773,7 @@ namespace resource
 				title = winCom_.name_ + "　第" + (winCom_.serialNum_ + 1) + "话";
 			}
 			AppData.DrawWindow(g, -1, title, w, h, 1, null, true, false);
-			AppData.DrawBox(g, 8, TYPE_SALE_COMIC, 218, 139);
+			AppData.DrawBox(g, 8, 43, 218, 139);
 			string[] label = { "设定", "主题", "舞台", "知识", "企划" };
 			string[] value = new string[5];
 			value[0] = ap_.comSetting_[ap_.player.myRoad_].settingName[createSelect_[0]];
@@ -2045,9 +2045,9 @@ namespace resource
 				string name = player ? Player.skillStrList[i] : Player.skillStrList[i + 1];
 				g.SetColor(59, 112, 112);
 				GraphicsEx.DrawStringEx(g, name, 100, y + 12);
-				AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + now, 170, y + 1, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+				AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + now, 170, y + 1, 1, 80, 8, 12, 0, 4);
 				if (growUpPoint_[i] != 0 && (winExeNum_ == 1 || growUpBlinkCount_.GetFlag())) {
-					int v = 0 < growUpPoint_[i] ? GROW_UP_COUNT_MAX : TYPE_AWARD_RACE;
+					int v = 0 < growUpPoint_[i] ? 80 : 67;
 					string s = (0 < growUpPoint_[i] ? ":" : "") + growUpPoint_[i];
 					AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), s, 216, y + 1 - growUpPointPos_[i] / 4096, 1, v, 8, 12, 0, 4);
 				}
@@ -2090,8 +2090,8 @@ namespace resource
 			AppData.DrawWindow(g, -1, title, w, h, 1, null, true, false);
 			if (move) {
 				AppData.DrawMoveArrow(g, 1, 2, 20, 5, DISP_PAGE_ARRORW_SPACE);
-				AddTouchListEx(1, 0, 0, 120, TYPE_WINNING, 65552, TouchOption.Create().Margin(0, 0, 0, 0));
-				AddTouchListEx(1, 120, 0, 120, TYPE_WINNING, 65554, TouchOption.Create().Margin(0, 0, 0, 0));
+				AddTouchListEx(1, 0, 0, 120, 48, 65552, TouchOption.Create().Margin(0, 0, 0, 0));
+				AddTouchListEx(1, 120, 0, 120, 48, 65554, TouchOption.Create().Margin(0, 0, 0, 0));
 			}
 
 			// 設定 × テーマ × 舞台 と作品名
@@ -2100,13 +2100,13 @@ namespace resource
 						 "</co>  × <co=3d64c8>" + ap_.comStage_[c.setting_[2]].name + "</co>";
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			GraphicsEx.SetFontSize(g, 11);
-			g.DrawString2(str, 120f, TYPE_MOVE + GraphicsEx.GetOffSetPosY() + GraphicsEx.GetFontOffset(g), 2);
+			g.DrawString2(str, 120f, 40 + GraphicsEx.GetOffSetPosY() + GraphicsEx.GetFontOffset(g), 2);
 			GraphicsEx.SetFontSize(g, 12);
-			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(145), CALL_MENU_PRIZE, TYPE_SERIAL_EVENT);
+			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(145), 15, 46);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_WHITE);
-			GraphicsEx.DrawStringEx(g, "作品名", 22, TYPE_RECIEVE_SERIAL);
+			GraphicsEx.DrawStringEx(g, "作品名", 22, 62);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			GraphicsEx.DrawAnchorString(g, c.name_, 70, TYPE_RECIEVE_SERIAL, 150, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+			GraphicsEx.DrawAnchorString(g, c.name_, 70, 62, 150, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 
 			int pages = 2;
 			if (c.comicState_ == 12 || c.comicState_ == 13) {
@@ -2194,7 +2194,7 @@ namespace resource
 			bool end = true;
 			if (move) {
 				AppData.DrawWindow(g, -1, pub.magazineName + "　读者层", w, h, 1, null, true, false);
-				AppData.DrawBox(g, 8, TYPE_SALE_COMIC, 218, 139);
+				AppData.DrawBox(g, 8, 43, 218, 139);
 				for (int i = 0; i < animPos.Length; i++) {
 					if (animPos[i] != 0) {
 						end = false;
