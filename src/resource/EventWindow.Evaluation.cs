@@ -20,22 +20,22 @@ namespace resource
 			int w = DISP_DIALOG_WITDH;
 			int h = DISP_DIALOG_HEIGHT;
 			AppData.DrawWindow(g, 0, "登门", w, h, 1, null, true, false);
-			int targetX = TYPE_PLAN;
-			int targetY = TYPE_DETAILS;
+			int targetX = 30;
+			int targetY = 28;
 			if (bringingStep_ == 0) {
 				int xx = bringingCount_ * 2 + targetX;
 				GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(162), targetX, targetY);
-				GraphicsEx.SetClipEx(g, targetX + 1, targetY + 1, 166, TYPE_PROBLEM_TRANS);
-				if (bringingCount_ < TYPE_PLAN) {
-					DrawFukidashi(g, xx, targetY + TYPE_COMIC_PARAM_INFO, bringingComment_[0]);
+				GraphicsEx.SetClipEx(g, targetX + 1, targetY + 1, 166, 68);
+				if (bringingCount_ < 30) {
+					DrawFukidashi(g, xx, targetY + 54, bringingComment_[0]);
 				}
-				Human.DrawHuman(g, 1, ap_.player.headID_, ap_.player.bodyID_, xx, targetY + TYPE_GET_STATE);
-				int[] pos = GetEnvelopePos(1, Human.counter_.GetPassCount(), xx, targetY + TYPE_GET_STATE);
+				Human.DrawHuman(g, 1, ap_.player.headID_, ap_.player.bodyID_, xx, targetY + 50);
+				int[] pos = GetEnvelopePos(1, Human.counter_.GetPassCount(), xx, targetY + 50);
 				if (pos != null) {
 					GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(163), pos[0], pos[1]);
 				}
-				if (TYPE_MOVE < bringingCount_) {
-					int alpha = (bringingCount_ - TYPE_MOVE) * 12;
+				if (40 < bringingCount_) {
+					int alpha = (bringingCount_ - 40) * 12;
 					alpha = AppData.Clamp(alpha, 0, 255);
 					ap_.FillScreen2(g, GraphicsEx.DEFAULT_COLOR_BLACK, alpha);
 				}
@@ -43,46 +43,46 @@ namespace resource
 			}
 			if (1 <= bringingStep_) {
 				GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(161), targetX, targetY);
-				GraphicsEx.SetClipEx(g, targetX + 1, targetY + 1, 166, TYPE_PROBLEM_TRANS);
+				GraphicsEx.SetClipEx(g, targetX + 1, targetY + 1, 166, 68);
 				int xx = bringingCount_ * 2 + targetX;
 				if (bringingStep_ == 1) {
-					Human.DrawHuman(g, 1, ap_.player.headID_, ap_.player.bodyID_, xx, targetY + TYPE_GET_STATE);
-					int[] pos = GetEnvelopePos(1, Human.counter_.GetPassCount(), xx, targetY + TYPE_GET_STATE);
+					Human.DrawHuman(g, 1, ap_.player.headID_, ap_.player.bodyID_, xx, targetY + 50);
+					int[] pos = GetEnvelopePos(1, Human.counter_.GetPassCount(), xx, targetY + 50);
 					if (pos != null) {
 						GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(163), pos[0], pos[1]);
 					}
 				}
 				if (bringingStep_ == 2) {
-					xx = GROW_UP_COUNT_MAX + targetX;
-					Human.DrawHuman(g, 0, ap_.player.headID_, ap_.player.bodyID_, xx, targetY + TYPE_GET_STATE);
-					int[] pos = GetEnvelopePos(0, Human.counter_.GetPassCount(), xx, targetY + TYPE_GET_STATE);
+					xx = 80 + targetX;
+					Human.DrawHuman(g, 0, ap_.player.headID_, ap_.player.bodyID_, xx, targetY + 50);
+					int[] pos = GetEnvelopePos(0, Human.counter_.GetPassCount(), xx, targetY + 50);
 					if (pos != null) {
 						GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(163), pos[0], pos[1]);
 					}
 				}
 				if (bringingStep_ == 3) {
-					xx = GROW_UP_COUNT_MAX + targetX + 2;
-					if (bringingCount_ < TYPE_PLAN) {
-						DrawFukidashi(g, xx, targetY + TYPE_GET_STATE, bringingComment_[1]);
+					xx = 80 + targetX + 2;
+					if (bringingCount_ < 30) {
+						DrawFukidashi(g, xx, targetY + 50, bringingComment_[1]);
 					}
-					Human.DrawHuman(g, CALL_MENU_PRIZE, ap_.player.headID_, ap_.player.bodyID_, xx, targetY + TYPE_GET_STATE + 8);
-					int[] pos = GetEnvelopePos(CALL_MENU_PRIZE, Human.counter_.GetPassCount(), xx, targetY + TYPE_GET_STATE);
+					Human.DrawHuman(g, 15, ap_.player.headID_, ap_.player.bodyID_, xx, targetY + 50 + 8);
+					int[] pos = GetEnvelopePos(15, Human.counter_.GetPassCount(), xx, targetY + 50);
 					if (pos != null) {
 						GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(163), pos[0], pos[1]);
 					}
 				}
 				if (bringingStep_ == 4) {
-					xx = GROW_UP_COUNT_MAX + targetX;
-					Human.DrawHuman(g, 0, ap_.player.headID_, ap_.player.bodyID_, xx, targetY + TYPE_GET_STATE);
+					xx = 80 + targetX;
+					Human.DrawHuman(g, 0, ap_.player.headID_, ap_.player.bodyID_, xx, targetY + 50);
 				}
 				if (bringingStep_ == 4) {
 					xx = bringingCount_ * 2 + targetX;
-					if (bringingCount_ < TYPE_PLAN) {
-						DrawFukidashi(g, 148, targetY + TYPE_GET_STATE, bringingComment_[2]);
+					if (bringingCount_ < 30) {
+						DrawFukidashi(g, 148, targetY + 50, bringingComment_[2]);
 					}
 				}
 				int eyePattern = (bringingCount_ / 6) % Human.animList[2].Length;
-				Human.DrawHuman(g, 2, eyePattern, winPub_.headID_, winPub_.bodyID_, 146, targetY + TYPE_GET_STATE);
+				Human.DrawHuman(g, 2, eyePattern, winPub_.headID_, winPub_.bodyID_, 146, targetY + 50);
 				if (bringingStep_ == 1 && bringingCount_ < 20) {
 					int alpha = 255 - (bringingCount_ * 12);
 					alpha = AppData.Clamp(alpha, 0, 255);
@@ -100,7 +100,7 @@ namespace resource
 			int xx = x - 10 - 20 + 10 - 6;
 			int yy = y - 20 - 20;
 			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), xx, yy, 2, 130, 72, 18);
-			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), xx + TYPE_GROW_ASSI, yy + CALL_MENU_NETRANK, 74, 130, 5, 5);
+			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), xx + 32, yy + 16, 74, 130, 5, 5);
 			MySprite sprite = ObjectBase.balloonList[type];
 			int[] pos = GraphicsEx.GetAnchorPos(sprite.w, sprite.h, xx, yy, 72, 18, 2);
 			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(8), sprite, pos[0], pos[1]);
@@ -127,7 +127,7 @@ namespace resource
 				int[][] offset;
 				if (state == 0) {
 					offset = new int[][]{new int[]{-3, 10}, new int[]{-3, 10}};
-				} else if (state == CALL_MENU_PRIZE) {
+				} else if (state == 15) {
 					offset = new int[][]{new int[]{21, 0}, new int[]{21, 0}};
 				} else {
 					offset = new int[][]{new int[]{-3, 10}, new int[]{4, 9}, new int[]{-3, 10}, new int[]{-6, 8}};
@@ -178,31 +178,31 @@ namespace resource
 				judgMes = "实在是太酷炫了！";
 			}
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			GraphicsEx.DrawStringEx(g, judgMes, 20, TYPE_READ_ONE_RESULT);
-			GraphicsEx.SetClipEx(g, 196, 24, TYPE_PLAN, TYPE_PARAM_UP);
-			Human.DrawHuman(g, 2, winPub_.headID_, winPub_.bodyID_, 196, TYPE_SERIAL_EVENT);
+			GraphicsEx.DrawStringEx(g, judgMes, 20, 39);
+			GraphicsEx.SetClipEx(g, 196, 24, 30, 34);
+			Human.DrawHuman(g, 2, winPub_.headID_, winPub_.bodyID_, 196, 46);
 			GraphicsEx.ClearClipEx(g);
-			int baseX = TYPE_TITLE;
-			int baseY = TYPE_CONFIDENCE_CHANGE;
-			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(148), baseX - CALL_MENU_PRIZE, baseY);
+			int baseX = 29;
+			int baseY = 61;
+			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(148), baseX - 15, baseY);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			GraphicsEx.DrawStringEx(g, "综合评价", baseX + 5 + 2, baseY + CALL_MENU_PRIZE);
-			GraphicsEx.DrawStringEx(g, "画力", baseX + 5 + CALL_MENU_NETRANK, baseY + CALL_MENU_PRIZE + CALL_MENU_NETRANK + 1);
-			GraphicsEx.DrawStringEx(g, "故事", baseX + 5 + CALL_MENU_NETRANK, baseY + CALL_MENU_PRIZE + CALL_MENU_NETRANK + CALL_MENU_NETRANK + 2 + 1);
-			GraphicsEx.DrawStringEx(g, "角色", baseX + 104 + CALL_MENU_NETRANK - 4 - 4, baseY + CALL_MENU_PRIZE + CALL_MENU_NETRANK + 1);
-			GraphicsEx.DrawStringEx(g, "個性", baseX + 92 + CALL_MENU_NETRANK - 4 - 1 + 10, baseY + CALL_MENU_PRIZE + CALL_MENU_NETRANK + CALL_MENU_NETRANK + 2 + 1);
-			int[][] itemPosition = new int[][]{new int[]{baseX + 118, baseY + 4 - 1}, new int[]{baseX + TYPE_CHANGE_RHYTHM + 8, baseY + 20}, new int[]{baseX + TYPE_CHANGE_RHYTHM + 8, baseY + TYPE_REQUEST + 1}, new int[]{baseX + TYPE_MOVE + 125, baseY + 20}, new int[]{baseX + TYPE_MOVE + 125, baseY + TYPE_REQUEST + 1}};
-			int[][] iconOffset = new int[][]{new int[]{0, 0}, new int[]{0, CALL_MENU_PRIZE}, new int[]{0, TYPE_PLAN}, new int[]{0, TYPE_PLAN + CALL_MENU_PRIZE}};
+			GraphicsEx.DrawStringEx(g, "综合评价", baseX + 5 + 2, baseY + 15);
+			GraphicsEx.DrawStringEx(g, "画力", baseX + 5 + 16, baseY + 15 + 16 + 1);
+			GraphicsEx.DrawStringEx(g, "故事", baseX + 5 + 16, baseY + 15 + 16 + 16 + 2 + 1);
+			GraphicsEx.DrawStringEx(g, "角色", baseX + 104 + 16 - 4 - 4, baseY + 15 + 16 + 1);
+			GraphicsEx.DrawStringEx(g, "個性", baseX + 92 + 16 - 4 - 1 + 10, baseY + 15 + 16 + 16 + 2 + 1);
+			int[][] itemPosition = new int[][]{new int[]{baseX + 118, baseY + 4 - 1}, new int[]{baseX + 57 + 8, baseY + 20}, new int[]{baseX + 57 + 8, baseY + 37 + 1}, new int[]{baseX + 40 + 125, baseY + 20}, new int[]{baseX + 40 + 125, baseY + 37 + 1}};
+			int[][] iconOffset = new int[][]{new int[]{0, 0}, new int[]{0, 15}, new int[]{0, 30}, new int[]{0, 30 + 15}};
 			for (int jj = 0; jj < 2; ++jj) {
 				for (int ii = 0; ii < 2; ++ii) {
-					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(TYPE_READ_ONE_RESULT), baseX - 3 + ii * 94 + 2, baseY + 19 + jj * 18, iconOffset[ii + jj * 2][0], iconOffset[ii + jj * 2][1], CALL_MENU_PRIZE, CALL_MENU_PRIZE);
+					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(39), baseX - 3 + ii * 94 + 2, baseY + 19 + jj * 18, iconOffset[ii + jj * 2][0], iconOffset[ii + jj * 2][1], 15, 15);
 				}
 			}
 			for (int i = 0; i < winCom_.gradePoint_.Length; ++i) {
 				if (winCom_.gradePoint_[i] < 0) {
-					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(23), itemPosition[i][0] + 1, itemPosition[i][1] - 1 + 1, 0, TYPE_DETAILS, 14, 14);
+					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(23), itemPosition[i][0] + 1, itemPosition[i][1] - 1 + 1, 0, 28, 14, 14);
 				} else {
-					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(23), itemPosition[i][0] + 1, itemPosition[i][1] - 1 + 1, (winCom_.gradePoint_[i] + 1) * 14, TYPE_DETAILS, 14, 14);
+					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(23), itemPosition[i][0] + 1, itemPosition[i][1] - 1 + 1, (winCom_.gradePoint_[i] + 1) * 14, 28, 14, 14);
 				}
 			}
 			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
@@ -256,12 +256,12 @@ namespace resource
 			string typeStr = denialType == 0 ? "短篇" : "连载";
 			AppData.DrawWindow(g, 0, typeStr + "对应约稿", w, h, 1, null, true, true);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			GraphicsEx.DrawAnchorString(g, winPub_.name + "的", 120, TYPE_FIND_ASSI, 2);
-			GraphicsEx.DrawAnchorString(g, typeStr + "总是拒绝约稿么", 120, TYPE_FIRST_STAGE_THEME, 2);
-			DrawGeneralBottom(g, DISP_DIALOG_HEIGHT, h - 17, "手动判断", winFocus_[0] == 0);
-			AddTouchListEx(3, DISP_DIALOG_HEIGHT, 90, GROW_UP_COUNT_MAX, 24, 196608, null);
+			GraphicsEx.DrawAnchorString(g, winPub_.name + "的", 120, 47, 2);
+			GraphicsEx.DrawAnchorString(g, typeStr + "总是拒绝约稿么", 120, 63, 2);
+			DrawGeneralBottom(g, 132, h - 17, "手动判断", winFocus_[0] == 0);
+			AddTouchListEx(3, 132, 90, 80, 24, 196608, null);
 			DrawGeneralBottom(g, 24, h - 17, "总是拒绝", winFocus_[0] == 1);
-			AddTouchListEx(3, 24, 90, GROW_UP_COUNT_MAX, 24, 196609, null);
+			AddTouchListEx(3, 24, 90, 80, 24, 196609, null);
 		}
 		
 		/// <summary>
@@ -276,12 +276,12 @@ namespace resource
 			win.confidenceChangeCount_ = 0;
 			ObjectBase[] obj = new ObjectBase[6];
 			int RWL = 1;
-			obj[0] = ObjectBase.CreateGrowStar(TYPE_DETAILS, TYPE_SALE_COMIC, -RWL, -RWL, 3);
-			obj[1] = ObjectBase.CreateGrowStar(TYPE_KNOW_EVENT, TYPE_EXE_PLAN, RWL, -RWL, 3);
-			obj[2] = ObjectBase.CreateGrowStar(TYPE_BRINGING, TYPE_COMIC_PARAM_INFO, RWL, 0, 3);
-			obj[3] = ObjectBase.CreateGrowStar(TYPE_PLAY_POINT, 71, RWL, RWL, 3);
-			obj[4] = ObjectBase.CreateGrowStar(TYPE_USE_ITEM, 76, -RWL, RWL, 3);
-			obj[5] = ObjectBase.CreateGrowStar(25, TYPE_CHANGE_RHYTHM, -RWL, 0, 3);
+			obj[0] = ObjectBase.CreateGrowStar(28, 43, -RWL, -RWL, 3);
+			obj[1] = ObjectBase.CreateGrowStar(52, 44, RWL, -RWL, 3);
+			obj[2] = ObjectBase.CreateGrowStar(58, 54, RWL, 0, 3);
+			obj[3] = ObjectBase.CreateGrowStar(53, 71, RWL, RWL, 3);
+			obj[4] = ObjectBase.CreateGrowStar(33, 76, -RWL, RWL, 3);
+			obj[5] = ObjectBase.CreateGrowStar(25, 57, -RWL, 0, 3);
 			win.growUpStar_ = new Vector();
 			for (int i = 0; i < obj.Length; ++i) {
 				(win.growUpStar_).AddElement(obj[i]);
@@ -326,24 +326,24 @@ namespace resource
 			int h = DISP_DIALOG_HEIGHT;
 			string title = "亲密度" + (confidenceChangeType == 1 ? "上升" : "下降");
 			AppData.DrawWindow(g, 0, title, w, h, 1, null, true, false);
-			GraphicsEx.DrawStringBoldEx(g, winPub_.name, 140, TYPE_SALE_COMIC, GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 2);
+			GraphicsEx.DrawStringBoldEx(g, winPub_.name, 140, 43, GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 2);
 			int clipHeight = confidenceChangeCount_ * 2;
-			if (TYPE_GET_STATE < clipHeight) {
-				clipHeight = TYPE_GET_STATE;
+			if (50 < clipHeight) {
+				clipHeight = 50;
 			}
-			GraphicsEx.SetClipEx(g, 74, TYPE_EXE_PLAN, 144, clipHeight);
+			GraphicsEx.SetClipEx(g, 74, 44, 144, clipHeight);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			string message = confidenceChangeType == 1 ? "关系变好了" : "注意到了么";
-			GraphicsEx.DrawAnchorString(g, message, 140, TYPE_CONFIDENCE_CHANGE, 2);
+			GraphicsEx.DrawAnchorString(g, message, 140, 61, 2);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
 			GraphicsEx.DrawAnchorString(g, "亲密度", 92, 79, 1);
 			if (winPub_.confidence_ != 0) {
 				for (int i = 0; i < 5; i += 1) {
-					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 130 + i * 14, TYPE_FIRST_STAGE_THEME, 18, 150, 13, 13);
+					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 130 + i * 14, 63, 18, 150, 13, 13);
 				}
 				if (winPub_.noRequestModeFlag_ == 1) {
 					for (int i = 0; i < winPub_.confidence_; i += 1) {
-						GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 130 + i * 14, TYPE_FIRST_STAGE_THEME, 4, 150, 13, 13);
+						GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 130 + i * 14, 63, 4, 150, 13, 13);
 					}
 				}
 			} else {
@@ -351,7 +351,7 @@ namespace resource
 				GraphicsEx.DrawStringEx(g, "没有", 150, 79);
 			}
 			GraphicsEx.ClearClipEx(g);
-			winPub_.Draw(g, 14, TYPE_DETAILS);
+			winPub_.Draw(g, 14, 28);
 			if (confidenceChangeType == 1) {
 				for (int i = growUpStar_.Size() - 1; 0 <= i; i += -1) {
 					ObjectBase os = (ObjectBase) (growUpStar_.ElementAt(i));
@@ -364,7 +364,7 @@ namespace resource
 				}
 				g.SetRenderMode(1, blackCount, 255 - blackCount);
 				g.SetColor(0, 0, 0);
-				GraphicsEx.FillRectEx(g, 14, TYPE_DETAILS, TYPE_BRINGING, TYPE_BRINGING);
+				GraphicsEx.FillRectEx(g, 14, 28, 58, 58);
 				g.SetRenderMode();
 			}
 			string exMessage;
@@ -382,12 +382,12 @@ namespace resource
 				exMessage = "今后也请多多指教";
 			}
 			g.SetColor(222, 222, 222);
-			GraphicsEx.FillRectEx(g, 12, h - TYPE_MOVE, 206, 24);
-			GraphicsEx.SetClipEx(g, 10, h - TYPE_MOVE, TYPE_PARAM_UP, 24);
-			Human.DrawHuman(g, 0, winPub_.headID_, winPub_.bodyID_, CALL_MENU_PRIZE, h - TYPE_WINNING + 25);
+			GraphicsEx.FillRectEx(g, 12, h - 40, 206, 24);
+			GraphicsEx.SetClipEx(g, 10, h - 40, 34, 24);
+			Human.DrawHuman(g, 0, winPub_.headID_, winPub_.bodyID_, 15, h - 48 + 25);
 			GraphicsEx.ClearClipEx(g);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			GraphicsEx.DrawAnchorString(g, exMessage, TYPE_DEAD_LINE, h - TYPE_MOVE + 11 + 6, 1);
+			GraphicsEx.DrawAnchorString(g, exMessage, 38, h - 40 + 11 + 6, 1);
 			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
 		}
 		
@@ -440,19 +440,19 @@ namespace resource
 				title = title + " 连载" + winCom_.serialNum_ + "话目";
 			}
 			AppData.DrawWindow(g, 0, title, w, h, 1, null, true, false);
-			int infoY = TYPE_EVALUATION;
+			int infoY = 59;
 			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(146), 17, infoY);
 			string[] lbl = Comic.paramNameStr;
 			for (int i = 0; i < winCom_.param_.Length - 1; ++i) {
 				int offX = 112 + (i % 2) * 99;
-				int offY = infoY + 6 + (i / 2) * TYPE_TITLE;
+				int offY = infoY + 6 + (i / 2) * 29;
 				if (oldSerialParam_ != null) {
-					AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + (oldSerialParam_[i] / 100), offX, offY + 10, 1, TYPE_COMIC_PARAM_INFO, 10, 12, 0, 4);
+					AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + (oldSerialParam_[i] / 100), offX, offY + 10, 1, 54, 10, 12, 0, 4);
 				} else if (winCom_.param_ != null) {
-					AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + (winCom_.param_[i] / 100), offX, offY + 10, 1, TYPE_COMIC_PARAM_INFO, 10, 12, 0, 4);
+					AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + (winCom_.param_[i] / 100), offX, offY + 10, 1, 54, 10, 12, 0, 4);
 				}
 				if (winCom_.createID_ != 1 && ap_.player.comicMaxParam_[i] < oldSerialParam_[i] && winBlinkCount_.GetFlag()) {
-					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(14), offX - TYPE_DEAD_LINE, offY - 5, 111, 147, TYPE_DEAD_LINE, 14);
+					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(14), offX - 38, offY - 5, 111, 147, 38, 14);
 				}
 			}
 			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(165), 14, 23);
@@ -468,12 +468,12 @@ namespace resource
 				exMessage = "连载辛苦您了！！";
 			}
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			GraphicsEx.DrawStringEx(g, message, 22, TYPE_DEAD_LINE);
+			GraphicsEx.DrawStringEx(g, message, 22, 38);
 			if (0 < exMessage.Length) {
-				GraphicsEx.DrawStringEx(g, exMessage, 22, TYPE_COMIC_PARAM_INFO);
+				GraphicsEx.DrawStringEx(g, exMessage, 22, 54);
 			}
-			GraphicsEx.SetClipEx(g, 196, 24, TYPE_PLAN, TYPE_PARAM_UP);
-			Human.DrawHuman(g, 2, winPub_.headID_, winPub_.bodyID_, 196, TYPE_SERIAL_EVENT);
+			GraphicsEx.SetClipEx(g, 196, 24, 30, 34);
+			Human.DrawHuman(g, 2, winPub_.headID_, winPub_.bodyID_, 196, 46);
 			GraphicsEx.ClearClipEx(g);
 			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
 		}
@@ -508,7 +508,7 @@ namespace resource
 			if (stageThemeCount_ == 2) {
 				ap_.sndMana_.PlaySe(7);
 			}
-			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK) && TYPE_PLAN < stageThemeCount_) {
+			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK) && 30 < stageThemeCount_) {
 				AppData.GetInstance().player.stateList[13] += stageThemePoint;
 				return true;
 			}
@@ -531,22 +531,22 @@ namespace resource
 				message = "初次挑战的主题「<co=2020ff>" + ap_.comTheme_[stageThemeIndex].name + "</co>」 \n这是" + Publisher.fanLisrStr[ap_.comTheme_[stageThemeIndex].goodFan_] + "向的作品呢";
 			}
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			g.DrawString2(message, 22 + GraphicsEx.getDrawOffsetPosX(), TYPE_SELIAL_BALLOON + GraphicsEx.getDrawOffsetPosY() + GraphicsEx.GetFontOffset(g));
-			GraphicsEx.SetClipEx(g, 196, 24, TYPE_PLAN, TYPE_PARAM_UP);
-			Human.DrawHuman(g, 2, ap_.player.headID_, ap_.player.bodyID_, 196, TYPE_SERIAL_EVENT);
+			g.DrawString2(message, 22 + GraphicsEx.getDrawOffsetPosX(), 42 + GraphicsEx.getDrawOffsetPosY() + GraphicsEx.GetFontOffset(g));
+			GraphicsEx.SetClipEx(g, 196, 24, 30, 34);
+			Human.DrawHuman(g, 2, ap_.player.headID_, ap_.player.bodyID_, 196, 46);
 			GraphicsEx.ClearClipEx(g);
 			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
 			int btmClipY = stageThemeCount_ * 2;
-			if (TYPE_AUTO_DENIAL < btmClipY) {
-				btmClipY = TYPE_AUTO_DENIAL;
+			if (60 < btmClipY) {
+				btmClipY = 60;
 			}
-			GraphicsEx.SetClipEx(g, 20, TYPE_AUTO_DENIAL, 200, btmClipY);
-			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(TYPE_PROBLEM_TRANS), TYPE_REQUEST, 76, 0, 0, 19, 20);
-			AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + stageThemePoint, TYPE_AWARD_RACE, 79, 1, TYPE_COMIC_PARAM_INFO, 10, 12, 0, 2);
+			GraphicsEx.SetClipEx(g, 20, 60, 200, btmClipY);
+			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(68), 37, 76, 0, 0, 19, 20);
+			AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + stageThemePoint, 67, 79, 1, 54, 10, 12, 0, 2);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			GraphicsEx.DrawStringEx(g, "入手了啊", 83, 91);
 			GraphicsEx.ClearClipEx(g);
-			if (TYPE_PLAN < stageThemeCount_ && blinkCount_.BlinkCount()) {
+			if (30 < stageThemeCount_ && blinkCount_.BlinkCount()) {
 				GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), 185, 110, 86, 21, 7, 5);
 			}
 		}
@@ -573,7 +573,7 @@ namespace resource
 			if (generalReportCount_ == 2) {
 				ap_.sndMana_.PlaySe(7);
 			}
-			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK) && TYPE_PLAN < generalReportCount_) {
+			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK) && 30 < generalReportCount_) {
 				return true;
 			}
 			return false;
