@@ -13,7 +13,7 @@ namespace resource{
 			int win_h = DISP_DIALOG_HEIGHT;
 			AppData.DrawWindow(g,0,"报告",win_w, win_h,1,null,true,true);
 			int height = (generalReportCount_ * 2);
-			if(height>TYPE_AUTO_DENIAL){height = TYPE_AUTO_DENIAL;}
+			if(height>60){height = 60;}
 			string[] text = null;
 			if (generalReportType == 1){
 				text = new string[3]{"所有知识的最大量",
@@ -30,20 +30,20 @@ namespace resource{
 									"熟练度上升！",
 									"效果似乎会上升！"};
 			}
-			GraphicsEx.SetClipEx(g, 20,TYPE_PLAN,190, height);
+			GraphicsEx.SetClipEx(g, 20,30,190, height);
 			if(text!=null){
 				for(int i=0; i<text.Length; ++i){
-					int drawy = (TYPE_WINNING-(text.Length*6));
+					int drawy = (48-(text.Length*6));
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-					g.DrawString2(text[i], 118+GraphicsEx.getDrawOffsetPosX(), drawy+18+GraphicsEx.getDrawOffsetPosY()+GraphicsEx.GetFontOffset(g)+CALL_MENU_NETRANK*i, 2);
+					g.DrawString2(text[i], 118+GraphicsEx.getDrawOffsetPosX(), drawy+18+GraphicsEx.getDrawOffsetPosY()+GraphicsEx.GetFontOffset(g)+16*i, 2);
 				}
 			}
 			GraphicsEx.ClearClipEx(g);
-			GraphicsEx.SetClipEx(g, 12,TYPE_DELIVERY,24, TYPE_BIG_EVENT);
-			Human.DrawHuman(g,0,ap_.player.headID_,ap_.player.bodyID_,CALL_MENU_NETRANK,83);
+			GraphicsEx.SetClipEx(g, 12,66,24, 27);
+			Human.DrawHuman(g,0,ap_.player.headID_,ap_.player.bodyID_,16,83);
 			GraphicsEx.ClearClipEx(g);
 			
-			if(generalReportCount_ >TYPE_PLAN){
+			if(generalReportCount_ >30){
 				if(blinkCount_.BlinkCount()){
 					GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(1),205,85,86,21,7,5);
 				}
@@ -58,12 +58,12 @@ namespace resource{
 			ret.circulationValue_ = value;
 			ObjectBase[] gus = new objects.ObjectBase[6];
 			int num = 1;
-			gus[0] = ObjectBase.CreateGrowStar(TYPE_DETAILS,TYPE_SALE_COMIC,-num,-num,3);
-			gus[1] = ObjectBase.CreateGrowStar(TYPE_KNOW_EVENT,TYPE_EXE_PLAN,num,-num,3);
-			gus[2] = ObjectBase.CreateGrowStar(TYPE_BRINGING,TYPE_COMIC_PARAM_INFO,num,0,3);
-			gus[3] = ObjectBase.CreateGrowStar(TYPE_PLAY_POINT,71,num,num,3);
-			gus[4] = ObjectBase.CreateGrowStar(TYPE_USE_ITEM,76,-num,num,3);
-			gus[5] = ObjectBase.CreateGrowStar(25,TYPE_CHANGE_RHYTHM,-num,0,3);
+			gus[0] = ObjectBase.CreateGrowStar(28,43,-num,-num,3);
+			gus[1] = ObjectBase.CreateGrowStar(52,44,num,-num,3);
+			gus[2] = ObjectBase.CreateGrowStar(58,54,num,0,3);
+			gus[3] = ObjectBase.CreateGrowStar(53,71,num,num,3);
+			gus[4] = ObjectBase.CreateGrowStar(33,76,-num,num,3);
+			gus[5] = ObjectBase.CreateGrowStar(25,57,-num,0,3);
 			ret.growUpStar_ = new java.util.Vector();
 			for(int i=0;i<gus.Length;i++){
 				ret.growUpStar_.AddElement(gus[i]);
@@ -83,7 +83,7 @@ namespace resource{
 					growUpStar_.RemoveElementAt(i);
 				}
 			}
-			if(CanvasEx.GetKeyD(gc_,Canvas.KEY_OK) && circulationCount_ >TYPE_MOVE){
+			if(CanvasEx.GetKeyD(gc_,Canvas.KEY_OK) && circulationCount_ >40){
 				return true;
 			}
 			return false;
@@ -93,10 +93,10 @@ namespace resource{
 			int win_w = DISP_DIALOG_WITDH;
 			int win_h = DISP_DIALOG_HEIGHT;
 			AppData.DrawWindow(g,0,"发型部数变化",win_w, win_h,1,null,true,false);
-			GraphicsEx.DrawStringBoldEx(g,winPub_.name,140,TYPE_SALE_COMIC,GraphicsEx.DEFAULT_COLOR_WHITE,GraphicsEx.DEFAULT_COLOR_BLACK, 2);
-			GraphicsEx.DrawStringBoldEx(g,winPub_.magazineName,140,TYPE_EVALUATION,GraphicsEx.DEFAULT_COLOR_WHITE,GraphicsEx.DEFAULT_COLOR_BLACK, 2);
+			GraphicsEx.DrawStringBoldEx(g,winPub_.name,140,43,GraphicsEx.DEFAULT_COLOR_WHITE,GraphicsEx.DEFAULT_COLOR_BLACK, 2);
+			GraphicsEx.DrawStringBoldEx(g,winPub_.magazineName,140,59,GraphicsEx.DEFAULT_COLOR_WHITE,GraphicsEx.DEFAULT_COLOR_BLACK, 2);
 			
-			if(circulationCount_ <TYPE_MOVE){
+			if(circulationCount_ <40){
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 				GraphicsEx.DrawStringEx(g,circulationValue_[0]+"万部",140,79,2);
 				if(circulationCount_%20<=10){
@@ -105,36 +105,36 @@ namespace resource{
 					GraphicsEx.DrawStringEx(g,"+"+(circulationValue_[1]-circulationValue_[0])+"万部",drawx,79);
 				}
 			}else{
-				int count = circulationCount_ - TYPE_MOVE;
+				int count = circulationCount_ - 40;
 				int y = Graph.Easing(100,79,10,count,0);
-				GraphicsEx.SetClipEx(g, TYPE_AUTO_DENIAL,TYPE_PROBLEM_TRANS,160, 14);
+				GraphicsEx.SetClipEx(g, 60,68,160, 14);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 				GraphicsEx.DrawStringEx(g,circulationValue_[1]+"万部",140,y,2);
 				GraphicsEx.ClearClipEx(g);
 			}
 			
-			winPub_.Draw(g,14,TYPE_DETAILS);
+			winPub_.Draw(g,14,28);
 			
-			if(circulationCount_<GROW_UP_COUNT_MAX){
+			if(circulationCount_<80){
 				for(int i= growUpStar_.Size()-1;0<=i;i--){
 					ObjectBase gu = (ObjectBase)growUpStar_.ElementAt(i);
 					gu.Draw(g);
 				}
 			}
-			if(circulationCount_>=TYPE_AUTO_DENIAL){
-				int count = circulationCount_ -TYPE_AUTO_DENIAL;
-				int drawy = Graph.Easing(TYPE_FANLETTER_EVENT,TYPE_WINNING,10,count,100);
-				GraphicsEx.DrawStringBoldEx(g,"稿费Up",TYPE_EXE_PLAN, drawy,GraphicsEx.DEFAULT_COLOR_WHITE,GraphicsEx.DEFAULT_COLOR_BLACK,2);
+			if(circulationCount_>=60){
+				int count = circulationCount_ -60;
+				int drawy = Graph.Easing(56,48,10,count,100);
+				GraphicsEx.DrawStringBoldEx(g,"稿费Up",44, drawy,GraphicsEx.DEFAULT_COLOR_WHITE,GraphicsEx.DEFAULT_COLOR_BLACK,2);
 			}
 			
 			string conftext = "因为老师的人气部数上升了！";
 			g.SetColor(222,222,222);
-			GraphicsEx.FillRectEx(g,12,win_h-TYPE_MOVE,206,24);
-			GraphicsEx.SetClipEx(g, 10,win_h-TYPE_MOVE,TYPE_PARAM_UP,24);
-			Human.DrawHuman(g,0,winPub_.headID_,winPub_.bodyID_,CALL_MENU_PRIZE,win_h-TYPE_WINNING+25);
+			GraphicsEx.FillRectEx(g,12,win_h-40,206,24);
+			GraphicsEx.SetClipEx(g, 10,win_h-40,34,24);
+			Human.DrawHuman(g,0,winPub_.headID_,winPub_.bodyID_,15,win_h-48+25);
 			GraphicsEx.ClearClipEx(g);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			GraphicsEx.DrawAnchorString(g,conftext,TYPE_DEAD_LINE,(win_h-TYPE_MOVE+11+6), 1);
+			GraphicsEx.DrawAnchorString(g,conftext,38,(win_h-40+11+6), 1);
 			
 			AddTouchListEx(2,0,0,0,0,0,null);
 		}
@@ -202,14 +202,14 @@ namespace resource{
 			bool nextTrueFlag = false;
 			if(ap_.player.stateList[3] % 2 ==1){
 				nextTrophyMonth = (ap_.player.stateList[3]%12)+1;
-				if(evMonth>CALL_MENU_PRIZE || (evMonth==CALL_MENU_PRIZE && evDate >=11)){
+				if(evMonth>15 || (evMonth==15 && evDate >=11)){
 					nextTrueFlag = true;
 					if(winPub_.nominatFlag_ == 1){
 						nextTrophyMonth = ((nextTrophyMonth+1)%12)+1;
 					}
 				}
 			}else{
-				if(evMonth>CALL_MENU_PRIZE || (evMonth==CALL_MENU_PRIZE && evDate >=11)){
+				if(evMonth>15 || (evMonth==15 && evDate >=11)){
 					nextTrophyMonth = ((ap_.player.stateList[3]+1)%12)+1;
 				}else{
 					nextTrueFlag= true;
@@ -220,22 +220,22 @@ namespace resource{
 			}
 			
 			g.SetColor(220,200,172);
-			GraphicsEx.DrawRectEx(g,TYPE_FAN_LIST,24,160,20);
+			GraphicsEx.DrawRectEx(g,35,24,160,20);
 			g.SetColor(255,255,128);
-			GraphicsEx.FillRectEx(g,TYPE_TROPHY,25,159,19);
+			GraphicsEx.FillRectEx(g,36,25,159,19);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			GraphicsEx.DrawStringEx(g,"下一个大赏发表",TYPE_SERIAL_EVENT,TYPE_READ_ONE_RESULT);
-			GraphicsEx.DrawStringEx(g,nextTrophyMonth+"月15日",DISP_PAGE_ARRORW_SPACE, TYPE_READ_ONE_RESULT, 4);
+			GraphicsEx.DrawStringEx(g,"下一个大赏发表",46,39);
+			GraphicsEx.DrawStringEx(g,nextTrophyMonth+"月15日",186, 39, 4);
 			string[] text = {"",""};
 			
-			GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(165),14,TYPE_GENERAL_REPORT);
+			GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(165),14,64);
 			
 			if(winPub_.getTrophyFlag_[2] == 1){
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-				int drawx = TYPE_SELIAL_BALLOON;
+				int drawx = 42;
 				if(nextTrueFlag && winPub_.nominatFlag_ ==1){
 				}else{
-					GraphicsEx.DrawStringEx(g,"候补作品 「"+winCom_.name_+"」",drawx,TYPE_EVALUATION);
+					GraphicsEx.DrawStringEx(g,"候补作品 「"+winCom_.name_+"」",drawx,59);
 				}
 				
 				if(nextTrueFlag&&winPub_.nominatFlag_ ==1){
@@ -259,13 +259,13 @@ namespace resource{
 				text[1]="恭喜。";
 			}
 			for(int i=0; i<text.Length; ++i){
-				GraphicsEx.DrawStringEx(g,text[i],22,79+(i*CALL_MENU_NETRANK));
+				GraphicsEx.DrawStringEx(g,text[i],22,79+(i*16));
 			}
-			GraphicsEx.SetClipEx(g, 196,TYPE_GENERAL_REPORT,TYPE_PLAN, TYPE_PARAM_UP);
+			GraphicsEx.SetClipEx(g, 196,64,30, 34);
 			Human.DrawHuman(g,2,winPub_.headID_,winPub_.bodyID_,196,86);
 			GraphicsEx.ClearClipEx(g);
 			GraphicsEx.SetFontSize(g,11);
-			GraphicsEx.DrawStringBoldEx(g,"需要在发表前一个月都在连载",18, win_h-CALL_MENU_NETRANK,GraphicsEx.DEFAULT_COLOR_WHITE,GraphicsEx.DEFAULT_COLOR_BLACK,1);
+			GraphicsEx.DrawStringBoldEx(g,"需要在发表前一个月都在连载",18, win_h-16,GraphicsEx.DEFAULT_COLOR_WHITE,GraphicsEx.DEFAULT_COLOR_BLACK,1);
 			GraphicsEx.SetFontSize(g,12);
 			AddTouchListEx(2,0,0,0,0,0,null);
 		}
@@ -290,7 +290,7 @@ namespace resource{
 			int win_h = 218;
 			int[] pos = GraphicsEx.GetAnchorPos(win_w,win_h,0,0,240,240,2);
 			mySystem.ui.GraphicsEx.SetOffsetPos(pos[0],pos[1]);
-			AppData.DrawNumImage(g,ap_.commonImg.GetImg(1),""+problemTransPoint_,218,TYPE_TITLE-problemTransCount_,1,GROW_UP_COUNT_MAX,8,12,0,4);
+			AppData.DrawNumImage(g,ap_.commonImg.GetImg(1),""+problemTransPoint_,218,29-problemTransCount_,1,80,8,12,0,4);
 		}
 		
 		
@@ -305,16 +305,16 @@ namespace resource{
 			if(	type == 1	){
 				DrawGeneralBottom(g, 20, win_h-17, "是",false);
 				DrawGeneralBottom(g, win_w/2 +10, win_h-17, "否",false);
-				AddTouchListEx(3,20, (win_h-TYPE_PARAM_UP) , win_w/2-20,18,196608,TouchOption.Create().Margin(10,0,20,20));
-				AddTouchListEx(3,win_w/2,(win_h-TYPE_PARAM_UP),win_w/2-20,18,196609,TouchOption.Create().Margin(0,10,20,20));
+				AddTouchListEx(3,20, (win_h-34) , win_w/2-20,18,196608,TouchOption.Create().Margin(10,0,20,20));
+				AddTouchListEx(3,win_w/2,(win_h-34),win_w/2-20,18,196609,TouchOption.Create().Margin(0,10,20,20));
 			}else{
-				DrawGeneralBottom(g, (win_w/2)-TYPE_MOVE, win_h-17, "了解",false);
+				DrawGeneralBottom(g, (win_w/2)-40, win_h-17, "了解",false);
 				AddTouchList(3,0, 0, surface.GameView.GetInstance().GetGameWidth(),surface.GameView.GetInstance().GetGameHeight(),196608,TouchOption.Create().Margin(0,0,10,10));
 			}
 			
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			for(int i=0; i<text.Length; ++i){
-				GraphicsEx.DrawAnchorString(g,text[i],TYPE_BIG_EVENT-off[0],87+(i*CALL_MENU_PRIZE)+g.GetFont(null).GetHeight()-6*(text.Length-1) -off[1]-4,187,TYPE_BRINGING,2);
+				GraphicsEx.DrawAnchorString(g,text[i],27-off[0],87+(i*15)+g.GetFont(null).GetHeight()-6*(text.Length-1) -off[1]-4,187,58,2);
 			}
 			mySystem.ui.GraphicsEx.SetOffsetPos(0,0);
 		}
@@ -329,7 +329,7 @@ namespace resource{
 			
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			for(int i=0; i<text.Length; ++i){
-				GraphicsEx.DrawAnchorString(g,text[i],TYPE_BIG_EVENT-off[0],84+(i*CALL_MENU_PRIZE)+g.GetFont(null).GetHeight()-6*(text.Length-1) -off[1],187,TYPE_BRINGING,2);
+				GraphicsEx.DrawAnchorString(g,text[i],27-off[0],84+(i*15)+g.GetFont(null).GetHeight()-6*(text.Length-1) -off[1],187,58,2);
 			}
 			DrawWindowBottom(g,win_w,(win_h-14),button,true,-1,-1,-1);
 			mySystem.ui.GraphicsEx.SetOffsetPos(0,0);
@@ -342,28 +342,28 @@ namespace resource{
 			
 			AppData ap = AppData.GetInstance();
 			GraphicsEx.DrawImageEx(g,ap.commonImg.GetImg(117),9,25);
-			GraphicsEx.DrawImageEx(g,ap.commonImg.GetImg(TYPE_FAN_LIST),TYPE_PLAN,TYPE_GO_OUT_HOME);
-			Human.DrawHuman(g,2,ap.player.headID_,ap.player.bodyID_,134,TYPE_COMIC_PARAM_INFO);
+			GraphicsEx.DrawImageEx(g,ap.commonImg.GetImg(35),30,31);
+			Human.DrawHuman(g,2,ap.player.headID_,ap.player.bodyID_,134,54);
 			
-			int drawx = CALL_MENU_NETRANK;
+			int drawx = 16;
 			if(evId != -1){
 				int trueID = evId - 11;
 				if(trueID >=0 && 13 >trueID){
-					GraphicsEx.DrawImageEx(g,AppData.GetInstance().commonImg.GetImg(166),drawx,124,TYPE_WINNING*(trueID%7),TYPE_WINNING*(trueID/7),TYPE_WINNING,TYPE_WINNING);
+					GraphicsEx.DrawImageEx(g,AppData.GetInstance().commonImg.GetImg(166),drawx,124,48*(trueID%7),48*(trueID/7),48,48);
 				}
 			}
-			drawx += TYPE_AUTO_DENIAL;
+			drawx += 60;
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			for(int i=0; i<text.Length; ++i){
-				GraphicsEx.DrawAnchorString(g,text[i],drawx,136+CALL_MENU_NETRANK*i,1);
+				GraphicsEx.DrawAnchorString(g,text[i],drawx,136+16*i,1);
 			}
 			GraphicsEx.DrawStringEx(g,"报酬",drawx,168);
 			GraphicsEx.DrawAnchorString(g,CanvasEx.CommaSeparate(pay)+"万円",drawx+85,168,4);
 			
 			DrawGeneralBottom(g, 24, win_h-17, "接受" ,(focus==0));
-			AddTouchListEx(3,24,180,GROW_UP_COUNT_MAX,24,196608,null);
-			DrawGeneralBottom(g, DISP_DIALOG_HEIGHT, win_h-17, "拒绝",(focus==1));
-			AddTouchListEx(3,DISP_DIALOG_HEIGHT,180,GROW_UP_COUNT_MAX,24,196609,null);
+			AddTouchListEx(3,24,180,80,24,196608,null);
+			DrawGeneralBottom(g, 132, win_h-17, "拒绝",(focus==1));
+			AddTouchListEx(3,132,180,80,24,196609,null);
 		}
 		
 		private void DrawAssistantPage(Graphics g,int mode,int index,int size,int focus){
@@ -398,19 +398,19 @@ namespace resource{
 				move = true;
 			}
 			AppData.DrawWindow(g,-1,title,win_w, win_h,1,null,true,false);
-			AppData.DrawBox(g,8,TYPE_NEW_FIND,218,137);
+			AppData.DrawBox(g,8,45,218,137);
 			if(move){
 				AppData.DrawMoveArrow(g,1,2,20,5,DISP_PAGE_ARRORW_SPACE);
-				AddTouchListEx(1,0,0,120,TYPE_WINNING,65552,TouchOption.Create().Margin(0,0,0,0));
-				AddTouchListEx(1,120,0,120,TYPE_WINNING,65554,TouchOption.Create().Margin(0,0,0,0));
+				AddTouchListEx(1,0,0,120,48,65552,TouchOption.Create().Margin(0,0,0,0));
+				AddTouchListEx(1,120,0,120,48,65554,TouchOption.Create().Margin(0,0,0,0));
 			}
 			
 			AssistantData assi = ap_.assiData_[index];
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			GraphicsEx.DrawAnchorString(g,assi.name,0,TYPE_DEAD_LINE,win_w,0,GraphicsEx.ANCHOR_WIDTH_CENTER);
-			GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(127),10,TYPE_NEW_FIND);
+			GraphicsEx.DrawAnchorString(g,assi.name,0,38,win_w,0,GraphicsEx.ANCHOR_WIDTH_CENTER);
+			GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(127),10,45);
 			
-			g.SetColor(TYPE_EVALUATION,112,112);
+			g.SetColor(59,112,112);
 			GraphicsEx.DrawStringEx(g,"月薪",96,76);
 			GraphicsEx.DrawStringEx(g,"所持计划",84,102);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
@@ -422,21 +422,21 @@ namespace resource{
 			}
 			
 			if(mode == 0 || mode == 1 || mode==3){
-				Human.DrawHuman(g,human_mode,assi.headID,assi.bodyID,TYPE_DEAD_LINE,89);
+				Human.DrawHuman(g,human_mode,assi.headID,assi.bodyID,38,89);
 			}
 			if(mode == 2){
-				Human.DrawHuman(g,human_mode,assi.headID,assi.bodyID,TYPE_DEAD_LINE,89);
+				Human.DrawHuman(g,human_mode,assi.headID,assi.bodyID,38,89);
 			}
 			
 			g.SetColor(101,188,255);
-			GraphicsEx.DrawRectEx(g,24,127,189,TYPE_GROW_ASSI);
+			GraphicsEx.DrawRectEx(g,24,127,189,32);
 			g.SetColor(249,249,249);
-			GraphicsEx.FillRectEx(g,25,128,187,TYPE_PLAN);
-			g.SetColor(TYPE_EVALUATION,112,112);
-			GraphicsEx.DrawStringEx(g,Player.skillStrList[1],TYPE_NEXT_SERIAL,148);
-			AppData.DrawNumImage(g,ap_.commonImg.GetImg(1),""+assi.param_[0],108,137,1,GROW_UP_COUNT_MAX,8,12,0,4);
+			GraphicsEx.FillRectEx(g,25,128,187,30);
+			g.SetColor(59,112,112);
+			GraphicsEx.DrawStringEx(g,Player.skillStrList[1],41,148);
+			AppData.DrawNumImage(g,ap_.commonImg.GetImg(1),""+assi.param_[0],108,137,1,80,8,12,0,4);
 			GraphicsEx.DrawStringEx(g,Player.skillStrList[2],136,148);
-			AppData.DrawNumImage(g,ap_.commonImg.GetImg(1),""+assi.param_[1],202,137,1,GROW_UP_COUNT_MAX,8,12,0,4);
+			AppData.DrawNumImage(g,ap_.commonImg.GetImg(1),""+assi.param_[1],202,137,1,80,8,12,0,4);
 			
 			
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
@@ -451,15 +451,15 @@ namespace resource{
 			winBlinkCount_.BlinkCount();
 			for(int i=0; i<com.param_.Length-1;++i){
 				int drawx = 114+((i%2)*99);
-				int drawy = 77+((i/2)*TYPE_TITLE);
+				int drawy = 77+((i/2)*29);
 				if(com.comicState_ == 12 || com.comicState_ == 13){
 					int serialfix = ((com.serialAveParam_[i]/100) /(com.rankHistory.Size()+com.restCount_));
-					AppData.DrawNumImage(g,ap_.commonImg.GetImg(1),""+serialfix,drawx,drawy+10,1,TYPE_COMIC_PARAM_INFO,10,12,0,4);
+					AppData.DrawNumImage(g,ap_.commonImg.GetImg(1),""+serialfix,drawx,drawy+10,1,54,10,12,0,4);
 				}else{
-					AppData.DrawNumImage(g,ap_.commonImg.GetImg(1),""+com.param_[i]/100,drawx,drawy+10,1,TYPE_COMIC_PARAM_INFO,10,12,0,4);
+					AppData.DrawNumImage(g,ap_.commonImg.GetImg(1),""+com.param_[i]/100,drawx,drawy+10,1,54,10,12,0,4);
 				}
 				if(com.createID_ != 1 && ap_.player.comicMaxParam_[i] < com.param_[i] && winBlinkCount_.GetFlag()){
-					GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(14),drawx-TYPE_DEAD_LINE,drawy-5,111,147,TYPE_DEAD_LINE,14);
+					GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(14),drawx-38,drawy-5,111,147,38,14);
 				}
 			}
 			
@@ -468,14 +468,14 @@ namespace resource{
 				if(space){
 					GraphicsEx.AddOffSet(0,5);
 				}
-				GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(DISP_DIALOG_HEIGHT),14,139);
-				GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(7),TYPE_DEBUG_HUMAN_ANIME,133,1,TYPE_DELIVERY,182,TYPE_SELIAL_BALLOON);
+				GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(132),14,139);
+				GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(7),21,133,1,66,182,42);
 				Human pl = ap_.GetPlayerHuman();
 				GraphicsEx.SetClipEx(g, 176,157,21, 24);
 				Human.DrawHuman(g,2,pl.headID_,pl.bodyID_,173,174);
 				GraphicsEx.ClearClipEx(g);
-				AppData.DrawNumImage(g,ap_.commonImg.GetImg(1),""+com.setting_[3],99,137,1,TYPE_COMIC_PARAM_INFO,10,12,0,2);
-				GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(2),TYPE_NEXT_SERIAL,135,194,179,TYPE_REQUEST,CALL_MENU_NETRANK);
+				AppData.DrawNumImage(g,ap_.commonImg.GetImg(1),""+com.setting_[3],99,137,1,54,10,12,0,2);
+				GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(2),41,135,194,179,37,16);
 				GraphicsEx.DrawAnchorString(g,"使用 ",140,149,2);
 				
 				string[] str = {"初挑战","糟糕","微妙","普通","良作","杰作"};
@@ -489,7 +489,7 @@ namespace resource{
 					int strcolor =GraphicsEx.DEFAULT_COLOR_WHITE;
 					switch (res+2+1){
 					case 1:
-						strcolor = Graphics.GetColorOfRGB(TYPE_GENERAL_REPORT,TYPE_GENERAL_REPORT,160);
+						strcolor = Graphics.GetColorOfRGB(64,64,160);
 						break;
 					case 2:
 						strcolor = Graphics.GetColorOfRGB(128,128,160);
@@ -505,7 +505,7 @@ namespace resource{
 						break;
 					}
 					
-					GraphicsEx.DrawStringBoldEx(g,str[res+2+1],TYPE_DELIVERY,166,strcolor,GraphicsEx.DEFAULT_COLOR_BLACK,4);
+					GraphicsEx.DrawStringBoldEx(g,str[res+2+1],66,166,strcolor,GraphicsEx.DEFAULT_COLOR_BLACK,4);
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 					GraphicsEx.DrawAnchorString(g,"的组合",69,166,1);
 				}
@@ -515,8 +515,8 @@ namespace resource{
 				}
 			}else{
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-				DrawGeneralBottom(g, win_w/2-TYPE_MOVE, 168, "送作品",false);
-				AddTouchListEx(4,TYPE_AUTO_DENIAL,144,100,TYPE_GROW_ASSI,65556,null);
+				DrawGeneralBottom(g, win_w/2-40, 168, "送作品",false);
+				AddTouchListEx(4,60,144,100,32,65556,null);
 			}
 			
 			if(type == 1){
