@@ -275,13 +275,13 @@ namespace resource
 			win.confidenceChangeType = type;
 			win.confidenceChangeCount_ = 0;
 			ObjectBase[] obj = new ObjectBase[6];
-			int RWL = 1;
-			obj[0] = ObjectBase.CreateGrowStar(28, 43, -RWL, -RWL, 3);
-			obj[1] = ObjectBase.CreateGrowStar(52, 44, RWL, -RWL, 3);
-			obj[2] = ObjectBase.CreateGrowStar(58, 54, RWL, 0, 3);
-			obj[3] = ObjectBase.CreateGrowStar(53, 71, RWL, RWL, 3);
-			obj[4] = ObjectBase.CreateGrowStar(33, 76, -RWL, RWL, 3);
-			obj[5] = ObjectBase.CreateGrowStar(25, 57, -RWL, 0, 3);
+			int speed = 1;
+			obj[0] = ObjectBase.CreateGrowStar(28, 43, -speed, -speed, 3);
+			obj[1] = ObjectBase.CreateGrowStar(52, 44, speed, -speed, 3);
+			obj[2] = ObjectBase.CreateGrowStar(58, 54, speed, 0, 3);
+			obj[3] = ObjectBase.CreateGrowStar(53, 71, speed, speed, 3);
+			obj[4] = ObjectBase.CreateGrowStar(33, 76, -speed, speed, 3);
+			obj[5] = ObjectBase.CreateGrowStar(25, 57, -speed, 0, 3);
 			win.growUpStar_ = new Vector();
 			for (int i = 0; i < obj.Length; ++i) {
 				(win.growUpStar_).AddElement(obj[i]);
