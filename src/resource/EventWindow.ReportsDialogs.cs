@@ -14,28 +14,28 @@ namespace resource{
 			AppData.DrawWindow(g,0,"报告",win_w, win_h,1,null,true,true);
 			int height = (generalReportCount_ * 2);
 			if(height>60){height = 60;}
-			string[] text = null;
+			string[] lines = null;
 			if (generalReportType == 1){
-				text = new string[3]{"所有知识的最大量",
+				lines = new string[3]{"所有知识的最大量",
 									"<co=6060ff>" + generalReportVal_[0]+" → "+generalReportVal_[1]+"</co>",
 									"变成了！"};
 			}
 			if (generalReportType == 2){
-				text = new string[3]{"下次可以使用的知识量",
+				lines = new string[3]{"下次可以使用的知识量",
 									"<co=6060ff>" + generalReportVal_[0]+" → "+generalReportVal_[1]+"</co>",
 									"变成了！"};
 			}
 			if (generalReportType == 3){
-				text = new string[3]{"计划<co=6060ff>「"+ap_.planData_[generalReportVal_[0]].name+"」</co>",
+				lines = new string[3]{"计划<co=6060ff>「"+ap_.planData_[generalReportVal_[0]].name+"」</co>",
 									"熟练度上升！",
 									"效果似乎会上升！"};
 			}
 			GraphicsEx.SetClipEx(g, 20,30,190, height);
-			if(text!=null){
-				for(int i=0; i<text.Length; ++i){
-					int drawy = (48-(text.Length*6));
+			if(lines!=null){
+				for(int i=0; i<lines.Length; ++i){
+					int drawy = (48-(lines.Length*6));
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-					g.DrawString2(text[i], 118+GraphicsEx.getDrawOffsetPosX(), drawy+18+GraphicsEx.getDrawOffsetPosY()+GraphicsEx.GetFontOffset(g)+16*i, 2);
+					g.DrawString2(lines[i], 118+GraphicsEx.getDrawOffsetPosX(), drawy+18+GraphicsEx.getDrawOffsetPosY()+GraphicsEx.GetFontOffset(g)+16*i, 2);
 				}
 			}
 			GraphicsEx.ClearClipEx(g);
@@ -57,13 +57,13 @@ namespace resource{
 			ret.circulationCount_ = 0;
 			ret.circulationValue_ = value;
 			ObjectBase[] gus = new objects.ObjectBase[6];
-			int num = 1;
-			gus[0] = ObjectBase.CreateGrowStar(28,43,-num,-num,3);
-			gus[1] = ObjectBase.CreateGrowStar(52,44,num,-num,3);
-			gus[2] = ObjectBase.CreateGrowStar(58,54,num,0,3);
-			gus[3] = ObjectBase.CreateGrowStar(53,71,num,num,3);
-			gus[4] = ObjectBase.CreateGrowStar(33,76,-num,num,3);
-			gus[5] = ObjectBase.CreateGrowStar(25,57,-num,0,3);
+			int speed = 1;
+			gus[0] = ObjectBase.CreateGrowStar(28,43,-speed,-speed,3);
+			gus[1] = ObjectBase.CreateGrowStar(52,44,speed,-speed,3);
+			gus[2] = ObjectBase.CreateGrowStar(58,54,speed,0,3);
+			gus[3] = ObjectBase.CreateGrowStar(53,71,speed,speed,3);
+			gus[4] = ObjectBase.CreateGrowStar(33,76,-speed,speed,3);
+			gus[5] = ObjectBase.CreateGrowStar(25,57,-speed,0,3);
 			ret.growUpStar_ = new java.util.Vector();
 			for(int i=0;i<gus.Length;i++){
 				ret.growUpStar_.AddElement(gus[i]);
@@ -226,7 +226,7 @@ namespace resource{
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			GraphicsEx.DrawStringEx(g,"下一个大赏发表",46,39);
 			GraphicsEx.DrawStringEx(g,nextTrophyMonth+"月15日",186, 39, 4);
-			string[] text = {"",""};
+			string[] lines = {"",""};
 			
 			GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(165),14,64);
 			
@@ -239,27 +239,27 @@ namespace resource{
 				}
 				
 				if(nextTrueFlag&&winPub_.nominatFlag_ ==1){
-					text[0]="这次没有被提名";
-					text[1]="下一次继续努力吧！";
+					lines[0]="这次没有被提名";
+					lines[1]="下一次继续努力吧！";
 				}else{
 					if(SerialEvent.TermAnalysis(ap_.subEvent,winPub_.winnigTerm_, winPub_.winnigTermStr_,winCom_,winPub_)){
-						text[0]="感觉不错！不要丢失";
-						text[1]="现在的人气啊！";
+						lines[0]="感觉不错！不要丢失";
+						lines[1]="现在的人气啊！";
 					}else if(SerialEvent.TermAnalysis(ap_.subEvent,winPub_.nominatTerm_, winPub_.nominatTermStr_,winCom_,winPub_)){
-						text[0]="想拿大赏的话稍微";
-						text[1]="人气好像不太够";
+						lines[0]="想拿大赏的话稍微";
+						lines[1]="人气好像不太够";
 					}else{
-						text[0]="像这样的话很麻烦啊";
-						text[1]="瞄准高名次吧";
+						lines[0]="像这样的话很麻烦啊";
+						lines[1]="瞄准高名次吧";
 					}
 				}
 			}else{
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
-				text[0]="已经获得了大赏";
-				text[1]="恭喜。";
+				lines[0]="已经获得了大赏";
+				lines[1]="恭喜。";
 			}
-			for(int i=0; i<text.Length; ++i){
-				GraphicsEx.DrawStringEx(g,text[i],22,79+(i*16));
+			for(int i=0; i<lines.Length; ++i){
+				GraphicsEx.DrawStringEx(g,lines[i],22,79+(i*16));
 			}
 			GraphicsEx.SetClipEx(g, 196,64,30, 34);
 			Human.DrawHuman(g,2,winPub_.headID_,winPub_.bodyID_,196,86);
@@ -295,7 +295,7 @@ namespace resource{
 		
 		
 		
-		public static void DrawDialog(Graphics g,string[] text,int type,int focus){
+		public static void DrawDialog(Graphics g,string[] lines,int type,int focus){
 			int win_w = DISP_DIALOG_WITDH;
 			int win_h = DISP_DIALOG_HEIGHT;
 			AppData.DrawWindow(g,0,"信息",win_w, win_h,1,null,true,true);
@@ -313,13 +313,13 @@ namespace resource{
 			}
 			
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			for(int i=0; i<text.Length; ++i){
-				GraphicsEx.DrawAnchorString(g,text[i],27-off[0],87+(i*15)+g.GetFont(null).GetHeight()-6*(text.Length-1) -off[1]-4,187,58,2);
+			for(int i=0; i<lines.Length; ++i){
+				GraphicsEx.DrawAnchorString(g,lines[i],27-off[0],87+(i*15)+g.GetFont(null).GetHeight()-6*(lines.Length-1) -off[1]-4,187,58,2);
 			}
 			mySystem.ui.GraphicsEx.SetOffsetPos(0,0);
 		}
 		
-		public static void DrawExDialog(Graphics g,string title,string[] text,string button){
+		public static void DrawExDialog(Graphics g,string title,string[] lines,string button){
 			int win_w = DISP_DIALOG_WITDH;
 			int win_h = DISP_DIALOG_HEIGHT;
 			AppData.DrawWindow(g,0,title,win_w, win_h,1,null,true,true);
@@ -328,14 +328,14 @@ namespace resource{
 			int[] off = mySystem.ui.GraphicsEx.GetOffSetPos();
 			
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			for(int i=0; i<text.Length; ++i){
-				GraphicsEx.DrawAnchorString(g,text[i],27-off[0],84+(i*15)+g.GetFont(null).GetHeight()-6*(text.Length-1) -off[1],187,58,2);
+			for(int i=0; i<lines.Length; ++i){
+				GraphicsEx.DrawAnchorString(g,lines[i],27-off[0],84+(i*15)+g.GetFont(null).GetHeight()-6*(lines.Length-1) -off[1],187,58,2);
 			}
 			DrawWindowBottom(g,win_w,(win_h-14),button,true,-1,-1,-1);
 			mySystem.ui.GraphicsEx.SetOffsetPos(0,0);
 		}
 		
-		public static void DrawCommodityDialog(Graphics g,string[] text,int focus,int pay,int evId){
+		public static void DrawCommodityDialog(Graphics g,string[] lines,int focus,int pay,int evId){
 			int win_w = DISP_WINDOW_WITDH;
 			int win_h = 218;
 			AppData.DrawWindow(g,0,"商品化",win_w, win_h,1,null,true,true);
@@ -354,8 +354,8 @@ namespace resource{
 			}
 			drawx += 60;
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			for(int i=0; i<text.Length; ++i){
-				GraphicsEx.DrawAnchorString(g,text[i],drawx,136+16*i,1);
+			for(int i=0; i<lines.Length; ++i){
+				GraphicsEx.DrawAnchorString(g,lines[i],drawx,136+16*i,1);
 			}
 			GraphicsEx.DrawStringEx(g,"报酬",drawx,168);
 			GraphicsEx.DrawAnchorString(g,CanvasEx.CommaSeparate(pay)+"万円",drawx+85,168,4);
