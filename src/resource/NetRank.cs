@@ -70,10 +70,10 @@ namespace resource
 					GraphicsEx.DrawImageEx(g, img, 10 - this.cmFrameLeft_, 120, 90, 207, 4, 7);
 					GraphicsEx.DrawImageEx(g, img, 226 + this.cmFrameRight_, 120, 94, 207, 4, 7);
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-					string drawString2 = "前往网站";
-					GraphicsEx.DrawStringEx(g, drawString2, 47 - NetRank.font_.StringWidth(drawString2) / 2, 181 + NetRank.gy_ + 12);
-					drawString2 = "游戏开始";
-					GraphicsEx.DrawStringEx(g, drawString2, 47 - NetRank.font_.StringWidth(drawString2) / 2, 203 + NetRank.gy_ + 12);
+					string buttonLabel = "前往网站";
+					GraphicsEx.DrawStringEx(g, buttonLabel, 47 - NetRank.font_.StringWidth(buttonLabel) / 2, 181 + NetRank.gy_ + 12);
+					buttonLabel = "游戏开始";
+					GraphicsEx.DrawStringEx(g, buttonLabel, 47 - NetRank.font_.StringWidth(buttonLabel) / 2, 203 + NetRank.gy_ + 12);
 				}
 			}
 			public void Finish()
@@ -239,38 +239,38 @@ namespace resource
 					this.connected_ = false;
 					return false;
 				}
-				Canvas instance = Canvas.GetInstance();
+				Canvas canvas = Canvas.GetInstance();
 				if (this.errState != 0)
 				{
 					return false;
 				}
 				AppData appData = AppData.GetInstance();
 				long netHighscore = appData.GetNetHighscore(this.modeSelectFocus_);
-				long num = appData.GetLocalHighscore(this.modeSelectFocus_);
+				long localHighscore = appData.GetLocalHighscore(this.modeSelectFocus_);
 				if (this.state_ == 0)
 				{
-					if (CanvasEx.GetKeyDtoA(instance, Canvas.KEY_UP))
+					if (CanvasEx.GetKeyDtoA(canvas, Canvas.KEY_UP))
 					{
 						this.topMenuSelect_ = (this.topMenuSelect_ - 1 + this.TOP_MENU.Length) % this.TOP_MENU.Length;
 					}
-					if (CanvasEx.GetKeyDtoA(instance, Canvas.KEY_DOWN))
+					if (CanvasEx.GetKeyDtoA(canvas, Canvas.KEY_DOWN))
 					{
 						this.topMenuSelect_ = (this.topMenuSelect_ + 1) % this.TOP_MENU.Length;
 					}
-					int num2 = this.modeSelectFocus_;
-					if (CanvasEx.GetKeyDtoA(instance, 65536))
+					int oldModeFocus = this.modeSelectFocus_;
+					if (CanvasEx.GetKeyDtoA(canvas, 65536))
 					{
 						this.modeSelectFocus_ = (this.modeSelectFocus_ - 1 + this.modeList.Length) % this.modeList.Length;
 					}
-					if (CanvasEx.GetKeyDtoA(instance, 262144))
+					if (CanvasEx.GetKeyDtoA(canvas, 262144))
 					{
 						this.modeSelectFocus_ = (this.modeSelectFocus_ + 1) % this.modeList.Length;
 					}
-					if (num2 != this.modeSelectFocus_)
+					if (oldModeFocus != this.modeSelectFocus_)
 					{
 						appData.SetLookHighscore(this.modeSelectFocus_, appData.GetLocalHighscore(this.modeSelectFocus_));
 					}
-					if (CanvasEx.GetKeyD(instance, Canvas.KEY_OK))
+					if (CanvasEx.GetKeyD(canvas, Canvas.KEY_OK))
 					{
 						if (this.topMenuSelect_ == 0)
 						{
@@ -287,13 +287,13 @@ namespace resource
 								}
 								else
 								{
-									string[] array = new string[]
+									string[] roadNames = new string[]
 									{
 										"故事漫画家之路",
 										"少女漫画家之路",
 										"搞笑漫画家之路"
 									};
-									this.window_ = EventWindow.CreateDialogWindow(-1, array[appData.player.myRoad_] + "を\nﾌﾟﾚｲ中です", 0);
+									this.window_ = EventWindow.CreateDialogWindow(-1, roadNames[appData.player.myRoad_] + "を\nﾌﾟﾚｲ中です", 0);
 									this.ChangeState(1);
 								}
 							}
@@ -310,13 +310,13 @@ namespace resource
 						}
 						else if (this.topMenuSelect_ == 2)
 						{
-							if (num == 0L)
+							if (localHighscore == 0L)
 							{
 								this.errState = 1;
 								return false;
 							}
 							this.rankMenuSelect_ = 0;
-							this.Connect(NetRank.CgiRegistScoreURL(JString.ValueOf(this.modeSelectFocus_), JString.ValueOf(num), "0"));
+							this.Connect(NetRank.CgiRegistScoreURL(JString.ValueOf(this.modeSelectFocus_), JString.ValueOf(localHighscore), "0"));
 							this.ChangeState(0);
 						}
 						else if (this.topMenuSelect_ == 3)
@@ -325,7 +325,7 @@ namespace resource
 							this.ChangeState(2);
 						}
 					}
-					else if (CanvasEx.GetKeyD(instance, Canvas.KEY_CANCEL))
+					else if (CanvasEx.GetKeyD(canvas, Canvas.KEY_CANCEL))
 					{
 						if (this.imgArrow != null)
 						{
@@ -345,52 +345,52 @@ namespace resource
 				}
 				else if (this.state_ == 2)
 				{
-					if (CanvasEx.GetKeyDtoA(instance, Canvas.KEY_UP))
+					if (CanvasEx.GetKeyDtoA(canvas, Canvas.KEY_UP))
 					{
 						this.rankMenuSelect_ = (this.rankMenuSelect_ - 1 + this.RANK_MENU.Length) % this.RANK_MENU.Length;
 					}
-					if (CanvasEx.GetKeyDtoA(instance, Canvas.KEY_DOWN))
+					if (CanvasEx.GetKeyDtoA(canvas, Canvas.KEY_DOWN))
 					{
 						this.rankMenuSelect_ = (this.rankMenuSelect_ + 1) % this.RANK_MENU.Length;
 					}
-					if (CanvasEx.GetKeyD(instance, Canvas.KEY_OK))
+					if (CanvasEx.GetKeyD(canvas, Canvas.KEY_OK))
 					{
 						this.nextRankFocus_ = 0;
 						this.Connect(NetRank.CgiRankingURL(JString.ValueOf(this.modeSelectFocus_), JString.ValueOf(this.rankMenuSelect_), "-1"));
 					}
-					else if (CanvasEx.GetKeyD(instance, Canvas.KEY_CANCEL))
+					else if (CanvasEx.GetKeyD(canvas, Canvas.KEY_CANCEL))
 					{
 						this.ChangeState(0);
 					}
 				}
 				else if (this.state_ == 4)
 				{
-					if (CanvasEx.GetKeyD(instance, Canvas.KEY_CANCEL))
+					if (CanvasEx.GetKeyD(canvas, Canvas.KEY_CANCEL))
 					{
 						this.ChangeState(0);
 					}
 				}
 				else if (this.state_ == 3)
 				{
-					if (CanvasEx.GetKeyD(instance, Canvas.KEY_UP) && this.rankPage_ > 0)
+					if (CanvasEx.GetKeyD(canvas, Canvas.KEY_UP) && this.rankPage_ > 0)
 					{
 						this.Connect(NetRank.CgiRankingURL(JString.ValueOf(this.modeSelectFocus_), JString.ValueOf(this.rankMenuSelect_), JString.ValueOf(this.rankPage_ - 1)));
 					}
-					else if (CanvasEx.GetKeyD(instance, Canvas.KEY_DOWN) && this.rankPageNext_ != -1)
+					else if (CanvasEx.GetKeyD(canvas, Canvas.KEY_DOWN) && this.rankPageNext_ != -1)
 					{
 						this.Connect(NetRank.CgiRankingURL(JString.ValueOf(this.modeSelectFocus_), JString.ValueOf(this.rankMenuSelect_), JString.ValueOf(this.rankPageNext_)));
 					}
-					else if (this.rankFocus_ == 1 && CanvasEx.GetKeyD(instance, 2097152))
+					else if (this.rankFocus_ == 1 && CanvasEx.GetKeyD(canvas, 2097152))
 					{
 						this.nextRankFocus_ = 0;
 						this.Connect(NetRank.CgiRankingURL(JString.ValueOf(this.modeSelectFocus_), JString.ValueOf(this.rankMenuSelect_), "-1"));
 					}
-					else if (this.rankFocus_ == 0 && CanvasEx.GetKeyD(instance, 2097152))
+					else if (this.rankFocus_ == 0 && CanvasEx.GetKeyD(canvas, 2097152))
 					{
 						this.nextRankFocus_ = 1;
 						this.Connect(NetRank.CgiRankingURL(JString.ValueOf(this.modeSelectFocus_), JString.ValueOf(this.rankMenuSelect_), "0"));
 					}
-					else if (CanvasEx.GetKeyD(instance, Canvas.KEY_CANCEL))
+					else if (CanvasEx.GetKeyD(canvas, Canvas.KEY_CANCEL))
 					{
 						this.ChangeState(2);
 					}
@@ -399,47 +399,47 @@ namespace resource
 			}
 			public void Draw(Graphics g)
 			{
-				Canvas instance = Canvas.GetInstance();
+				Canvas canvas = Canvas.GetInstance();
 				AppData appData = AppData.GetInstance();
 				long netHighscore = appData.GetNetHighscore(this.modeSelectFocus_);
-				long num = appData.GetLocalHighscore(this.modeSelectFocus_);
+				long localHighscore = appData.GetLocalHighscore(this.modeSelectFocus_);
 				if (this.state_ == 0)
 				{
-					int v = 236;
+					int w = 236;
 					int h = 218;
-					AppData.DrawWindow(g, -1, "高分" + (this.modeSelectFocus_ + 1) + "/" + this.modeList.Length, v, h, 0, null, true, false);
+					AppData.DrawWindow(g, -1, "高分" + (this.modeSelectFocus_ + 1) + "/" + this.modeList.Length, w, h, 0, null, true, false);
 					AppData.DrawBox(g, 8, 42, 218, 164);
 					GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(117), 8, 42);
 					GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(4), 28, 46);
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-					GraphicsEx.DrawAnchorString(g, this.modeList[this.modeSelectFocus_], v / 2, 38, 2);
-					AppData.DrawMoveArrow(g, 1, 2, 18, 28, v - 40);
+					GraphicsEx.DrawAnchorString(g, this.modeList[this.modeSelectFocus_], w / 2, 38, 2);
+					AppData.DrawMoveArrow(g, 1, 2, 18, 28, w - 40);
 					int drawOffsetPosX = GraphicsEx.getDrawOffsetPosX();
 					int drawOffsetPosY = GraphicsEx.getDrawOffsetPosY();
 					GameView.AddTouch(g, 1, drawOffsetPosX, drawOffsetPosY, 120, 64, 65552, TouchOption.Create().Margin(0, 0, 15, 0));
 					GameView.AddTouch(g, 1, drawOffsetPosX + 120, drawOffsetPosY, 120, 64, 65554, TouchOption.Create().Margin(0, 0, 15, 0));
 					GraphicsEx.SetOffsetPos(0, 0);
-					string text = "得分记录";
-					if (netHighscore < num)
+					string scoreLabel = "得分记录";
+					if (netHighscore < localHighscore)
 					{
-						text += "";
+						scoreLabel += "";
 					}
 					g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
-					GraphicsEx.DrawStringEx(g, text, 120 - NetRank.font_.StringWidth(text) / 2, NetRank.gy_ + 160 - 2);
+					GraphicsEx.DrawStringEx(g, scoreLabel, 120 - NetRank.font_.StringWidth(scoreLabel) / 2, NetRank.gy_ + 160 - 2);
 					string highscoreName = appData.GetHighscoreName(this.modeSelectFocus_);
 					g.SetColor(Graphics.GetColorOfRGB(0, 0, 60));
 					GraphicsEx.DrawStringEx(g, highscoreName, 72 - NetRank.font_.StringWidth(highscoreName) / 2, NetRank.gy_ + 160 + 3 + 16);
 					g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
-					string text2 = CanvasEx.CommaSeparate(num) + "P";
+					string scoreText = CanvasEx.CommaSeparate(localHighscore) + "P";
 					g.SetColor(Graphics.GetColorOfRGB(200, 100, 60));
-					GraphicsEx.DrawStringEx(g, text2, 168 - NetRank.font_.StringWidth(text2) / 2, NetRank.gy_ + 160 + 3 + 16);
+					GraphicsEx.DrawStringEx(g, scoreText, 168 - NetRank.font_.StringWidth(scoreText) / 2, NetRank.gy_ + 160 + 3 + 16);
 					if (this.th_ == null && !this.connected_)
 					{
 						g.SetColor(GraphicsEx.DEFAULT_CURSOR_COLOR);
 						for (int i = 0; i < this.TOP_MENU.Length; i++)
 						{
 							if (i != this.topMenuSelect_) continue;
-							string text3 = this.TOP_MENU[i];
+							string menuLabel = this.TOP_MENU[i];
 							g.SetColor(Graphics.GetColorOfRGB(0, 0, 60));
 							try
 							{
@@ -467,7 +467,7 @@ namespace resource
 							}
 							GameView.AddTouch(g, 4, 120 - NetRank.font_.StringWidth(this.TOP_MENU[i]) / 2 - 10 + drawOffsetPosX, NetRank.gy_ + 170 + 3 + 32 - 32 + drawOffsetPosY, 80, 32, 65556, TouchOption.Create().Margin(5, 5, 5, 5));
 							GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(110), 120 - NetRank.font_.StringWidth(this.TOP_MENU[i]) / 2 - 10, NetRank.gy_ + 170 + 3 + 32 - 16);
-							GraphicsEx.DrawStringEx(g, text3, 120 - NetRank.font_.StringWidth(this.TOP_MENU[i]) / 2, NetRank.gy_ + 170 + 3 + 32);
+							GraphicsEx.DrawStringEx(g, menuLabel, 120 - NetRank.font_.StringWidth(this.TOP_MENU[i]) / 2, NetRank.gy_ + 170 + 3 + 32);
 						}
 					}
 					else
@@ -541,19 +541,19 @@ namespace resource
 						{
 							GraphicsEx.DrawImageEx(g, this.imgArrow, 117, 213, 0, 5, 7, 5);
 						}
-						int num2 = 52;
+						int lineY = 52;
 						for (int i = 0; i < this.rankData_.Length; i++)
 						{
 							g.SetColor(Graphics.GetColorOfRGB(255, 0, 0));
-							string text = this.rankData_[i][0] + "位";
-							GraphicsEx.DrawStringEx(g, text, 50, num2 + NetRank.gy_ + 12);
+							string cell = this.rankData_[i][0] + "位";
+							GraphicsEx.DrawStringEx(g, cell, 50, lineY + NetRank.gy_ + 12);
 							g.SetColor(Graphics.GetColorOfRGB(0, 90, 255));
-							GraphicsEx.DrawStringEx(g, this.rankData_[i][2], 50 + NetRank.font_.StringWidth(text), num2 + NetRank.gy_ + 12);
-							num2 += 13;
+							GraphicsEx.DrawStringEx(g, this.rankData_[i][2], 50 + NetRank.font_.StringWidth(cell), lineY + NetRank.gy_ + 12);
+							lineY += 13;
 							g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
-							text = this.rankData_[i][1] + "P";
-							GraphicsEx.DrawStringEx(g, text, 190 - NetRank.font_.StringWidth(text), num2 + NetRank.gy_ + 12);
-							num2 += 13;
+							cell = this.rankData_[i][1] + "P";
+							GraphicsEx.DrawStringEx(g, cell, 190 - NetRank.font_.StringWidth(cell), lineY + NetRank.gy_ + 12);
+							lineY += 13;
 						}
 					}
 					else
@@ -566,20 +566,20 @@ namespace resource
 			private void ChangeState(int state)
 			{
 				this.state_ = state;
-				string[] array = this.softLabels_[this.state_];
-				if (array == null)
+				string[] labels = this.softLabels_[this.state_];
+				if (labels == null)
 				{
 					return;
 				}
-				string text = array[0];
-				string text2 = array[1];
+				string leftLabel = labels[0];
+				string rightLabel = labels[1];
 				if (this.rankFocus_ == 1)
 				{
-					text = "自己";
+					leftLabel = "自己";
 				}
-				Canvas instance = Canvas.GetInstance();
-				instance.SetSoftLabel(text, text2, null, null);
-				AppData instance2 = AppData.GetInstance();
+				Canvas canvas = Canvas.GetInstance();
+				canvas.SetSoftLabel(leftLabel, rightLabel, null, null);
+				AppData appData = AppData.GetInstance();
 			}
 			private void Connect(string url)
 			{
@@ -605,7 +605,7 @@ namespace resource
 			}
 			public int GetTouchValue(int type, int index)
 			{
-				AppData instance = AppData.GetInstance();
+				AppData appData = AppData.GetInstance();
 				type &= -65536;
 				if (this.window_ != null)
 				{
@@ -619,7 +619,7 @@ namespace resource
 			}
 			public void SetTouchValue(int type, int value)
 			{
-				AppData instance = AppData.GetInstance();
+				AppData appData = AppData.GetInstance();
 				type &= -65536;
 				if (this.window_ != null)
 				{
@@ -719,41 +719,41 @@ namespace resource
 		}
 		public static int GetCmId()
 		{
-			AppData instance = AppData.GetInstance();
-			return instance.systemSettingInfo_[5];
+			AppData appData = AppData.GetInstance();
+			return appData.systemSettingInfo_[5];
 		}
 		public static void SetCmId(int id)
 		{
-			AppData instance = AppData.GetInstance();
-			if (instance.systemSettingInfo_[5] != id)
+			AppData appData = AppData.GetInstance();
+			if (appData.systemSettingInfo_[5] != id)
 			{
-				instance.systemSettingInfo_[5] = id;
-				instance.SaveSettingData();
+				appData.systemSettingInfo_[5] = id;
+				appData.SaveSettingData();
 			}
 		}
 		public static void UpdateScoreFromNetwork()
 		{
 			byte[] src = NetRank.CgiGetScore("0,1,2");
-			string[] array = CanvasEx.Split(CanvasEx.Split(JString.New(src), "\n")[1], ",");
-			AppData instance = AppData.GetInstance();
-			for (int i = 0; i < array.Length; i++)
+			string[] scores = CanvasEx.Split(CanvasEx.Split(JString.New(src), "\n")[1], ",");
+			AppData appData = AppData.GetInstance();
+			for (int i = 0; i < scores.Length; i++)
 			{
-				if (StringEx.Length(array[i]) == 0 || JLong.ParseLong(array[i]) == 0L)
+				if (StringEx.Length(scores[i]) == 0 || JLong.ParseLong(scores[i]) == 0L)
 				{
-					instance.SetLocalHighscore(i, 0L);
-					instance.SetNetHighscore(i, 0L);
-					instance.SetLookHighscore(i, 0L);
+					appData.SetLocalHighscore(i, 0L);
+					appData.SetNetHighscore(i, 0L);
+					appData.SetLookHighscore(i, 0L);
 				}
 				else
 				{
-					long num = JLong.ParseLong(array[i]);
-					instance.SetLocalHighscore(i, num);
-					instance.SetNetHighscore(i, num);
-					instance.SetLookHighscore(i, num);
-					instance.SetHighscoreName(i, "[以前のスコア]");
+					long score = JLong.ParseLong(scores[i]);
+					appData.SetLocalHighscore(i, score);
+					appData.SetNetHighscore(i, score);
+					appData.SetLookHighscore(i, score);
+					appData.SetHighscoreName(i, "[以前のスコア]");
 				}
 			}
-			instance.SaveSettingData();
+			appData.SaveSettingData();
 		}
 	}
 }
