@@ -643,15 +643,15 @@ namespace resource
 			ew.talkBodyID_ = bodyID;
 			ew.talkName_ = name;
 			string[] words = (feed == null || feed.Length == 0) ? new string[0] : CanvasEx.Split(feed, "\t");
-			int w = 0;
+			int wordIndex = 0;
 			ew.talkList_ = new string[talk.Length];
 			for (int i = 0; i < talk.Length; i++) {
 				string s = talk[i];
 				int p = s.IndexOf("%s");
-				while (0 <= p && w < words.Length) {
-					s = s.Substring(0, p) + words[w] + s.Substring(p + 2);
-					w++;
-					p = s.IndexOf("%s", p + words[w - 1].Length);
+				while (0 <= p && wordIndex < words.Length) {
+					s = s.Substring(0, p) + words[wordIndex] + s.Substring(p + 2);
+					wordIndex++;
+					p = s.IndexOf("%s", p + words[wordIndex - 1].Length);
 				}
 				ew.talkList_[i] = s;
 			}
@@ -2206,20 +2206,20 @@ namespace resource
 			for (int i = 0; i <= pub.fanLayer_.Length; i++) {
 				int y = 57 + i * 12;
 				string name;
-				int num;
+				int count;
 				if (i == 0) {
 					name = "固有粉丝";
-					num = ap_.player.playerFan_;
+					count = ap_.player.playerFan_;
 					g.SetColor(59, 112, 112);
 				}
 				else {
 					name = Publisher.fanLisrStr[pub.fanLayer_[i - 1][0]];
-					num = pub.fanLayer_[i - 1][1];
+					count = pub.fanLayer_[i - 1][1];
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
 				}
 				GraphicsEx.DrawStringEx(g, name, 18, y);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-				GraphicsEx.DrawAnchorString(g, "" + num, 150, y, 4);
+				GraphicsEx.DrawAnchorString(g, "" + count, 150, y, 4);
 				if (showAdd && addList[i] != 0) {
 					g.SetColor(0 < addList[i] ? GraphicsEx.DEFAULT_COLOR_BLUE : GraphicsEx.DEFAULT_COLOR_RED);
 					GraphicsEx.DrawStringEx(g, (0 < addList[i] ? "+" : "") + addList[i], 158 + animPos[i] / 4096, y);
