@@ -633,8 +633,7 @@ namespace resource
 					}
 					return;
 				}
-				int num = type;
-				if (num == 65536)
+				if (type == 65536)
 				{
 					Canvas.GetInstance().KeyClick(1 << value);
 				}
