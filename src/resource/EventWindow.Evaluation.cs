@@ -6,7 +6,6 @@ using mySystem.lib.counter;
 using script;
 using main;
 using objects;
-using Graphics = bririlin.unity.ui.Graphics;
 
 namespace resource
 {
