@@ -14,11 +14,11 @@ namespace resource
 		{
 			if (this.winExeNum_ == 0 || this.winExeNum_ == 1)
 			{
-				int num = 236;
-				int num2 = 218;
-				main.AppData.DrawWindow(g, -1, "行动" + (this.winFocus_[0] + 1) + "/" + 2, num, num2, 0, null, true, false);
-				main.AppData.DrawBox(g, 8, 43, num2, 130);
-				string[] array = new string[]
+				int width = 236;
+				int height = 218;
+				main.AppData.DrawWindow(g, -1, "行动" + (this.winFocus_[0] + 1) + "/" + 2, width, height, 0, null, true, false);
+				main.AppData.DrawBox(g, 8, 43, height, 130);
+				string[] tabNames = new string[]
 				{
 					"修行",
 					"购物"
@@ -27,19 +27,19 @@ namespace resource
 				{
 					GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(136), 8, 24, 0, 0, 72, 22);
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_WHITE);
-					GraphicsEx.DrawStringEx(g, array[0], 21, 40);
+					GraphicsEx.DrawStringEx(g, tabNames[0], 21, 40);
 					GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(136), 80, 24, 72, 0, 72, 22);
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-					GraphicsEx.DrawStringEx(g, array[1], 98, 40);
+					GraphicsEx.DrawStringEx(g, tabNames[1], 98, 40);
 				}
 				else
 				{
 					GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(136), 8, 24, 72, 0, 72, 22);
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-					GraphicsEx.DrawStringEx(g, array[0], 21, 40);
+					GraphicsEx.DrawStringEx(g, tabNames[0], 21, 40);
 					GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(136), 80, 24, 0, 0, 72, 22);
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_WHITE);
-					GraphicsEx.DrawStringEx(g, array[1], 98, 40);
+					GraphicsEx.DrawStringEx(g, tabNames[1], 98, 40);
 				}
 				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(137), 152, 24);
 				GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(68), 160, 25, 0, 0, 19, 20);
@@ -47,136 +47,136 @@ namespace resource
 				main.AppData.DrawMoveArrow(g, 1, 2, 10, 32, 130);
 				AddTouchListEx(1, 10, 16, 72, 32, 65552, TouchOption.Create().Margin(0, 0, 0, 0));
 				AddTouchListEx(1, 82, 16, 72, 32, 65554, TouchOption.Create().Margin(0, 0, 0, 0));
-				int num3 = this.problemList_[this.winFocus_[0]].Size();
-				int num5 = num3;
-				int num6 = 3;
-				if (num5 - 2 <= 0)
+				int problemCount = this.problemList_[this.winFocus_[0]].Size();
+				int listCount = problemCount;
+				int dispCount = 3;
+				if (listCount - 2 <= 0)
 				{
-					num5 = 0;
-					num6 = 1;
+					listCount = 0;
+					dispCount = 1;
 				}
-				AddTouchListEx(12, 226, 46, 3, 160, 1114112, TouchOption.Create(num5, num6));
+				AddTouchListEx(12, 226, 46, 3, 160, 1114112, TouchOption.Create(listCount, dispCount));
 				if (0 < this.problemList_[this.winFocus_[0]].Size())
 				{
-					int num7 = 0;
-					int num8 = -1;
-					int num9 = -1;
-					script.ProblemData problemData = null;
+					int listRow = 0;
+					int focusedDefType = -1;
+					int focusedItemType = -1;
+					script.ProblemData focusedProblem = null;
 					for (int i = this.problemWorkFocus_[this.winFocus_[0]]; i < this.problemWorkFocus_[this.winFocus_[0]] + 3; i++)
 					{
 						if (i < this.problemList_[this.winFocus_[0]].Size())
 						{
-							int num10 = (this.problemWorkFocus_[this.winFocus_[0]] + num7 == this.problemFocus_[this.winFocus_[0]]) ? 1 : 0;
-							GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(131), 30, 47 + num7 * 40, 0, 40 * num10, 180, 40);
-							script.ProblemData problemData2 = (script.ProblemData)this.problemList_[this.winFocus_[0]].ElementAt(i);
-							GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(28), 41, 54 + num7 * 40, problemData2.u_ * 24, problemData2.v_ * 24, 24, 24);
-							if (this.ap_.problemFirstFlag_[problemData2.ID] == 0)
+							int focused = (this.problemWorkFocus_[this.winFocus_[0]] + listRow == this.problemFocus_[this.winFocus_[0]]) ? 1 : 0;
+							GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(131), 30, 47 + listRow * 40, 0, 40 * focused, 180, 40);
+							script.ProblemData problem = (script.ProblemData)this.problemList_[this.winFocus_[0]].ElementAt(i);
+							GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(28), 41, 54 + listRow * 40, problem.u_ * 24, problem.v_ * 24, 24, 24);
+							if (this.ap_.problemFirstFlag_[problem.ID] == 0)
 							{
-								GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(40), 23, 53 + num7 * 40);
+								GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(40), 23, 53 + listRow * 40);
 							}
-							AddTouchListEx(3, 30, 47 + num7 * 40, 180, 40, 1441792 | i, TouchOption.Create(16).Margin(0, 0, 0, 0));
-							if (num10 == 1)
+							AddTouchListEx(3, 30, 47 + listRow * 40, 180, 40, 1441792 | i, TouchOption.Create(16).Margin(0, 0, 0, 0));
+							if (focused == 1)
 							{
-								problemData = problemData2;
+								focusedProblem = problem;
 							}
-							for (int j = 0; j < problemData2.GetMoveScript().Length; j++)
+							for (int j = 0; j < problem.GetMoveScript().Length; j++)
 							{
-								int[] array2 = problemData2.GetMoveScript()[j];
-								if (array2[0] == 5 || array2[0] == 6)
+								int[] move = problem.GetMoveScript()[j];
+								if (move[0] == 5 || move[0] == 6)
 								{
-									int num11 = -1;
-									if (array2[0] == 5)
+									int itemDefType = -1;
+									if (move[0] == 5)
 									{
-										num11 = 2;
+										itemDefType = 2;
 									}
-									if (array2[0] == 6)
+									if (move[0] == 6)
 									{
-										num11 = 4;
+										itemDefType = 4;
 									}
-									int num12 = this.ap_.player.itemList[num11][array2[1]][0];
+									int ownedCount = this.ap_.player.itemList[itemDefType][move[1]][0];
 									Vector roomAllObj = this.ap_.GetRoomAllObj();
 									for (int k = 0; k < roomAllObj.Size(); k++)
 									{
 										objects.RoomObject roomObject = (objects.RoomObject)roomAllObj.ElementAt(k);
-										if (roomObject.defType == num11 && roomObject.objType_ == array2[1])
+										if (roomObject.defType == itemDefType && roomObject.objType_ == move[1])
 										{
-											num12++;
+											ownedCount++;
 										}
 									}
 									g.SetColor(137, 150, 130);
-									if (num12 <= 0)
+									if (ownedCount <= 0)
 									{
-										GraphicsEx.DrawStringEx(g, "未拥有", 77, 78 + num7 * 40);
+										GraphicsEx.DrawStringEx(g, "未拥有", 77, 78 + listRow * 40);
 									}
 									else
 									{
-										GraphicsEx.DrawStringEx(g, num12 + "个拥有", 77, 78 + num7 * 40);
+										GraphicsEx.DrawStringEx(g, ownedCount + "个拥有", 77, 78 + listRow * 40);
 									}
-									if (num10 == 1)
+									if (focused == 1)
 									{
-										num8 = num11;
-										num9 = array2[1];
+										focusedDefType = itemDefType;
+										focusedItemType = move[1];
 									}
 								}
 							}
-							bool flag = true;
-							for (int l = 0; l < problemData2.GetTermScript().Length; l++)
+							bool affordable = true;
+							for (int l = 0; l < problem.GetTermScript().Length; l++)
 							{
-								int[] array3 = problemData2.GetTermScript()[l];
-								if (array3[0] == 1)
+								int[] term = problem.GetTermScript()[l];
+								if (term[0] == 1)
 								{
-									if (array3[1] <= this.ap_.player.haveMoney)
+									if (term[1] <= this.ap_.player.haveMoney)
 									{
 										g.SetColor(71, 109, 236);
 									}
 									else
 									{
 										g.SetColor(GraphicsEx.DEFAULT_COLOR_RED);
-										flag = false;
+										affordable = false;
 									}
-									GraphicsEx.DrawAnchorString(g, mySystem.ui.CanvasEx.CommaSeparate(array3[1]) + "万円", 200, 78 + num7 * 40, 4);
+									GraphicsEx.DrawAnchorString(g, mySystem.ui.CanvasEx.CommaSeparate(term[1]) + "万円", 200, 78 + listRow * 40, 4);
 								}
-								if (array3[0] == 3)
+								if (term[0] == 3)
 								{
-									int num13 = 80;
-									if (array3[1] > this.ap_.player.physicalPoint_ / 10)
+									int numV = 80;
+									if (term[1] > this.ap_.player.physicalPoint_ / 10)
 									{
-										num13 = 67;
-										flag = false;
+										numV = 67;
+										affordable = false;
 									}
-									GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(2), 160, 48 + num7 * 40, 194, 163, 15, 16);
-									main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), "" + array3[1], 200, 51 + num7 * 40, 1, num13, 8, 12, 0, 4);
+									GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(2), 160, 48 + listRow * 40, 194, 163, 15, 16);
+									main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), "" + term[1], 200, 51 + listRow * 40, 1, numV, 8, 12, 0, 4);
 								}
-								if (array3[0] == 2)
+								if (term[0] == 2)
 								{
-									int num14 = 80;
-									if (array3[1] > this.ap_.player.stateList[8])
+									int numV = 80;
+									if (term[1] > this.ap_.player.stateList[8])
 									{
-										num14 = 67;
-										flag = false;
+										numV = 67;
+										affordable = false;
 									}
-									GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(2), 160, 48 + num7 * 40, 194, 179, 15, 16);
-									main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), "" + array3[1], 200, 51 + num7 * 40, 1, num14, 8, 12, 0, 4);
+									GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(2), 160, 48 + listRow * 40, 194, 179, 15, 16);
+									main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), "" + term[1], 200, 51 + listRow * 40, 1, numV, 8, 12, 0, 4);
 								}
-								if (array3[0] == 4)
+								if (term[0] == 4)
 								{
-									if (this.ap_.player.stateList[13] < array3[1])
+									if (this.ap_.player.stateList[13] < term[1])
 									{
-										GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(68), 150, 64 + num7 * 40, 0, 20, 19, 20);
-										GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(68), 186, 64 + num7 * 40, 19, 20, 31, 20);
-										main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), "" + array3[1], 184, 67 + num7 * 40, 1, 93, 8, 12, 0, 4);
+										GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(68), 150, 64 + listRow * 40, 0, 20, 19, 20);
+										GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(68), 186, 64 + listRow * 40, 19, 20, 31, 20);
+										main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), "" + term[1], 184, 67 + listRow * 40, 1, 93, 8, 12, 0, 4);
 										g.SetColor(GraphicsEx.DEFAULT_COLOR_GRAY);
-										flag = false;
+										affordable = false;
 									}
 									else
 									{
-										GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(68), 150, 64 + num7 * 40, 0, 0, 19, 20);
-										GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(68), 186, 64 + num7 * 40, 19, 0, 31, 20);
-										main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), "" + array3[1], 184, 67 + num7 * 40, 1, 80, 8, 12, 0, 4);
+										GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(68), 150, 64 + listRow * 40, 0, 0, 19, 20);
+										GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(68), 186, 64 + listRow * 40, 19, 0, 31, 20);
+										main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), "" + term[1], 184, 67 + listRow * 40, 1, 80, 8, 12, 0, 4);
 									}
 								}
 							}
-							if (flag)
+							if (affordable)
 							{
 								g.SetColor(15, 55, 4);
 							}
@@ -184,8 +184,8 @@ namespace resource
 							{
 								g.SetColor(GraphicsEx.DEFAULT_COLOR_RED);
 							}
-							GraphicsEx.DrawStringEx(g, problemData2.name, 76, 62 + num7 * 40 + 1);
-							num7++;
+							GraphicsEx.DrawStringEx(g, problem.name, 76, 62 + listRow * 40 + 1);
+							listRow++;
 						}
 					}
 					GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(138), 9, 170);
@@ -193,39 +193,39 @@ namespace resource
 					{
 						for (int n = 0; n < 2; n++)
 						{
-							int num15 = m * 2 + n;
+							int skillIndex = m * 2 + n;
 							g.SetColor(59, 112, 112);
-							GraphicsEx.DrawStringEx(g, Player.skillStrList[num15], 16 + m * 71, 170 + n * 19 + 15);
+							GraphicsEx.DrawStringEx(g, Player.skillStrList[skillIndex], 16 + m * 71, 170 + n * 19 + 15);
 						}
 					}
-					if (this.winFocus_[0] == 1 && num8 != -1 && num9 != -1)
+					if (this.winFocus_[0] == 1 && focusedDefType != -1 && focusedItemType != -1)
 					{
-						int[] param = this.ap_.objData_[num8][num9].GetParam();
-						for (int num16 = 0; num16 < 3; num16++)
+						int[] param = this.ap_.objData_[focusedDefType][focusedItemType].GetParam();
+						for (int col = 0; col < 3; col++)
 						{
-							for (int num17 = 0; num17 < 2; num17++)
+							for (int row = 0; row < 2; row++)
 							{
-								int num18 = num16 * 2 + num17;
-								if (param[num18] >= 0)
+								int paramIndex = col * 2 + row;
+								if (param[paramIndex] >= 0)
 								{
-									main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), ((param[num18] > 0) ? ":" : "") + param[num18], 78 + num16 * 71, 170 + num17 * 19 + 4, 1, 80, 8, 12, 0, 4);
+									main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), ((param[paramIndex] > 0) ? ":" : "") + param[paramIndex], 78 + col * 71, 170 + row * 19 + 4, 1, 80, 8, 12, 0, 4);
 								}
 								else
 								{
-									main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), ":" + param[num18], 78 + num16 * 71, 170 + num17 * 19 + 4, 1, 67, 8, 12, 0, 4);
+									main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), ":" + param[paramIndex], 78 + col * 71, 170 + row * 19 + 4, 1, 67, 8, 12, 0, 4);
 								}
 							}
 						}
 					}
-					if (this.winFocus_[0] == 0 && problemData != null)
+					if (this.winFocus_[0] == 0 && focusedProblem != null)
 					{
-						int[][] moveScript = problemData.GetMoveScript();
-						for (int num19 = 0; num19 < moveScript.Length; num19++)
+						int[][] moveScript = focusedProblem.GetMoveScript();
+						for (int moveIndex = 0; moveIndex < moveScript.Length; moveIndex++)
 						{
-							int[][] array4;
-							if (moveScript[num19][0] == 4)
+							int[][] growUpParams;
+							if (moveScript[moveIndex][0] == 4)
 							{
-								array4 = new int[][]
+								growUpParams = new int[][]
 								{
 									new int[]
 									{
@@ -241,19 +241,19 @@ namespace resource
 							}
 							else
 							{
-								this.ap_.GetDataList(moveScript[num19][1]);
-								array4 = this.ap_.growUpParam_;
+								this.ap_.GetDataList(moveScript[moveIndex][1]);
+								growUpParams = this.ap_.growUpParam_;
 							}
-							for (int num20 = 0; num20 < array4.Length; num20++)
+							for (int growIndex = 0; growIndex < growUpParams.Length; growIndex++)
 							{
-								if (array4[num20] != null)
+								if (growUpParams[growIndex] != null)
 								{
-									int[] array5 = array4[num20];
-									if (array5.Length > 1 && array5[1] > 0)
+									int[] growParam = growUpParams[growIndex];
+									if (growParam.Length > 1 && growParam[1] > 0)
 									{
-										int num21 = array5[0] / 2;
-										int num22 = array5[0] % 2;
-										main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), "::", 78 + num21 * 71, 170 + num22 * 19 + 4, 1, 80, 8, 12, 0, 4);
+										int col = growParam[0] / 2;
+										int row = growParam[0] % 2;
+										main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), "::", 78 + col * 71, 170 + row * 19 + 4, 1, 80, 8, 12, 0, 4);
 									}
 								}
 							}
@@ -263,7 +263,7 @@ namespace resource
 				else
 				{
 					g.SetColor(121, 121, 121);
-					GraphicsEx.DrawAnchorString(g, "没有能买的", num / 2, 70, 2);
+					GraphicsEx.DrawAnchorString(g, "没有能买的", width / 2, 70, 2);
 				}
 			}
 			if (this.winExeNum_ == 1)
@@ -271,12 +271,12 @@ namespace resource
 				this.ResetTouchList();
 				if (this.problemTransPoint_ > 0)
 				{
-					int num23 = Graph.Easing(0, -8, 6, this.problemTransCount_, 100);
-					int num24 = Graph.Easing(0, 255, 6, this.problemTransCount_, 100);
-					g.SetRenderMode(1, num24, 255 - num24);
-					main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), "" + -this.problemTransPoint_, 218, 25 + num23, 1, 67, 8, 12, 0, 4);
+					int offsetY = Graph.Easing(0, -8, 6, this.problemTransCount_, 100);
+					int alpha = Graph.Easing(0, 255, 6, this.problemTransCount_, 100);
+					g.SetRenderMode(1, alpha, 255 - alpha);
+					main.AppData.DrawNumImage(g, this.ap_.commonImg.GetImg(1), "" + -this.problemTransPoint_, 218, 25 + offsetY, 1, 67, 8, 12, 0, 4);
 					int length = this.problemTransPoint_.ToString().Length;
-					GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(1), 208 - length * 8, 29 + num23, 81, 71, 8, 4);
+					GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(1), 208 - length * 8, 29 + offsetY, 81, 71, 8, 4);
 					g.SetRenderMode();
 				}
 			}
@@ -288,20 +288,20 @@ namespace resource
 		public static EventWindow CreateAddRoomSelect(int after, int x, int y, int defPrice)
 		{
 			EventWindow eventWindow = new EventWindow(19, after, 2);
-			int num = 0;
+			int clearedCount = 0;
 			for (int i = 0; i < eventWindow.ap_.systemGameModeClearFlag_.Length; i++)
 			{
 				if (eventWindow.ap_.systemGameModeClearFlag_[i] == 0)
 				{
-					num++;
-					if (2 <= num)
+					clearedCount++;
+					if (2 <= clearedCount)
 					{
-						num = 2;
+						clearedCount = 2;
 					}
 				}
 			}
 			eventWindow.addRoomPos_ = new Vector2D(x, y);
-			int[][][] array = new int[][][]
+			int[][][] roomLists = new int[][][]
 			{
 				new int[][]
 				{
@@ -349,8 +349,8 @@ namespace resource
 					}
 				}
 			};
-			eventWindow.addRoomList_ = array[num][y];
-			int[][] array2 = new int[][]
+			eventWindow.addRoomList_ = roomLists[clearedCount][y];
+			int[][] prices = new int[][]
 			{
 				new int[]
 				{
@@ -371,10 +371,10 @@ namespace resource
 					2000
 				}
 			};
-			eventWindow.addRoomPrice_ = new int[array2[num].Length];
+			eventWindow.addRoomPrice_ = new int[prices[clearedCount].Length];
 			for (int j = 0; j < eventWindow.addRoomPrice_.Length; j++)
 			{
-				eventWindow.addRoomPrice_[j] = array2[num][j];
+				eventWindow.addRoomPrice_[j] = prices[clearedCount][j];
 			}
 			for (int k = 0; k < eventWindow.addRoomPrice_.Length; k++)
 			{
@@ -419,9 +419,9 @@ namespace resource
 				this.winFocus_[1] = this.FocusPro(this.winFocus_[1], 2, 0);
 				if (this.winFocus_[1] == 0)
 				{
-					int num = this.winFocus_[0];
+					int prevFocus = this.winFocus_[0];
 					this.winFocus_[0] = this.FocusPro(this.winFocus_[0], this.addRoomList_.Length, 1);
-					if (num != this.winFocus_[0])
+					if (prevFocus != this.winFocus_[0])
 					{
 						this.addTmpRoom_ = new objects.Room(this.addRoomList_[this.winFocus_[0]], 0, 0);
 					}
@@ -436,11 +436,11 @@ namespace resource
 						if (this.ap_.player.stateList[18] == 0 && !this.ap_.firstAddRoomFlag_ && (this.addRoomList_[this.winFocus_[0]] == 7 || this.addRoomList_[this.winFocus_[0]] == 8))
 						{
 							this.ap_.firstAddRoomFlag_ = true;
-							string[] array = new string[]
+							string[] mess = new string[]
 							{
 								"增筑仓库的话就没法雇佣住手了,可以么"
 							};
-							this.ap_.subEvent.InsertElementAt(EventWindow.CreateTalkWindow(-1, 8, 5, "落合川山羊", array, ""), 0);
+							this.ap_.subEvent.InsertElementAt(EventWindow.CreateTalkWindow(-1, 8, 5, "落合川山羊", mess, ""), 0);
 						}
 						this.dialog_ = EventWindow.CreateDialogWindow(-1, main.AppData.roomName[this.addTmpRoom_.roomNameIndex_] + "\n要设置么", 1);
 						this.refreshBackImgFlag_ = true;
@@ -501,9 +501,9 @@ namespace resource
 					}
 					else
 					{
-						int num2 = this.ap_.room_[0].Length - 1;
-						this.ap_.room_[0][num2] = new objects.Room(17, num2, 0);
-						this.ap_.room_[1][num2] = new objects.Room(17, num2, 1);
+						int lastX = this.ap_.room_[0].Length - 1;
+						this.ap_.room_[0][lastX] = new objects.Room(17, lastX, 0);
+						this.ap_.room_[1][lastX] = new objects.Room(17, lastX, 1);
 					}
 					this.ap_.player.stateList[18]++;
 					this.ap_.UpdataWall();
@@ -541,18 +541,18 @@ namespace resource
 		{
 			if (this.winExeNum_ == 0)
 			{
-				int num = 236;
-				int num2 = 218;
+				int width = 236;
+				int height = 218;
 				main.AppData.DrawWindow(g, -1, string.Concat(new object[]
 				{
 					"增筑",
 					this.winFocus_[0] + 1,
 					"/",
 					this.addRoomList_.Length
-				}), num, num2, 1, null, true, true);
-				main.AppData.DrawBox(g, 8, 43, num2, 129);
+				}), width, height, 1, null, true, true);
+				main.AppData.DrawBox(g, 8, 43, height, 129);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-				GraphicsEx.FillString(g, main.AppData.roomName[this.addTmpRoom_.roomNameIndex_], num / 2, 38, GraphicsEx.DEFAULT_COLOR_BLACK, this.winFocus_[1] == 0, GraphicsEx.DEFAULT_CURSOR_COLOR, 2, 4, 1);
+				GraphicsEx.FillString(g, main.AppData.roomName[this.addTmpRoom_.roomNameIndex_], width / 2, 38, GraphicsEx.DEFAULT_COLOR_BLACK, this.winFocus_[1] == 0, GraphicsEx.DEFAULT_CURSOR_COLOR, 2, 4, 1);
 				main.AppData.DrawMoveArrow(g, 1, 2, 20, 5, 186);
 				if (this.winFocus_[1] != 0)
 				{
@@ -563,7 +563,7 @@ namespace resource
 				g.SetColor(96, 164, 131);
 				GraphicsEx.DrawRectEx(g, 30, 44, 160, 96);
 				GraphicsEx.SetClipEx(g, 31, 45, 159, 95);
-				int[] anchorPos = GraphicsEx.GetAnchorPos(220, 109, 0, 0, num, num2, 2);
+				int[] anchorPos = GraphicsEx.GetAnchorPos(220, 109, 0, 0, width, height, 2);
 				int[] offSetPos = GraphicsEx.GetOffSetPos();
 				GraphicsEx.SetOffsetPos(offSetPos[0] + anchorPos[0], offSetPos[1] + anchorPos[1] - 10);
 				this.addTmpRoom_.Draw(g, 0, 0);
@@ -577,29 +577,29 @@ namespace resource
 				GraphicsEx.DrawStringEx(g, "助手人数", 39, 163);
 				GraphicsEx.DrawStringEx(g, "器材场", 117, 163);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-				int num3 = 0;
-				int num4 = 0;
+				int assistantCount = 0;
+				int itemCount = 0;
 				int i = 0;
 				while (i < this.addTmpRoom_.obj_.Length)
 				{
 					if (this.addTmpRoom_.obj_[i].defType == 0)
 					{
-						num3++;
+						assistantCount++;
 					}
 					if (this.addTmpRoom_.obj_[i].defType == 2)
 					{
-						num4++;
+						itemCount++;
 					}
 					i++;
 				}
-				GraphicsEx.DrawAnchorString(g, "" + num3, 102, 163, 4);
-				GraphicsEx.DrawAnchorString(g, "" + num4, 180, 163, 4);
+				GraphicsEx.DrawAnchorString(g, "" + assistantCount, 102, 163, 4);
+				GraphicsEx.DrawAnchorString(g, "" + itemCount, 180, 163, 4);
 				GraphicsEx.SetOffsetPos(offSetPos[0], offSetPos[1]);
 				g.SetColor(16, 95, 255);
 				GraphicsEx.DrawStringEx(g, "费用", 68, 169);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 				GraphicsEx.DrawAnchorString(g, mySystem.ui.CanvasEx.CommaSeparate(this.addRoomPrice_[this.winFocus_[0]]) + "万円", 154, 169, 4);
-				EventWindow.DrawWindowBottom(g, num, num2 - 14, "增筑", this.winFocus_[1] == 1, 1048577, -1, -1);
+				EventWindow.DrawWindowBottom(g, width, height - 14, "增筑", this.winFocus_[1] == 1, 1048577, -1, -1);
 			}
 			else if (this.winExeNum_ == 1)
 			{
@@ -611,20 +611,20 @@ namespace resource
 			}
 			if (this.winExeNum_ == 3 || this.winExeNum_ == 4)
 			{
-				int num5 = this.addRoomBlackCount_;
-				if (num5 < 0)
+				int shade = this.addRoomBlackCount_;
+				if (shade < 0)
 				{
-					num5 = 0;
+					shade = 0;
 				}
-				if (255 < num5)
+				if (255 < shade)
 				{
-					num5 = 255;
+					shade = 255;
 				}
 				int originX = g.GetOriginX();
 				int originY = g.GetOriginY();
 				g.SetOrigin(0, 0);
 				g.SetColor(0, 0, 0);
-				g.SetRenderMode(1, 255, num5);
+				g.SetRenderMode(1, 255, shade);
 				GraphicsEx.FillRectEx(g, 0, 0, surface.GameView.GetInstance().GetGameWidth() + 1, surface.GameView.GetInstance().GetGameHeight() + 1);
 				g.SetRenderMode(0, 255, 0);
 				g.SetOrigin(originX, originY);
@@ -633,23 +633,23 @@ namespace resource
 		public static EventWindow CreateAddAssistant(int after)
 		{
 			EventWindow eventWindow = new EventWindow(20, after, 1);
-			int[] array = new int[eventWindow.ap_.assiData_.Length];
-			for (int i = 0; i < array.Length; i++)
+			int[] notHired = new int[eventWindow.ap_.assiData_.Length];
+			for (int i = 0; i < notHired.Length; i++)
 			{
-				array[i] = 1;
+				notHired[i] = 1;
 			}
 			for (int j = 0; j < eventWindow.ap_.human_.Size(); j++)
 			{
 				objects.Human human = (objects.Human)eventWindow.ap_.human_.ElementAt(j);
 				if (human.GetDefType() == 1)
 				{
-					array[human.assistantID_] = 0;
+					notHired[human.assistantID_] = 0;
 				}
 			}
 			eventWindow.addAssiList_ = new Vector();
-			for (int k = 0; k < array.Length; k++)
+			for (int k = 0; k < notHired.Length; k++)
 			{
-				if (array[k] == 1 && eventWindow.ap_.player.openAssi_[k] == 0)
+				if (notHired[k] == 1 && eventWindow.ap_.player.openAssi_[k] == 0)
 				{
 					eventWindow.addAssiList_.AddElement(new int[]
 					{
