@@ -411,7 +411,7 @@ namespace resource
 			if (this.winExeNum_ == 0)
 			{
 				this.gc_.SetSoftLabel("", "返回", null, null);
-				if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 4194304))
+				if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, Canvas.KEY_CANCEL))
 				{
 					this.addRoomFlag_ = 1;
 					return true;
@@ -425,11 +425,11 @@ namespace resource
 					{
 						this.addTmpRoom_ = new objects.Room(this.addRoomList_[this.winFocus_[0]], 0, 0);
 					}
-					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576))
+					if (mySystem.ui.CanvasEx.GetKeyD(this.gc_, Canvas.KEY_OK))
 					{
 					}
 				}
-				else if (this.winFocus_[1] == 1 && mySystem.ui.CanvasEx.GetKeyD(this.gc_, 1048576))
+				else if (this.winFocus_[1] == 1 && mySystem.ui.CanvasEx.GetKeyD(this.gc_, Canvas.KEY_OK))
 				{
 					if (0L <= this.ap_.player.haveMoney - (long)this.addRoomPrice_[this.winFocus_[0]])
 					{
