@@ -431,7 +431,7 @@ namespace resource
 				}
 				else if (this.winFocus_[1] == 1 && mySystem.ui.CanvasEx.GetKeyD(this.gc_, Canvas.KEY_OK))
 				{
-					if (0L <= this.ap_.player.haveMoney - (long)this.addRoomPrice_[this.winFocus_[0]])
+					if (0L <= this.ap_.player.haveMoney - this.addRoomPrice_[this.winFocus_[0]])
 					{
 						if (this.ap_.player.stateList[18] == 0 && !this.ap_.firstAddRoomFlag_ && (this.addRoomList_[this.winFocus_[0]] == 7 || this.addRoomList_[this.winFocus_[0]] == 8))
 						{
@@ -459,7 +459,7 @@ namespace resource
 				{
 					if (this.dialog_.dialogPushState == 0)
 					{
-						this.ap_.player.haveMoney -= (long)this.addRoomPrice_[this.winFocus_[0]];
+						this.ap_.player.haveMoney -= this.addRoomPrice_[this.winFocus_[0]];
 						this.winExeNum_ = 2;
 						string[] mess = new string[]
 						{
