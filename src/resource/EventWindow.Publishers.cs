@@ -271,10 +271,10 @@ namespace resource
                 Publisher comp = (Publisher)openPublisherList_.ElementAt(winFocus_[0]);
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                 GraphicsEx.DrawAnchorString(g, comp.name, 0, TYPE_DEAD_LINE, W, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
-                bool flag = true;
+                bool noTrophy = true;
                 for (int i = 0; i < comp.getTrophyFlag_.Length; i++) {
                     if (comp.getTrophyFlag_[i] == 1) {
-                        flag = false;
+                        noTrophy = false;
                     }
                 }
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
@@ -294,7 +294,7 @@ namespace resource
                     g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                     GraphicsEx.DrawStringEx(g, "无", 113, TYPE_FIRST_STAGE_THEME);   // なし
                 }
-                if (flag == true) {
+                if (noTrophy == true) {
                     GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 112, 86, TYPE_USE_ITEM, 151, 13, 11);
                 }
                 comp.Draw(g, 14, 71);
@@ -400,11 +400,11 @@ namespace resource
                 int[][] subScript = pd.GetMoveScript();
                 for (int i = 0; i < subScript.Length; i++) {
                     d.ap_.GetDataList(subScript [i] [1]);
-                    int num = 1;
+                    int multiplier = 1;
                     // 成長項目別のポイント加算
                     for (int j = 0; j < d.ap_.growUpParam_.Length; j++) {
                         int[] param = d.ap_.growUpParam_ [j];
-                        d.growUpPoint_ [param [0]] = param [1] * num;
+                        d.growUpPoint_ [param [0]] = param [1] * multiplier;
                         // 超成長
                         if (superUp == true) {
                             d.growUpPoint_ [param [0]] = CanvasEx.GetRand(d.gc_, 8, 12);
