@@ -48,15 +48,15 @@ namespace resource
                              "</co>  × <co=3d64c8>" + ap_.comStage_[c.setting_[2]].name + "</co>";
 			    g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			    GraphicsEx.SetFontSize(g, 11);
-			    g.DrawString2(str, 120f, (float)(TYPE_MOVE + GraphicsEx.GetOffSetPosY() + GraphicsEx.GetFontOffset(g)), 2);
+			    g.DrawString2(str, 120f, (float)(40 + GraphicsEx.GetOffSetPosY() + GraphicsEx.GetFontOffset(g)), 2);
                 GraphicsEx.SetFontSize(g, 12);
                 
                 // 作品名吹き出し表示
-                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(145), CALL_MENU_PRIZE, TYPE_SERIAL_EVENT);
+                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(145), 15, 46);
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_WHITE);
-                GraphicsEx.DrawStringEx(g, "作品名", 22, TYPE_RECIEVE_SERIAL);
+                GraphicsEx.DrawStringEx(g, "作品名", 22, 62);
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                GraphicsEx.DrawAnchorString(g, c.name_, 70, TYPE_RECIEVE_SERIAL, 150, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+                GraphicsEx.DrawAnchorString(g, c.name_, 70, 62, 150, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
                 
                 // 漫画評価表示
                 GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(146), 19, 71);
@@ -65,27 +65,27 @@ namespace resource
                 winBlinkCount_.BlinkCount();
                 for (int i=0; i<c.param_.Length-1; i++) {    // 7つのパラメータ
                     int x = 114+i%2*99;
-                    int y = 77+i/2*TYPE_TITLE;
-                    AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), c.param_[i]/100+"", x, y+10,  1, TYPE_COMIC_PARAM_INFO, 10, 12, 0, 4);
+                    int y = 77+i/2*29;
+                    AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), c.param_[i]/100+"", x, y+10,  1, 54, 10, 12, 0, 4);
                     if (c.createID_ != 1) {
                         if (ap_.player.comicMaxParam_[i] < c.param_[i] && winBlinkCount_.GetFlag()) {
-                            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(14), x-TYPE_DEAD_LINE, y-5, 111, 147, TYPE_DEAD_LINE, 14);    // NEW
+                            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(14), x-38, y-5, 111, 147, 38, 14);    // NEW
                         }
                     }
                 }
                 GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(132), 14, 138);   // 区切り線
                 
                 //吹き出し表示
-                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), TYPE_DEBUG_HUMAN_ANIME, DISP_DIALOG_HEIGHT, 1, TYPE_DELIVERY, 182, TYPE_SELIAL_BALLOON);
-                writingCompWord_.DrawString(g, TYPE_NEXT_SERIAL, 147, 1);
+                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 21, 132, 1, 66, 182, 42);
+                writingCompWord_.DrawString(g, 41, 147, 1);
                 Human play = ap_.GetPlayerHuman();                              // プレイヤーの選択した人物オブジェクトの取得
                 GraphicsEx.SetClipEx(g, 176, 156, 21, 24);      
                 Human.DrawHuman(g, 2, play.headID_, play.bodyID_, 173, 171);     // 主人公の描画
                 GraphicsEx.ClearClipEx(g);
                 String[] buf = new String[] { "修改作品名", "继续" };
                 for (int i=0; i<buf.Length; i++) {
-                    DrawGeneralBottom(g, TYPE_PLAN+95*(i), H-17, buf[i], false);
-                    AddTouchListEx(3, TYPE_PLAN+95*i, H-17-(24-GraphicsEx.GetFontOffset(g))/2+3, GROW_UP_COUNT_MAX, CALL_MENU_NETRANK, 1245184 | i, null);
+                    DrawGeneralBottom(g, 30+95*(i), H-17, buf[i], false);
+                    AddTouchListEx(3, 30+95*i, H-17-(24-GraphicsEx.GetFontOffset(g))/2+3, 80, 16, 1245184 | i, null);
                 }
             }
             
@@ -101,13 +101,13 @@ namespace resource
                 for (int i=0; i<press.Length; i++) {
                     int index = (i==winFocus_[0]) ? 0 : 1;
                     if (robAvailable) {
-                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(188), 20, CALL_MENU_NETRANK+requestIcon_.GetPassCount()%2);   // 約
+                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(188), 20, 16+requestIcon_.GetPassCount()%2);   // 約
                     }
-                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(129), CALL_MENU_PRIZE+69*i, TYPE_TITLE, TYPE_GENERAL_REPORT*index, 0, TYPE_GENERAL_REPORT, TYPE_GENERAL_REPORT);
-                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(128), CALL_MENU_PRIZE+69*i+14, TYPE_FAN_LIST, 0+TYPE_GROW_ASSI*i, 0, TYPE_GROW_ASSI, TYPE_GROW_ASSI);
+                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(129), 15+69*i, 29, 64*index, 0, 64, 64);
+                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(128), 15+69*i+14, 35, 0+32*i, 0, 32, 32);
                     g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                    GraphicsEx.DrawAnchorString(g, press[i], CALL_MENU_PRIZE+69*i, 87, TYPE_GENERAL_REPORT, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
-                    AddTouchListEx(10, CALL_MENU_PRIZE+69*i, TYPE_TITLE, TYPE_GENERAL_REPORT, TYPE_GENERAL_REPORT, 196608 | i, TouchOption.Create().Margin(0, 0, 0, 0));
+                    GraphicsEx.DrawAnchorString(g, press[i], 15+69*i, 87, 64, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+                    AddTouchListEx(10, 15+69*i, 29, 64, 64, 196608 | i, TouchOption.Create().Margin(0, 0, 0, 0));
                 }
                 int comicCount = 0;
                 for (int i=0; i<ap_.comicList_.Size(); i++) {
@@ -121,18 +121,18 @@ namespace resource
                         (ap_.player.requestState_[ap_.player.requestIndex_] == 1 || ap_.player.requestState_[ap_.player.requestIndex_] == 2)) {
                         Publisher p = ap_.publishData_[ap_.player.myRoad_][ap_.player.requestIndex_];   // 現在の出版社を取得
                         g.SetColor(255, 0, 0);
-                        GraphicsEx.DrawAnchorString(g, p.name+"没有约稿的保存作品", W/2, H-CALL_MENU_NETRANK, 2);
+                        GraphicsEx.DrawAnchorString(g, p.name+"没有约稿的保存作品", W/2, H-16, 2);
                     }
                     else {
                         g.SetColor(22, 110, 255);
-                        GraphicsEx.DrawStringEx(g, "保存原稿数", TYPE_AUTO_DENIAL, 116);
+                        GraphicsEx.DrawStringEx(g, "保存原稿数", 60, 116);
                         g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                         GraphicsEx.DrawAnchorString(g, comicCount+"作", 161, 116, 4);
                     }
                 }
                 else {
                     g.SetColor(22, 110, 255);
-                    GraphicsEx.DrawStringEx(g, "保存原稿数", TYPE_AUTO_DENIAL, 116);
+                    GraphicsEx.DrawStringEx(g, "保存原稿数", 60, 116);
                     g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                     GraphicsEx.DrawAnchorString(g, comicCount+"作", 161, 116, 4);
                 }
@@ -154,19 +154,19 @@ namespace resource
                     int W = DISP_DIALOG_WITDH;
                     int H = DISP_DIALOG_HEIGHT;
                     AppData.DrawWindow(g, 0, "原稿投稿", W, H, 1, null, true, false);
-                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(25), 18, TYPE_USE_ITEM, 0, 0, TYPE_BRINGING, TYPE_BRINGING);             // おたより
-                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(118), TYPE_MOVE, 70);     // 矢印
+                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(25), 18, 33, 0, 0, 58, 58);             // おたより
+                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(118), 40, 70);     // 矢印
                     // 作者名
                     g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                    GraphicsEx.DrawStringEx(g, ""+ap_.player.name_, TYPE_FIND_ASSI, 105, 2);
+                    GraphicsEx.DrawStringEx(g, ""+ap_.player.name_, 47, 105, 2);
                     // 会社ロゴ
-                    ap_.publishData_[ap_.player.myRoad_][writingCompPublishIndex_].Draw(g, 148, TYPE_USE_ITEM);
+                    ap_.publishData_[ap_.player.myRoad_][writingCompPublishIndex_].Draw(g, 148, 33);
                     // 会社名
                     g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                     GraphicsEx.DrawStringEx(g, ""+ap_.publishData_[ap_.player.myRoad_][writingCompPublishIndex_].name, 177, 105, 2);
                     // ポスト
-                    GraphicsEx.SetClipEx(g, TYPE_DEBUG_HUMAN_ANIME, TYPE_GROW_ASSI, 151, TYPE_RECIEVE_SERIAL);
-                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(13), writingCompFlyingPos_, TYPE_EVALUATION);  // 漫画のミニアイコン
+                    GraphicsEx.SetClipEx(g, 21, 32, 151, 62);
+                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(13), writingCompFlyingPos_, 59);  // 漫画のミニアイコン
                     GraphicsEx.ClearClipEx(g);
                     // ポストによる音
                     if (writingCompFlyingPos_-200 < 4 && writingCompFlyingPos_-200 >= 0) {
@@ -176,7 +176,7 @@ namespace resource
                     if ((writingCompFlyingPos_-200) > 0) {
                         int counter = (writingCompFlyingPos_-200)/10;
                         if (counter < 4) {
-                            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(119), 154, TYPE_RANKING, TYPE_WINNING*counter, 0, TYPE_WINNING, TYPE_WINNING);     // 飛行機
+                            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(119), 154, 49, 48*counter, 0, 48, 48);     // 飛行機
                         }
                     }
                 }
@@ -260,17 +260,17 @@ namespace resource
             
             AppData.DrawWindow(g, -1, typePrefix + "　" + (winFocus_[0] + 1) + "/" + openPublisherList_.Size(), W, H, 1, null, true, false);
             AppData.DrawMoveArrow(g, 1, 2, 20, 5, DISP_PAGE_ARRORW_SPACE);
-            AddTouchListEx(1, 0, 0, 120, TYPE_WINNING, 65552, TouchOption.Create(4).Margin(0, 0, 0, 0));
-            AddTouchListEx(1, 120, 0, 120, TYPE_WINNING, 65554, TouchOption.Create(4).Margin(0, 0, 0, 0));
-            AppData.DrawBox(g, 8, TYPE_SALE_COMIC, 218, 139);
-            DrawVerticalScroll(g, DISP_SCROLL_BAR_X, TYPE_SALE_COMIC, 3, 140, 1048576, 2, 1);
+            AddTouchListEx(1, 0, 0, 120, 48, 65552, TouchOption.Create(4).Margin(0, 0, 0, 0));
+            AddTouchListEx(1, 120, 0, 120, 48, 65554, TouchOption.Create(4).Margin(0, 0, 0, 0));
+            AppData.DrawBox(g, 8, 43, 218, 139);
+            DrawVerticalScroll(g, DISP_SCROLL_BAR_X, 43, 3, 140, 1048576, 2, 1);
             
             // 会社情報
             if (winFocus_[1] == 0) {
-                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(135), 8, TYPE_EXE_PLAN);     // 本
+                GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(135), 8, 44);     // 本
                 Publisher comp = (Publisher)openPublisherList_.ElementAt(winFocus_[0]);
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                GraphicsEx.DrawAnchorString(g, comp.name, 0, TYPE_DEAD_LINE, W, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+                GraphicsEx.DrawAnchorString(g, comp.name, 0, 38, W, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
                 bool noTrophy = true;
                 for (int i = 0; i < comp.getTrophyFlag_.Length; i++) {
                     if (comp.getTrophyFlag_[i] == 1) {
@@ -278,24 +278,24 @@ namespace resource
                     }
                 }
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
-                GraphicsEx.DrawStringEx(g, "亲密度", TYPE_AUTO_DENIAL, TYPE_FIRST_STAGE_THEME);  // 好感度
+                GraphicsEx.DrawStringEx(g, "亲密度", 60, 63);  // 好感度
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                 if (comp.confidence_ != 0) {
                     for (int i = 0; i < 5; i++) {
-                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 103 + i * 14, TYPE_RANKING, 18, 150, 13, 13);
+                        GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 103 + i * 14, 49, 18, 150, 13, 13);
                     }
                     if (comp.noRequestModeFlag_ == 1) {
                         for (int j = 0; j < comp.confidence_; j++) {
-                            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 103 + j * 14, TYPE_RANKING, 4, 150, 13, 13);
+                            GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 103 + j * 14, 49, 4, 150, 13, 13);
                         }
                     }
                 }
                 else {
                     g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                    GraphicsEx.DrawStringEx(g, "无", 113, TYPE_FIRST_STAGE_THEME);   // なし
+                    GraphicsEx.DrawStringEx(g, "无", 113, 63);   // なし
                 }
                 if (noTrophy == true) {
-                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 112, 86, TYPE_USE_ITEM, 151, 13, 11);
+                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 112, 86, 33, 151, 13, 11);
                 }
                 comp.Draw(g, 14, 71);
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
@@ -311,7 +311,7 @@ namespace resource
                 // 紹介
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                 for (int i = 0; i < str.Length; i++) {
-                    GraphicsEx.DrawStringEx(g, str [i], pos [0], 152 + i * CALL_MENU_NETRANK);
+                    GraphicsEx.DrawStringEx(g, str [i], pos [0], 152 + i * 16);
                 }
                 if (selectPubMode_ == 0) {
                     DrawWindowBottom(g, W, H - 14, "决定", true, -1, -1, -1);
@@ -319,7 +319,7 @@ namespace resource
                 else {
                     // 短編、連載の自動拒絶フラグ
                     int push_width = 0;       // 中央寄せの幅
-                    g.SetColor(Graphics.GetColorOfRGB(72, 128, DISP_PAGE_ARRORW_SPACE));
+                    g.SetColor(Graphics.GetColorOfRGB(72, 128, 186));
                     GraphicsEx.DrawRectEx(g, push_width + 8, H - 32, 104, 23+1);
                     g.SetColor(Graphics.GetColorOfRGB(160, 192, 255));
                     GraphicsEx.FillRectEx(g, push_width + 8 + 1, H - 32 + 1, 103, 23);
@@ -335,7 +335,7 @@ namespace resource
                     );
                     GraphicsEx.DrawStringBoldEx(g,
                         (int)comp.readOneAutoDenial_ == 0 ? "拒绝" : "手动",
-                        push_width + 8 + 10 + TYPE_FANLETTER_EVENT,
+                        push_width + 8 + 10 + 56,
                         H - 32 + 2 + 15,
                         (int)comp.readOneAutoDenial_ == 0 ? GraphicsEx.DEFAULT_COLOR_RED : GraphicsEx.DEFAULT_COLOR_BLACK,
                         GraphicsEx.DEFAULT_COLOR_WHITE,
@@ -344,7 +344,7 @@ namespace resource
                     AddTouchListEx(4, push_width + 8, H - 32, 104, 24, 25, TouchOption.Create().Margin(5, 5, 5, 5));
                     
                     push_width += 115;       // 中央寄せの幅
-                    g.SetColor(Graphics.GetColorOfRGB(72, 128, DISP_PAGE_ARRORW_SPACE));
+                    g.SetColor(Graphics.GetColorOfRGB(72, 128, 186));
                     GraphicsEx.DrawRectEx(g, push_width + 8, H - 32, 104, 23+1);
                     g.SetColor(Graphics.GetColorOfRGB(160, 192, 255));
                     GraphicsEx.FillRectEx(g, push_width + 8 + 1, H - 32 + 1, 103, 23);
@@ -360,7 +360,7 @@ namespace resource
                     );
                     GraphicsEx.DrawStringBoldEx(g,
                         (int)comp.serialAutoDenial_ == 0 ? "拒绝" : "手动",
-                        push_width + 8 + 10 + TYPE_FANLETTER_EVENT,
+                        push_width + 8 + 10 + 56,
                         H - 32 + 2 + 15,
                         (int)comp.serialAutoDenial_ == 0 ? GraphicsEx.DEFAULT_COLOR_RED : GraphicsEx.DEFAULT_COLOR_BLACK,
                         GraphicsEx.DEFAULT_COLOR_WHITE,
@@ -388,7 +388,7 @@ namespace resource
                 d.growUpRoom_ = new Room(15, 0, 0);
             }
             d.growSuperUp_ = superUp;
-            d.growUpBalloonType_ = TYPE_TROPHY;
+            d.growUpBalloonType_ = ObjectBase.BALLOON_GANBARUZO;
             d.growUpCount_ = new Counter(3);
             d.growUpBlinkCount_ = new Counter(7);
             d.growUpPoint_ = new int[6];
