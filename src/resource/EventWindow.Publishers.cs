@@ -204,7 +204,7 @@ namespace resource
         private bool ProSelectPublisher() {
             if (winExeNum_ == SELECT_PUBLISHER_MAIN) {
                 gc_.SetSoftLabel(string.Empty, "返回", null, null);
-                if (CanvasEx.GetKeyD(gc_, 4194304)) {
+                if (CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL)) {
                     winFocus_[0] = Int32.MinValue;
                     return true;
                 }
@@ -215,7 +215,7 @@ namespace resource
                     // 出版社情報
                     if (winFocus_[1] == 0) {
                         Publisher comp = (Publisher)openPublisherList_.ElementAt(winFocus_[0]);
-                        if (CanvasEx.GetKeyD(gc_, 1048576)) {
+                        if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
                             winFocus_[0] = comp.ID;
                             return true;
                         }
