@@ -48,7 +48,7 @@ namespace resource
                              "</co>  × <co=3d64c8>" + ap_.comStage_[c.setting_[2]].name + "</co>";
 			    g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 			    GraphicsEx.SetFontSize(g, 11);
-			    g.DrawString2(str, 120f, (float)(40 + GraphicsEx.GetOffSetPosY() + GraphicsEx.GetFontOffset(g)), 2);
+			    g.DrawString2(str, 120f, 40 + GraphicsEx.GetOffSetPosY() + GraphicsEx.GetFontOffset(g), 2);
                 GraphicsEx.SetFontSize(g, 12);
                 
                 // 作品名吹き出し表示
@@ -334,10 +334,10 @@ namespace resource
                         1
                     );
                     GraphicsEx.DrawStringBoldEx(g,
-                        (int)comp.readOneAutoDenial_ == 0 ? "拒绝" : "手动",
+                        comp.readOneAutoDenial_ == 0 ? "拒绝" : "手动",
                         push_width + 8 + 10 + 56,
                         H - 32 + 2 + 15,
-                        (int)comp.readOneAutoDenial_ == 0 ? GraphicsEx.DEFAULT_COLOR_RED : GraphicsEx.DEFAULT_COLOR_BLACK,
+                        comp.readOneAutoDenial_ == 0 ? GraphicsEx.DEFAULT_COLOR_RED : GraphicsEx.DEFAULT_COLOR_BLACK,
                         GraphicsEx.DEFAULT_COLOR_WHITE,
                         1
                     );
@@ -359,10 +359,10 @@ namespace resource
                         1
                     );
                     GraphicsEx.DrawStringBoldEx(g,
-                        (int)comp.serialAutoDenial_ == 0 ? "拒绝" : "手动",
+                        comp.serialAutoDenial_ == 0 ? "拒绝" : "手动",
                         push_width + 8 + 10 + 56,
                         H - 32 + 2 + 15,
-                        (int)comp.serialAutoDenial_ == 0 ? GraphicsEx.DEFAULT_COLOR_RED : GraphicsEx.DEFAULT_COLOR_BLACK,
+                        comp.serialAutoDenial_ == 0 ? GraphicsEx.DEFAULT_COLOR_RED : GraphicsEx.DEFAULT_COLOR_BLACK,
                         GraphicsEx.DEFAULT_COLOR_WHITE,
                         1
                     );
