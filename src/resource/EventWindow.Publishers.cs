@@ -5,10 +5,8 @@ using java.util;
 using bririlin.unity.ui;
 using bririlin.unity.surface;
 using mySystem.lib.counter;
-using mySystem.lib.graphics;
 using mySystem.ui;
 using objects;
-using bririlin.unity;
 
 namespace resource
 {
