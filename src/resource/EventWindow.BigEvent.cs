@@ -95,20 +95,20 @@ namespace resource {
 				GraphicsEx.FillRectEx (g, 0, 0, 240, 240);
 				g.SetColor (GraphicsEx.DEFAULT_COLOR_BLACK);
 				GraphicsEx.DrawStringEx (g, "头=" + debugHumanAnimeHeadID_, 10, 20);
-				GraphicsEx.DrawStringEx (g, "体=" + debugHumanAnimeBodyID_, 10, TYPE_PARAM_UP);
-				GraphicsEx.DrawStringEx (g, "#键返回", 10, TYPE_WINNING);
-				main.AppData.DrawMoveArrow (g, 1, 2, 2, 10 + debugHumanAnimeFocus_ * 14, TYPE_PARAM_UP);
+				GraphicsEx.DrawStringEx (g, "体=" + debugHumanAnimeBodyID_, 10, 34);
+				GraphicsEx.DrawStringEx (g, "#键返回", 10, 48);
+				main.AppData.DrawMoveArrow (g, 1, 2, 2, 10 + debugHumanAnimeFocus_ * 14, 34);
 
 				GraphicsEx.SetOffsetPos (debugHumanAnimeScroll_.x, debugHumanAnimeScroll_.y);
 				mySystem.resource.ImageManager useImage = null;
 
 				for (int j = 0; j < objects.Human.animList.Length; j++) {
 					mySystem.lib.graphics.MySprite[] animList = objects.Human.animList[j][debugHumanAnime_[j].GetPassCount ()];
-					GraphicsEx.DrawStringEx (g, "i=" + debugHumanAnime_[j].GetPassCount (), 10, 20 + j * TYPE_FIND_ASSI);
+					GraphicsEx.DrawStringEx (g, "i=" + debugHumanAnime_[j].GetPassCount (), 10, 20 + j * 47);
 					if (1 < animList.Length) {
 						for (int i = 0; i < animList.Length; i++) {
 							int useID = 0;
-							int exY = 20 + j * TYPE_FIND_ASSI;
+							int exY = 20 + j * 47;
 							if (animList[i].imageID == 0) {
 								useID = debugHumanAnimeHeadID_;
 								useImage = ap_.headImg_;
@@ -118,7 +118,7 @@ namespace resource {
 								useID = debugHumanAnimeBodyID_;
 								useImage = ap_.bodyImg_;
 							}
-							GraphicsEx.DrawImageEx (g, useImage.GetImg (useID), animList[i], TYPE_GET_STATE, exY);
+							GraphicsEx.DrawImageEx (g, useImage.GetImg (useID), animList[i], 50, exY);
 						}// for
 					}// if 
 				}// for
@@ -129,8 +129,8 @@ namespace resource {
 							if (1 < animList.Length) {
 								for (int i = 0; i < animList.Length; i++) {
 									int useID = 0;
-									int useX = 100 + k * TYPE_PARAM_UP;
-									int useY = 20 + j * TYPE_FIND_ASSI;
+									int useX = 100 + k * 34;
+									int useY = 20 + j * 47;
 									if (animList[i].imageID == 0) {
 										useID = debugHumanAnimeHeadID_;
 										useImage = ap_.headImg_;
@@ -143,7 +143,7 @@ namespace resource {
 									GraphicsEx.DrawImageEx (g, useImage.GetImg (useID), animList[i], useX, useY);
 								}// for
 							} else {
-								GraphicsEx.DrawImageEx (g, ap_.headImg_.GetImg (debugHumanAnimeHeadID_), animList[l], k, 20 + j * TYPE_FIND_ASSI);
+								GraphicsEx.DrawImageEx (g, ap_.headImg_.GetImg (debugHumanAnimeHeadID_), animList[l], k, 20 + j * 47);
 							}// if 
 						}// for
 					}// for
@@ -258,7 +258,7 @@ namespace resource {
 						// 終了処理
 						if(bigEventHumans_.Size() <= 0){
 							if(CanvasEx.GetKeyD(gc_, 1048576)){
-								ap_.ExeFixedEvent (ap_.subEvent, TYPE_TROPHY, true, string.Empty, winCom_, winPub_);
+								ap_.ExeFixedEvent (ap_.subEvent, 36, true, string.Empty, winCom_, winPub_);
 								return true;
 							}// if 次へボタンを押したら終了
 						}// if
@@ -315,7 +315,7 @@ namespace resource {
 					}// if
 				} else {
 					bigEventMovieWaitCount_++;
-					if (GROW_UP_COUNT_MAX < bigEventMovieWaitCount_) {
+					if (80 < bigEventMovieWaitCount_) {
 						for (int i = bigEventHumans_.Size () - 1; 0 <= i; i--) {
 							objects.ObjectBase human = (objects.ObjectBase)bigEventHumans_.ElementAt (i);
 							human.miniHumanGoHomeFlag_ = 0;
@@ -337,9 +337,9 @@ namespace resource {
 						if (ap_.player.netRank_.movieGuest_ < bigEventMovieHumanNum_) {
 							ap_.player.netRank_.movieGuest_ = bigEventMovieHumanNum_;
 							ap_.eventAfterAddMoney_ += 20000L;
-							ap_.ExeFixedEvent (TYPE_AUTO_DENIAL);
+							ap_.ExeFixedEvent (60);
 						} else {
-							ap_.ExeFixedEvent (TYPE_CONFIDENCE_CHANGE);
+							ap_.ExeFixedEvent (61);
 						}// if 
 						return true;
 					}// if 次へボタンを押したら終了
@@ -362,12 +362,12 @@ namespace resource {
 			GraphicsEx.DrawImageEx (g, ap_.commonImg.GetImg (10), 0, 0);
 			if (bigEventWindowType_ == 0) {
 				g.SetColor (255, 255, 255);
-				GraphicsEx.DrawAnchorString (g, winCom_.name_, 120, TYPE_SALE_COMIC, 2);
-				GraphicsEx.DrawAnchorString (g, "杂志发卖开始", 120, TYPE_AUTO_DENIAL, 2);
+				GraphicsEx.DrawAnchorString (g, winCom_.name_, 120, 43, 2);
+				GraphicsEx.DrawAnchorString (g, "杂志发卖开始", 120, 60, 2);
 				GraphicsEx.DrawStringEx (g, "销量", 56, 202);
 				GraphicsEx.DrawAnchorString (g, CanvasEx.CommaSeparate (winCom_.comicSaleAllNum_) + "册", 183, 202, 4);
 				if (main.AppData.DEBUG_INFO) {
-					if (main.AppData.GetDebugFlag (TYPE_TROPHY)) {
+					if (main.AppData.GetDebugFlag (36)) {
 						GraphicsEx.DrawStringEx (g, "rate=" + winCom_.comicSaleRate_ + "sub=" + bigEventSubRate_, 56, 218);
 						GraphicsEx.DrawStringEx (g, "human num=" + bigEventHumans_.Size (), 56, 234);
 					}// if
@@ -375,12 +375,12 @@ namespace resource {
 			}// if
 			if (bigEventWindowType_ == 1) {
 				g.SetColor (255, 255, 255);
-				GraphicsEx.DrawAnchorString (g, winCom_.name_, 120, TYPE_SALE_COMIC, 2);
-				GraphicsEx.DrawAnchorString (g, "电影化", 120, TYPE_AUTO_DENIAL, 2);
+				GraphicsEx.DrawAnchorString (g, winCom_.name_, 120, 43, 2);
+				GraphicsEx.DrawAnchorString (g, "电影化", 120, 60, 2);
 				GraphicsEx.DrawStringEx (g, "观影人数", 56, 202);
 				GraphicsEx.DrawAnchorString (g, CanvasEx.CommaSeparate (bigEventMovieHumanNum_) + "人", 203, 202, 4);
 				if (main.AppData.DEBUG_INFO) {
-					if (main.AppData.GetDebugFlag (TYPE_TROPHY)) {
+					if (main.AppData.GetDebugFlag (36)) {
 						GraphicsEx.DrawStringEx (g, "org=" + CanvasEx.CommaSeparate (winCom_.comicSaleAllNum_) + "rate=" + bigEventMovieCount_ + "sub=" + bigEventSubRate_, 6, 218);
 						GraphicsEx.DrawStringEx (g, "human num=" + bigEventHumans_.Size (), 56, 234);
 					}// if
@@ -403,7 +403,7 @@ namespace resource {
 			if (bigEventWindowType_ == 1) {
 				int useImageHalfWidth = ap_.commonImg.GetImg (27).GetWidth ();
 				int[] useImagePos = GraphicsEx.GetAnchorPos (useImageHalfWidth, 0, 0, 0, 240, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
-				GraphicsEx.DrawImageEx (g, ap_.commonImg.GetImg (27), useImagePos[0], GROW_UP_COUNT_MAX);
+				GraphicsEx.DrawImageEx (g, ap_.commonImg.GetImg (27), useImagePos[0], 80);
 			}// if
 			
 			ap_.ZSrotListClear ();
@@ -430,7 +430,7 @@ namespace resource {
 			if (bigEventWindowType_ == 1) {
 				int useImageHalfWidth = ap_.commonImg.GetImg (27).GetWidth ();
 				int[] useImagePos = GraphicsEx.GetAnchorPos (useImageHalfWidth, 0, 0, 0, 240, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
-				GraphicsEx.DrawImageEx (g, ap_.commonImg.GetImg (154), useImagePos[0], GROW_UP_COUNT_MAX);
+				GraphicsEx.DrawImageEx (g, ap_.commonImg.GetImg (154), useImagePos[0], 80);
 			}// if
 
 
