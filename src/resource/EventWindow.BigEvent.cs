@@ -41,10 +41,10 @@ namespace resource {
 					return true;
 				}// 閉じる
 
-				if (CanvasEx.GetKeyDtoA (gc_, 131072)) {
+				if (CanvasEx.GetKeyDtoA (gc_, Canvas.KEY_UP)) {
 					debugHumanAnimeFocus_ = (debugHumanAnimeFocus_ - 1 + 2) % 2;
 				}
-				if (CanvasEx.GetKeyDtoA (gc_, 524288)) {
+				if (CanvasEx.GetKeyDtoA (gc_, Canvas.KEY_DOWN)) {
 					debugHumanAnimeFocus_ = (debugHumanAnimeFocus_ + 1) % 2;
 				}
 
@@ -75,7 +75,7 @@ namespace resource {
 				if (CanvasEx.GetKeyA (gc_, 2097152)) {
 					debugHumanAnimeScroll_.x += 4;
 				}// if
-				if (CanvasEx.GetKeyA (gc_, 4194304)) {
+				if (CanvasEx.GetKeyA (gc_, Canvas.KEY_CANCEL)) {
 					debugHumanAnimeScroll_.x -= 4;
 				}// if
 
@@ -257,7 +257,7 @@ namespace resource {
 					} else {
 						// 終了処理
 						if(bigEventHumans_.Size() <= 0){
-							if(CanvasEx.GetKeyD(gc_, 1048576)){
+							if(CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)){
 								ap_.ExeFixedEvent (ap_.subEvent, 36, true, string.Empty, winCom_, winPub_);
 								return true;
 							}// if 次へボタンを押したら終了
@@ -332,7 +332,7 @@ namespace resource {
 				}// for
 
 				if (bigEventHumans_.Size () <= 0 && bigEventMovieCount_ <= 0L) {
-					if (CanvasEx.GetKeyD (gc_, 1048576)) {
+					if (CanvasEx.GetKeyD (gc_, Canvas.KEY_OK)) {
 						winCom_.movieGuestNum_ = bigEventMovieHumanNum_;
 						if (ap_.player.netRank_.movieGuest_ < bigEventMovieHumanNum_) {
 							ap_.player.netRank_.movieGuest_ = bigEventMovieHumanNum_;
@@ -485,12 +485,12 @@ namespace resource {
 			if (winExeNum_ == 0) {
 				if (winFocus_[1] == 0) {
 					gc_.SetSoftLabel (string.Empty, "返回", null, null);
-					if (CanvasEx.GetKeyD (gc_, 4194304)) {
+					if (CanvasEx.GetKeyD (gc_, Canvas.KEY_CANCEL)) {
 						return true;
 					}// if
 				} else {
 					gc_.SetSoftLabel ("详细", "返回", null, null);
-					if (CanvasEx.GetKeyD (gc_, 4194304)) {
+					if (CanvasEx.GetKeyD (gc_, Canvas.KEY_CANCEL)) {
 						return true;
 					}// if
 					if (CanvasEx.GetKeyD (gc_, 2097152)) {
@@ -507,7 +507,7 @@ namespace resource {
 					}// if
 				}// for
 				if (0 < useCount) {
-					if (CanvasEx.GetKeyDtoA (gc_, 131072)) {
+					if (CanvasEx.GetKeyDtoA (gc_, Canvas.KEY_UP)) {
 						winFocus_[1] = (winFocus_[1] - 1 + useCount) % useCount;
 						
 						if (4 < useCount) {
@@ -522,7 +522,7 @@ namespace resource {
 							selectObjWorkFocus_ = 0;
 						}// if 横で一周してたら表示最初に
 					}// if
-					if (CanvasEx.GetKeyDtoA (gc_, 524288)) {
+					if (CanvasEx.GetKeyDtoA (gc_, Canvas.KEY_DOWN)) {
 						winFocus_[1] = (winFocus_[1] + 1) % useCount;
 						
 						if (4 < useCount) {
@@ -536,7 +536,7 @@ namespace resource {
 					}// if
 				}// if
 				// 決定キーなら
-				if (CanvasEx.GetKeyD (gc_, 1048576)) {
+				if (CanvasEx.GetKeyD (gc_, Canvas.KEY_OK)) {
 					if (winFocus_[0] != selectObjList_[winFocus_[1]]) {
 						if (0 < ap_.player.itemList[selectObjDefType_][selectObjList_[winFocus_[1]]][0] ||
 						    (selectObjList_[winFocus_[1]] == 0)) {
@@ -612,7 +612,7 @@ namespace resource {
 					}// if
 				}// for
 				gc_.SetSoftLabel (string.Empty, string.Empty, null, null);
-				if (readyFlag && CanvasEx.GetKeyD (gc_, 1048576)) {
+				if (readyFlag && CanvasEx.GetKeyD (gc_, Canvas.KEY_OK)) {
 					return true;
 				}// if キーが押されて終わり
 			}// if
