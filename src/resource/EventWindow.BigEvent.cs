@@ -1,4 +1,3 @@
-using System;
 using bririlin.unity.ui;
 using mySystem.ui;
 using java.util;
