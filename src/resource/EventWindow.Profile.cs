@@ -275,13 +275,13 @@ namespace resource {
 					}
 				}
 
-				bool f = true;
+				bool settled = true;
 				for (int	i = 0; i < selectObjPointPos_.Length; i++)
 				{
-					if(selectObjPointPos_[i] != 0) f = false;
+					if(selectObjPointPos_[i] != 0) settled = false;
 				}
 
-				if(f)
+				if(settled)
                 {
 					if(selectObjList_[winFocus_[1]] == 0)
                     {
@@ -320,10 +320,10 @@ namespace resource {
 				return true;
 			}
 			
-			int n = profilePlanList_.Size() / 18;
-			if(profilePlanList_.Size() % 18 != 0) n++;
+			int pageCount = profilePlanList_.Size() / 18;
+			if(profilePlanList_.Size() % 18 != 0) pageCount++;
 			
-			winFocus_[0] = FocusPro(winFocus_[0], n + 1, 0);
+			winFocus_[0] = FocusPro(winFocus_[0], pageCount + 1, 0);
 			
 			return false;
 		}
