@@ -26,17 +26,17 @@ namespace resource {
 				
 				//変更前
 				g.SetColor(154, 201, 192);
-				GraphicsEx.DrawRectEx(g, CALL_MENU_PRIZE, TYPE_READ_ONE_RESULT, TYPE_RANKING, TYPE_RANKING);
+				GraphicsEx.DrawRectEx(g, 15, 39, 49, 49);
 				
 				string str = "变更前";
-				int x = CALL_MENU_PRIZE, y = TYPE_CIRCULATION;
+				int x = 15, y = 65;
 				if(selectObjDefType_ == 4)
                 {
 					x -= 20;
 					y -= 20;
                 }
 				
-				GraphicsEx.SetClipEx(g, CALL_MENU_NETRANK, TYPE_MOVE, TYPE_WINNING, TYPE_WINNING);
+				GraphicsEx.SetClipEx(g, 16, 40, 48, 48);
 				MySprite ms = null;
 				ImageManager im = null;
 				if(selectObjDefType_ != 2)
@@ -54,22 +54,22 @@ namespace resource {
 				GraphicsEx.ClearClipEx(g);
 
 				g.SetColor(215, 243, 228);
-				GraphicsEx.FillRectEx(g, 22, 31, g.GetFont().StringWidth(str) + 2, CALL_MENU_PRIZE);
+				GraphicsEx.FillRectEx(g, 22, 31, g.GetFont().StringWidth(str) + 2, 15);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 				GraphicsEx.DrawStringEx(g, str, 23, 44);
 				
 
 				//変更後
 				g.SetColor(154, 201, 192);
-				GraphicsEx.DrawRectEx(g, CALL_MENU_PRIZE, 100, TYPE_RANKING, TYPE_RANKING);
+				GraphicsEx.DrawRectEx(g, 15, 100, 49, 49);
 				
-				x = CALL_MENU_PRIZE; y = 126;
+				x = 15; y = 126;
 				if(selectObjDefType_ == 4)
                 {
 					x -= 20;
 					y -= 20;
                 }
-				GraphicsEx.SetClipEx(g, CALL_MENU_NETRANK, 101, TYPE_WINNING, TYPE_WINNING);
+				GraphicsEx.SetClipEx(g, 16, 101, 48, 48);
 				
                 if(selectObjDefType_ != 2)
                 {
@@ -83,7 +83,7 @@ namespace resource {
 				GraphicsEx.DrawImageEx(g, im.GetImg(ms.imageID), ms, x, y);
 				GraphicsEx.ClearClipEx(g);
 
-				GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), TYPE_USE_ITEM, 88, 12 + 158, 7 + 102, 14, 12);
+				GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(7), 33, 88, 12 + 158, 7 + 102, 14, 12);
 
 				
 				//リスト
@@ -114,7 +114,7 @@ namespace resource {
                     }
 				}
 				g.SetColor(GraphicsEx.DEFAULT_CURSOR_COLOR);
-				GraphicsEx.FillRectEx(g, 74, 36 + focus * 16 + 2, 137, CALL_MENU_PRIZE);
+				GraphicsEx.FillRectEx(g, 74, 36 + focus * 16 + 2, 137, 15);
 
 				int dispListCount = 0;
 				for (int i = selectObjWorkFocus_; i < selectObjWorkFocus_ + 5; i++)
@@ -166,7 +166,7 @@ namespace resource {
 							GraphicsEx.DrawAnchorString(g, string.Empty + pl[0], 205, 46 + dispListCount * 24 + 2, 4);
 						}
 						
-						AddTouchListEx(3, 72, 45 + dispListCount * 24 - 14, 150, 24, 1048576 | i, TouchOption.Create(CALL_MENU_NETRANK).Margin(0, 0, 0, 0));
+						AddTouchListEx(3, 72, 45 + dispListCount * 24 - 14, 150, 24, 1048576 | i, TouchOption.Create(16).Margin(0, 0, 0, 0));
 						
 						dispListCount++;
 					}
@@ -182,7 +182,7 @@ namespace resource {
 					{
 						int index = i * 2 + j;
 						g.SetColor(59, 112, 112);
-						GraphicsEx.DrawStringEx(g, Player.skillStrList[index], 16 + i * 71, listFrameY + j * 19 + CALL_MENU_PRIZE);
+						GraphicsEx.DrawStringEx(g, Player.skillStrList[index], 16 + i * 71, listFrameY + j * 19 + 15);
 					}
 				}
 				
@@ -194,7 +194,7 @@ namespace resource {
 						int total = ap_.objData_[selectObjDefType_][selectObjList_[winFocus_[1]]].GetParam(index) - ap_.objData_[roomObj_.defType][roomObj_.objType_].GetParam(index);
 						if(total >= 0)
                         {
-							AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), ((total > 0) ? ":" : string.Empty) + total, 78 + i * 71, listFrameY + j * 19 + 4, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+							AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), ((total > 0) ? ":" : string.Empty) + total, 78 + i * 71, listFrameY + j * 19 + 4, 1, 80, 8, 12, 0, 4);
 						}
                         else
                         {
@@ -262,14 +262,14 @@ namespace resource {
 							}
                             else
                             {
-								int tmpNumID = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + selectObjTmpPoint_[index], startX[i] - 2, 35 + j * 17, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+								int tmpNumID = AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + selectObjTmpPoint_[index], startX[i] - 2, 35 + j * 17, 1, 80, 8, 12, 0, 4);
 								GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), startX[i] - tmpNumID - 8 - 3, 37 + j * 17, 82, 82, 8, 8);
 							}
 						}
 
 						if(winExeNum_ == 2)
                         {
-							AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + param[index], startX[i] - 2, 35 + j * 17 + selectObjPointPos_[index] / 4096, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+							AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + param[index], startX[i] - 2, 35 + j * 17 + selectObjPointPos_[index] / 4096, 1, 80, 8, 12, 0, 4);
 						}
 						GraphicsEx.ClearClipEx(g);
 					}
@@ -350,8 +350,8 @@ namespace resource {
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 				
 				GraphicsEx.DrawStringEx(g, ap_.player.GetFullName(), 16, 38);
-				GraphicsEx.DrawAnchorString(g, ap_.player.stateList[CALL_MENU_PRIZE] + "岁", 135, 38, 4);
-				GraphicsEx.DrawAnchorString(g, ap_.player.stateList[CALL_MENU_NETRANK] + "月出生", 207, 38, 4);
+				GraphicsEx.DrawAnchorString(g, ap_.player.stateList[15] + "岁", 135, 38, 4);
+				GraphicsEx.DrawAnchorString(g, ap_.player.stateList[16] + "月出生", 207, 38, 4);
 
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 				GraphicsEx.DrawStringEx(g, "最高销量", 79, 63);
@@ -408,9 +408,9 @@ namespace resource {
 
 				g.SetColor(59, 112, 112);
 				GraphicsEx.DrawStringEx(g, Player.skillStrList[1], 38, 179);
-				AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + param[1], 104, 168, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+				AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + param[1], 104, 168, 1, 80, 8, 12, 0, 4);
 				GraphicsEx.DrawStringEx(g, Player.skillStrList[0], 116, 179);
-				AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + param[0], 182, 168, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+				AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + param[0], 182, 168, 1, 80, 8, 12, 0, 4);
 				
 				for (int i = 0; i < 2; i++)
                 {
@@ -418,7 +418,7 @@ namespace resource {
                     {
 						int id2 = i * 2 + j + 1;
 						GraphicsEx.DrawStringEx(g, Player.skillStrList[id2 + 1], 38 + i * 78, 195 + j * 16);
-						AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + param[id2 + 1], 104 + i * 78, 186 + j * 16, 1, GROW_UP_COUNT_MAX, 8, 12, 0, 4);
+						AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), string.Empty + param[id2 + 1], 104 + i * 78, 186 + j * 16, 1, 80, 8, 12, 0, 4);
 					}
 				}
 			}
