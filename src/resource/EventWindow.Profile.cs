@@ -315,7 +315,7 @@ namespace resource {
         {
 			gc_.SetSoftLabel(string.Empty, "返回", null, null);
 
-			if(CanvasEx.GetKeyD(gc_, 4194304))
+			if(CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL))
             {
 				return true;
 			}
@@ -465,7 +465,7 @@ namespace resource {
 		
 		public static EventWindow CreateDetails(int after, Comic com)
         {
-			EventWindow eW = new EventWindow(28, after, 0);
+			EventWindow eW = new EventWindow(TYPE_DETAILS, after, 0);
 			
 			eW.winExeNum_ = 0;
 			
@@ -514,7 +514,7 @@ namespace resource {
             {
 				gc_.SetSoftLabel("详细", "返回", null, null);
 				
-				if(CanvasEx.GetKeyDtoA(gc_, 4194304))
+				if(CanvasEx.GetKeyDtoA(gc_, Canvas.KEY_CANCEL))
                 {
 					refreshBackImgFlag_ = true;
 					if(1 < ap_.subEvent.Size())
@@ -553,7 +553,7 @@ namespace resource {
 					commandSize = 1;
 				}
 				
-				if(CanvasEx.GetKeyDtoA(gc_, 131072))
+				if(CanvasEx.GetKeyDtoA(gc_, Canvas.KEY_UP))
                 {
 					detailsFocus_.y--;
 					if(detailsFocus_.y < 0)
@@ -561,7 +561,7 @@ namespace resource {
 						detailsFocus_.y = 0;
 					}
 				}
-				if(CanvasEx.GetKeyDtoA(gc_, 524288))
+				if(CanvasEx.GetKeyDtoA(gc_, Canvas.KEY_DOWN))
                 {
 					detailsFocus_.y++;
 					if(detailsFocus_.y > commandSize - 1)
@@ -574,7 +574,7 @@ namespace resource {
 					detailsFocus_.y = commandSize - 1;
 				}
 				
-				if((CanvasEx.GetKeyD(gc_, 1048576)) && detailsFocus_.y == 0 && c.comicState_ == 4)
+				if((CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) && detailsFocus_.y == 0 && c.comicState_ == 4)
                 {
 					refreshBackImgFlag_ = true;
 					ap_.subEvent.AddElement(CreateWritingCompleteWindow(-1, c));
