@@ -2,7 +2,6 @@ using java.lang;
 using java.util;
 using bririlin.unity.ui;
 using bririlin.unity.surface;
-using mySystem.lib.counter;
 using mySystem.lib.geom;
 using mySystem.lib.graphics;
 using mySystem.ui;
