@@ -189,7 +189,7 @@ public static class GraphicsEx
 	public static int[] DrawAnchorString(this Graphics g, string str, int offSet_x, int offSet_y, int drawArea_w, int drawArea_h, int anchor)
 		{
 		int[] pos = GetAnchorPos(g.GetFont(null).StringWidth(str), g.GetFont(null).GetHeight(), offSet_x,offSet_y, drawArea_w, drawArea_h, anchor);
-		g.DrawString(str, (float)(pos[0] + drawOffsetPos_x), (float)(pos[1] + fontOffset_+drawOffsetPos_y));
+		g.DrawString(str, pos[0] + drawOffsetPos_x, pos[1] + fontOffset_+drawOffsetPos_y);
 		return pos;
 		}
 	
@@ -197,7 +197,7 @@ public static class GraphicsEx
 	public static int[] DrawAnchorStringBold(this Graphics g, string str, int offSet_x, int offSet_y, int drawArea_w, int drawArea_h, int anchor, int color)
 		{
 		int[] pos = GetAnchorPos(g.GetFont(null).StringWidth(str), g.GetFont(null).GetHeight(), offSet_x,offSet_y, drawArea_w, drawArea_h, anchor);
-		g.DrawStringBold(str, (float)(pos[0] + drawOffsetPos_x), (float)(pos[1] + fontOffset_+drawOffsetPos_y), color);
+		g.DrawStringBold(str, pos[0] + drawOffsetPos_x, pos[1] + fontOffset_+drawOffsetPos_y, color);
 		return pos;
 		}
 	
@@ -229,7 +229,7 @@ public static class GraphicsEx
 	/** DrawStringする */
 	public static int DrawString(this Graphics g, string str,int clipX,int clipY, bool ex = false)
 		{
-		 g.DrawString(str, (float)(clipX + drawOffsetPos_x), (float)(clipY + fontOffset_+drawOffsetPos_y));
+		 g.DrawString(str, clipX + drawOffsetPos_x, clipY + fontOffset_+drawOffsetPos_y);
 		return g.GetFont(null).StringWidth(str);
 		}
 	
@@ -252,19 +252,19 @@ public static class GraphicsEx
 	/** アンカー指定がないDrawString */
 	public static void DrawStringEx(this Graphics g, string str, int clipX, int clipY)
 	{
-		 g.DrawString(str, (float)(clipX + drawOffsetPos_x), (float)(clipY + fontOffset_+drawOffsetPos_y));
+		 g.DrawString(str, clipX + drawOffsetPos_x, clipY + fontOffset_+drawOffsetPos_y);
 	}
 	
 	/** アンカー指定つきのDrawStringEx */
 	public static void DrawStringEx(this Graphics g, string str, int clipX, int clipY, int anchor)
 	{
-		g.DrawString(str, (float)(clipX + drawOffsetPos_x), (float)(clipY + fontOffset_+drawOffsetPos_y), anchor);
+		g.DrawString(str, clipX + drawOffsetPos_x, clipY + fontOffset_+drawOffsetPos_y, anchor);
 	}
 	
 	public static void DrawStringBoldEx(this Graphics g, string str, int x, int y, int col1, int col2, int anchor = 1)
 	{
 		g.SetColor(col1);
-		g.DrawStringBold(str,(float)(x + drawOffsetPos_x), (float)(y + fontOffset_+drawOffsetPos_y),col2,anchor);
+		g.DrawStringBold(str,x + drawOffsetPos_x, y + fontOffset_+drawOffsetPos_y,col2,anchor);
 	}
 	
 	
@@ -297,8 +297,8 @@ public static class GraphicsEx
 				U = 0;
 			if(V < 0)
 				V = 0;
-			float wR = (float)s.GetWidth()/(float)replaceGroup[3];
-			float hR = (float)s.GetHeight()/(float)replaceGroup[4]; 
+			float wR = (float)s.GetWidth()/replaceGroup[3];
+			float hR = (float)s.GetHeight()/replaceGroup[4]; 
 			if(System.Math.Abs(s.GetWidth() - replaceGroup[3]) <= 2)
 				wR = 1;
 			if(System.Math.Abs(s.GetHeight() - replaceGroup[4]) <= 2)
@@ -309,10 +309,10 @@ public static class GraphicsEx
 			if(hR < 0)
 				hR = 0;
 			
-			U =(int)((float)U * wR);
-			V =(int)((float)V * hR);
-			Width =(int)((float)Width * wR);
-			Height =(int)((float)Height * hR);
+			U =(int)(U * wR);
+			V =(int)(V * hR);
+			Width =(int)(Width * wR);
+			Height =(int)(Height * hR);
 			
 			aX += replaceGroup[REP_CORR_U];
 			aY += replaceGroup[REP_CORR_V];
@@ -330,7 +330,7 @@ public static class GraphicsEx
 				&& drawAreaRect.y < (aY + Height)
 				&& aY < drawAreaRect.h) {
 			result = true;
-			g.DrawImage(img, (float)aX, (float)aY, U, V, Width, Height);
+			g.DrawImage(img, aX, aY, U, V, Width, Height);
 			drawImgCount_++;
 		}
 		return result;
@@ -670,11 +670,11 @@ public static class GraphicsEx
 		}
 		if ((anchor & ANCHOR_WIDTH_CENTER) != 0)
 		{
-		   result[0] = (int)((drawArea_w - object_w) / 2);
+		   result[0] = (drawArea_w - object_w) / 2;
 		}
 		if ((anchor & ANCHOR_HEIGHT_CENTER) != 0)
 		{
-		   result[1] = (int)((drawArea_h - object_h) / 2);
+		   result[1] = (drawArea_h - object_h) / 2;
 		}
 		// 上寄せ
 		if ((anchor & 16) != 0)
@@ -710,8 +710,8 @@ public static class GraphicsEx
 		bool mustStopY = false;
 		//----------------------初期条件設定--------------
 		//スケールの設定
-		drawArea_w = (int)((float)drawArea_w/((float)AppData.GetInstance().scale_/100f));
-		drawArea_h = (int)((float)drawArea_h/((float)AppData.GetInstance().scale_/100f));
+		drawArea_w = (int)(drawArea_w/(AppData.GetInstance().scale_/100f));
+		drawArea_h = (int)(drawArea_h/(AppData.GetInstance().scale_/100f));
 		
 		//表示領域の幅
 		int area_w = (drawArea_w * 4096)/2;
