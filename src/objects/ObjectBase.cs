@@ -314,7 +314,7 @@ namespace objects {
 			if (type == PARAM_UP_PICTURE || type == PARAM_UP_PRODUCTION || type == PARAM_UP_DEVELOP || type == PARAM_UP_UNIQUE) {
 				num /= 100;
 			}
-			if (num / BALLOON_GENERAL_PIC_UP_01 != 0) {
+			if (num / 100 != 0) {
 				int[] opList = AppData.ColScore_4(num);
 				obj.paramUpNum_ = new ObjectBase[4];
 				obj.paramUpNum_[0] = new ObjectBase(OBJ_TYPE_NONE);
@@ -423,13 +423,13 @@ namespace objects {
 			obj.pos_.Mul(4096);
 			obj.speed_.Mul(4096);
 			obj.miniHumanBalloonType_ = int.MinValue;
-			if (mySystem.ui.CanvasEx.GetRandInt(obj.gc_, BALLOON_GENERAL_PIC_UP_01) <= BALLOON_GEGE) {
+			if (mySystem.ui.CanvasEx.GetRandInt(obj.gc_, 100) <= 20) {
 				int[] opList = { BALLOON_RARARA, BALLOON_RUN_RUN };
 				obj.miniHumanBalloonType_ = opList[mySystem.ui.CanvasEx.GetRandInt(obj.gc_, opList.Length)];
 			}
 			obj.miniHumanActionMode_ = mode;
 			obj.miniHumanMode_ = MINI_HUMAN_MODE_COMIC;
-			if (mySystem.ui.CanvasEx.GetRandInt(obj.gc_, BALLOON_GENERAL_PIC_UP_01) <= BALLOON_GEGE) {
+			if (mySystem.ui.CanvasEx.GetRandInt(obj.gc_, 100) <= 20) {
 				obj.miniHumanMode_ = MINI_HUMAN_MODE_MOVIE;
 			}
 			return obj;
@@ -463,11 +463,11 @@ namespace objects {
 						if (paramUpType_ == PARAM_UP_KNOW) {
 							ap_.AddKnowPoint(paramUpPoint_);
 						} else if (paramUpType_ == PARAM_UP_EXP) {
-							ap_.player.stateList[BALLOON_OTUKARESAMA] += paramUpPoint_;
+							ap_.player.stateList[13] += paramUpPoint_;
 						} else if (paramUpType_ == PARAM_UP_POW) {
-							ap_.player.physicalPoint_ += paramUpPoint_ * BALLOON_NANIWOSIYOU;
-							if (plist[0] * BALLOON_NANIWOSIYOU < ap_.player.physicalPoint_) {
-								ap_.player.physicalPoint_ = plist[0] * BALLOON_NANIWOSIYOU;
+							ap_.player.physicalPoint_ += paramUpPoint_ * 10;
+							if (plist[0] * 10 < ap_.player.physicalPoint_) {
+								ap_.player.physicalPoint_ = plist[0] * 10;
 							}
 						} else {
 							resource.Comic comic = null;
@@ -530,13 +530,13 @@ namespace objects {
 			if (objType_ == OBJ_TYPE_GROW_STAR) {
 				growStarLifeRatio_ -= 10;
 				if (0 < growStarLifeRatio_) {
-					speed_.x = growStarDefSpeed_.x * growStarLifeRatio_ / BALLOON_GENERAL_PIC_UP_01;
-					speed_.y = growStarDefSpeed_.y * growStarLifeRatio_ / BALLOON_GENERAL_PIC_UP_01;
+					speed_.x = growStarDefSpeed_.x * growStarLifeRatio_ / 100;
+					speed_.y = growStarDefSpeed_.y * growStarLifeRatio_ / 100;
 					pos_.Add(speed_);
 				} else {
 					growStarLoopNum_--;
 					if (0 < growStarLoopNum_) {
-						growStarLifeRatio_ = BALLOON_GENERAL_PIC_UP_01;
+						growStarLifeRatio_ = 100;
 						pos_.Copy(growStarDefPos_);
 						speed_.Copy(growStarDefSpeed_);
 					} else {
@@ -595,7 +595,7 @@ namespace objects {
 									new[] { BALLOON_MANZOKUDA, BALLOON_YOKATTA, BALLOON_SUBARASHII, BALLOON_II_SAKUHINDA, BALLOON_MANZOKUDA, BALLOON_YOKATTA, BALLOON_SUBARASHII, BALLOON_II_SAKUHINDA, BALLOON_HAYAKU_KAEROU, BALLOON_IMAITI, BALLOON_MANZOKUDA, BALLOON_YOKATTA, BALLOON_SUBARASHII, BALLOON_II_SAKUHINDA, BALLOON_MANZOKUDA, BALLOON_YOKATTA, BALLOON_SUBARASHII, BALLOON_II_SAKUHINDA, BALLOON_HAYAKU_KAEROU, BALLOON_MANZOKUDA, BALLOON_YOKATTA, BALLOON_SUBARASHII, BALLOON_II_SAKUHINDA, BALLOON_MANZOKUDA, BALLOON_YOKATTA, BALLOON_SUBARASHII, BALLOON_II_SAKUHINDA, BALLOON_HAYAKU_KAEROU, BALLOON_IMAITI, BALLOON_MANZOKUDA, BALLOON_YOKATTA, BALLOON_SUBARASHII, BALLOON_II_SAKUHINDA, BALLOON_MANZOKUDA, BALLOON_YOKATTA, BALLOON_SUBARASHII, BALLOON_II_SAKUHINDA, BALLOON_HAYAKU_KAEROU, BALLOON_IMAITI, BALLOON_SAIAKUDA }
 								};
 								miniHumanBalloonType_ = opList[miniHumanActionMode_][mySystem.ui.CanvasEx.GetRandInt(gc_, opList[miniHumanActionMode_].Length)];
-								miniHumanBalloonLife_ = BALLOON_SAYONARA;
+								miniHumanBalloonLife_ = 15;
 							}
 							pos_.y += 5 * 4096;  
 						}
@@ -634,7 +634,7 @@ namespace objects {
 						}
 					}
 				} else {
-					miniHumanBalloonLife_ = BALLOON_SAYONARA;
+					miniHumanBalloonLife_ = 15;
 					pos_.x += speed_.x;
 					if (miniHumanMode_ == MINI_HUMAN_MODE_MOVIE) {
 						if (speed_.x < 0) {
