@@ -474,7 +474,7 @@ namespace objects {
 							if (ap_.player.createType_ == 2 || ap_.player.createType_ == 3) {
 								comic = ap_.GetComic(ap_.player.serialIndex_);
 							} else {
-								comic = (resource.Comic)((java.util.Vector<object>)ap_.comicList_).LastElement();
+								comic = (resource.Comic)ap_.comicList_.LastElement();
 							}
 							int wk = 0;
 							if (paramUpType_ == PARAM_UP_PICTURE) {
