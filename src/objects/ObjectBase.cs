@@ -305,17 +305,17 @@ namespace objects {
 			return CreateItem(obj.itemType_, obj.pos_.x, obj.pos_.y);
 		}
 
-		public static ObjectBase CreateParamUpObj(int type, int num, int x, int y, int wait) {
+		public static ObjectBase CreateParamUpObj(int type, int point, int x, int y, int wait) {
 			ObjectBase obj = new ObjectBase(OBJ_TYPE_PARAM_UP);
 			obj.paramUpType_ = type;
-			obj.paramUpPoint_ = num;
+			obj.paramUpPoint_ = point;
 			obj.pos_.SetPos(x + 3 + 3 + 2, y);
 			obj.paramWait_ = wait;
 			if (type == PARAM_UP_PICTURE || type == PARAM_UP_PRODUCTION || type == PARAM_UP_DEVELOP || type == PARAM_UP_UNIQUE) {
-				num /= 100;
+				point /= 100;
 			}
-			if (num / 100 != 0) {
-				int[] opList = AppData.ColScore_4(num);
+			if (point / 100 != 0) {
+				int[] opList = AppData.ColScore_4(point);
 				obj.paramUpNum_ = new ObjectBase[4];
 				obj.paramUpNum_[0] = new ObjectBase(OBJ_TYPE_NONE);
 				obj.paramUpNum_[1] = new ObjectBase(OBJ_TYPE_NONE);
@@ -325,19 +325,19 @@ namespace objects {
 				obj.paramUpNum_[1].paramUpPoint_ = opList[2];
 				obj.paramUpNum_[2].paramUpPoint_ = opList[3];
 				obj.paramUpNum_[3].paramUpType_ = type;
-			} else if (num / 10 != 0) {
+			} else if (point / 10 != 0) {
 				obj.paramUpNum_ = new ObjectBase[3];
 				obj.paramUpNum_[0] = new ObjectBase(OBJ_TYPE_NONE);
 				obj.paramUpNum_[1] = new ObjectBase(OBJ_TYPE_NONE);
 				obj.paramUpNum_[2] = new ObjectBase(OBJ_TYPE_NONE);
-				obj.paramUpNum_[0].paramUpPoint_ = num / 10;
-				obj.paramUpNum_[1].paramUpPoint_ = num % 10;
+				obj.paramUpNum_[0].paramUpPoint_ = point / 10;
+				obj.paramUpNum_[1].paramUpPoint_ = point % 10;
 				obj.paramUpNum_[2].paramUpType_ = type;
 			} else {
 				obj.paramUpNum_ = new ObjectBase[2];
 				obj.paramUpNum_[0] = new ObjectBase(OBJ_TYPE_NONE);
 				obj.paramUpNum_[1] = new ObjectBase(OBJ_TYPE_NONE);
-				obj.paramUpNum_[0].paramUpPoint_ = num;
+				obj.paramUpNum_[0].paramUpPoint_ = point;
 				obj.paramUpNum_[1].paramUpType_ = type;
 			}
 			for (int ix = 0; ix < obj.paramUpNum_.Length; ix++) {
@@ -671,20 +671,20 @@ namespace objects {
 				}
 				int wk = animeCount_.GetPassCount() - paramWait_ - 2;
 				int xTweak = -5;
-				int mp_anchor = 2;
+				int mp_imgID = 2;
 				int mp_off_u = 194;
 				int mp_off_v = 179;
 				int mp_off_width = 15;
 				int mp_off_height = 16;
 				if (paramUpType_ == PARAM_UP_POW) {
-					mp_anchor = 2;
+					mp_imgID = 2;
 					mp_off_u = 194;
 					mp_off_v = 163;
 					mp_off_width = 15;
 					mp_off_height = 16;
 				}
 				if (paramUpType_ == PARAM_UP_EXP) {
-					mp_anchor = 7;
+					mp_imgID = 7;
 					mp_off_u = 86;
 					mp_off_v = 149;
 					mp_off_width = 16;
@@ -692,7 +692,7 @@ namespace objects {
 					xTweak = -5;
 				}
 				if (paramUpType_ == ObjectBase.PARAM_UP_PICTURE) {
-					mp_anchor = 78;
+					mp_imgID = 78;
 					mp_off_u = 0;
 					mp_off_v = 0;
 					mp_off_width = 18;
@@ -700,7 +700,7 @@ namespace objects {
 					xTweak = -5;
 				}
 				if (paramUpType_ == ObjectBase.PARAM_UP_PRODUCTION) {
-					mp_anchor = 78;
+					mp_imgID = 78;
 					mp_off_u = 18;
 					mp_off_v = 0;
 					mp_off_width = 18;
@@ -708,7 +708,7 @@ namespace objects {
 					xTweak = -5;
 				}
 				if (paramUpType_ == ObjectBase.PARAM_UP_DEVELOP) {
-					mp_anchor = 78;
+					mp_imgID = 78;
 					mp_off_u = 36;
 					mp_off_v = 0;
 					mp_off_width = 18;
@@ -716,7 +716,7 @@ namespace objects {
 					xTweak = -5;
 				}
 				if (paramUpType_ == ObjectBase.PARAM_UP_UNIQUE) {
-					mp_anchor = 78;
+					mp_imgID = 78;
 					mp_off_u = 54;
 					mp_off_v = 0;
 					mp_off_width = 18;
@@ -724,9 +724,9 @@ namespace objects {
 					xTweak = -5;
 				}
 				if (wk < 0) {
-					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(mp_anchor), pos_.x + xTweak, pos_.y, mp_off_u, mp_off_v, mp_off_width, mp_off_height);
+					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(mp_imgID), pos_.x + xTweak, pos_.y, mp_off_u, mp_off_v, mp_off_width, mp_off_height);
 				} else {
-					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(mp_anchor), pos_.x + xTweak, pos_.y - (TJump[wk] + 2), mp_off_u, mp_off_v, mp_off_width, mp_off_height);
+					mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(mp_imgID), pos_.x + xTweak, pos_.y - (TJump[wk] + 2), mp_off_u, mp_off_v, mp_off_width, mp_off_height);
 				}
 				for (int ix=0 ; ix<paramUpNum_.Length ; ix++) {
 					wk--;
