@@ -704,7 +704,7 @@ public static class GraphicsEx
 //--------------------------------------------------------------------カメラ機能の実装---------------------------------
 
 	/** 目的のオブジェクトにカメラをあわせる処理　nearrateは100%の位置によると引っ張られるように移動、margin以下はｙ移動がoffになる*/
-	public static bool CenterCamera(Vector2D cameraPos, Vector2D var_object, int drawArea_w, int drawArea_h,int nearRate,int margin)
+	public static bool CenterCamera(Vector2D cameraPos, Vector2D target, int drawArea_w, int drawArea_h,int nearRate,int margin)
 	{
 		bool mustStopX = false;
 		bool mustStopY = false;
@@ -718,8 +718,8 @@ public static class GraphicsEx
 		//表示領域の高さ
 		int area_h = (drawArea_h * 4096)/2;
 		
-		int working_cameraPosX = var_object.x - area_w;
-		int working_cameraPosY = var_object.y - area_h;
+		int working_cameraPosX = target.x - area_w;
+		int working_cameraPosY = target.y - area_h;
 		
 		if(nearRate <= 100)
 			{
@@ -731,7 +731,7 @@ public static class GraphicsEx
 		else
 			{
 			//求められたオブジェクトの座標と、カメラの座標と、引力の中心の座標から、足して2で除した値をカメラの座標にする
-			int working_playerPos = (var_object.x - cameraPos.x) * 100;
+			int working_playerPos = (target.x - cameraPos.x) * 100;
 			
 			//NEARRATEをAREA_Xと計算できる値にする
 			area_w *= 100;
@@ -772,7 +772,7 @@ public static class GraphicsEx
 				mustStopX = true;
 				}
 			//求められたオブジェクトの座標と、カメラの座標と、引力の中心の座標から、足して2で除した値をカメラの座標にする
-			int working_playerPos_y = (var_object.y - cameraPos.y) * 100;
+			int working_playerPos_y = (target.y - cameraPos.y) * 100;
 			
 			//NEARRATEをAREA_Yと計算できる値にする
 			area_h *= 100;
