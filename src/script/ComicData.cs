@@ -1,4 +1,3 @@
-using System;
 using main;
 using mySystem.io;
 

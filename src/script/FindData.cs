@@ -1,5 +1,4 @@
 using bririlin.unity.ui;
-using java.lang;
 using java.util;
 using main;
 using mySystem.io;

@@ -1,5 +1,4 @@
 using mySystem.io;
-using objects;
 
 namespace script
 {

@@ -7,7 +7,6 @@ namespace script
 	using mySystem.lib.graphics;
 	using mySystem.ui;
 	using bririlin.unity.ui;
-	using mySystem.lib.geom;
 	using bririlin.unity.util;
 	
 	public class Publisher
