@@ -374,7 +374,7 @@ namespace script
 		/// <summary>
 		/// 漫画の投稿判定の獲得点を返す
 		/// </summary>
-		public int ColComicPoint(Comic  com, bool  flag)
+		public int ColComicPoint(Comic  com, bool  average)
 		{
 			int feature = -1;
 			if(policy_ == POLICY_PICTURE)
@@ -399,7 +399,7 @@ namespace script
 			}
 			int point = 0;
 			int[] param = new int[com.param_.Length];
-			if(!flag)
+			if(!average)
 			{
 				for(int i = 0;i < param.Length;i ++)
 				{
@@ -412,14 +412,14 @@ namespace script
 				}
 			} else {
 				//平均の場合
-				int name = com.rankHistory.Size() + 1 + com.restCount_;
+				int episodeCount = com.rankHistory.Size() + 1 + com.restCount_;
 				for(int i = 0;i < param.Length;i ++)
 				{
 					if(i != 4)
 					{
-						param[i] = com.serialAveParam_[i] / name / 100;
+						param[i] = com.serialAveParam_[i] / episodeCount / 100;
 					} else {
-						param[i] = com.serialAveParam_[i] / name;
+						param[i] = com.serialAveParam_[i] / episodeCount;
 					}
 					if(main.AppData.DEBUG_INFO)
 					{
@@ -492,15 +492,15 @@ namespace script
 				{
 					for(int k = 0;k < d.judge_.Length - 2;k ++)
 					{
-						int[] n = d.judge_[k];
-						int data = passingDefPoint_ * n[0] / 100;
+						int[] judge = d.judge_[k];
+						int threshold = passingDefPoint_ * judge[0] / 100;
 						if(main.AppData.DEBUG_INFO)
 						{
-							Log.Info(k + ":判定値=" + (passingDefPoint_ + data), null);
+							Log.Info(k + ":判定値=" + (passingDefPoint_ + threshold), null);
 							String str = main.AppData.debugComicStr_;
-							main.AppData.debugComicStr_ = str + k + ":判定値=" + (passingDefPoint_ + data) + "\n";
+							main.AppData.debugComicStr_ = str + k + ":判定値=" + (passingDefPoint_ + threshold) + "\n";
 						}
-						if(data <= point)
+						if(threshold <= point)
 						{
 							//合格
 							if(k == 0)
@@ -511,7 +511,7 @@ namespace script
 							{
 								i_data[0] = 3;//期待の新人
 							}
-							int sum = payDef_ * n[1] / 100;
+							int sum = payDef_ * judge[1] / 100;
 							i_data[1] = payDef_ + sum;
 							if(main.AppData.DEBUG_INFO)
 							{
@@ -575,16 +575,16 @@ namespace script
 			{
 				for(int i = 0;i < stand.judge_.Length;i ++)
 				{
-					int[] n = stand.judge_[i];
-					int data = passingDefPoint_ * n[0] / 100;
-					int point2 = 0;
+					int[] judge = stand.judge_[i];
+					int threshold = passingDefPoint_ * judge[0] / 100;
+					int score = 0;
 					if(time == 0)
 					{
-						point2 = point;
+						score = point;
 					} else {
-						point2 = param[time - 1];
+						score = param[time - 1];
 					}
-					if(data <= point2)
+					if(threshold <= score)
 					{
 						//合格
 						if(i == 0)
