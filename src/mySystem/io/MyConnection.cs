@@ -94,8 +94,8 @@ namespace mySystem.io
 		public static Vector ReadIntVector(DataInputStream i)
 		{
 			Vector v = new Vector();
-			int n = i.ReadInt();
-			for (int k = 0; k < n; k++) {
+			int count = i.ReadInt();
+			for (int k = 0; k < count; k++) {
 				v.AddElement(ReadIntArray(i));
 			}
 			return v;
@@ -166,11 +166,11 @@ namespace mySystem.io
 		public static int GetStrStreamInt()
 		{
 			int pos = strStreamPos_;
-			string s = GetStrStreamStr().Trim();
+			string token = GetStrStreamStr().Trim();
 			if (pos >= strStream_.Length) {
 				throw new FormatException("string stream ended at token " + pos);
 			}
-			return int.Parse(s, System.Globalization.NumberStyles.AllowLeadingSign, System.Globalization.CultureInfo.InvariantCulture);
+			return int.Parse(token, System.Globalization.NumberStyles.AllowLeadingSign, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		//-----------------------------------
@@ -216,9 +216,9 @@ namespace mySystem.io
 
 		private static HttpClient CreateClient()
 		{
-			HttpClient c = new HttpClient();
-			c.Timeout = TimeSpan.FromSeconds(10);
-			return c;
+			HttpClient client = new HttpClient();
+			client.Timeout = TimeSpan.FromSeconds(10);
+			return client;
 		}
 	}
 }
