@@ -81,11 +81,11 @@ namespace mySystem.lib.counter
 
 		public static Counter Load(DataInputStream i)
 		{
-			Counter c = new Counter(MyConnection.ReadInt(i));
-			c.count_ = MyConnection.ReadInt(i);
-			c.passCount_ = MyConnection.ReadInt(i);
-			c.flag_ = MyConnection.ReadInt(i) != 0;
-			return c;
+			Counter counter = new Counter(MyConnection.ReadInt(i));
+			counter.count_ = MyConnection.ReadInt(i);
+			counter.passCount_ = MyConnection.ReadInt(i);
+			counter.flag_ = MyConnection.ReadInt(i) != 0;
+			return counter;
 		}
 
 		// 1 フレーム進め、経過したら true
