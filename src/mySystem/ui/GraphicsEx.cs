@@ -944,7 +944,7 @@ public static class GraphicsEx
 	
 
 	/** このリソースが置換対象かをチェックするよ */
-	public static int[] checkReplaceImage(Image img,int clipX,int clipY,int witdh,int height)
+	public static int[] checkReplaceImage(Image img,int clipX,int clipY,int width,int height)
 	{
 		int[] result = null;
 		int[][] replaceGroup = null;
