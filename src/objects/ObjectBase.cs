@@ -802,8 +802,8 @@ namespace objects {
 			}
 			// OBJ_TYPE_ITEM
 			if (objType_ == OBJ_TYPE_ITEM) {
-				int y_pluse = 2 * mySystem.ui.CanvasEx.Sin(gc_, itemAnimCount_ * 2) / 10000;
-				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(20), pos_.x, (pos_.y + y_pluse) - 7 + offSet_y, u_, v_, 16, 16);			
+				int bobY = 2 * mySystem.ui.CanvasEx.Sin(gc_, itemAnimCount_ * 2) / 10000;
+				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(20), pos_.x, (pos_.y + bobY) - 7 + offSet_y, u_, v_, 16, 16);			
 			}
 		}
 
