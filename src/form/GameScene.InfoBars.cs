@@ -250,7 +250,7 @@ namespace form
                             GraphicsEx.DrawAnchorString(g, "" + comic.comicSaleNum_ + "卷",
                                 142, 238, 4);
 
-                            if (0 < ap_.player.maxSaleUpdataAnimCount_)
+                            if (0 < ap_.player.maxSaleUpdateAnimCount_)
                             {
                                 if (blink.BlinkCount())
                                 {
@@ -754,7 +754,7 @@ namespace form
             }
             else
             {
-                forcusCameraFlag_ = true;
+                focusCameraFlag_ = true;
                 ++cursorPressCnt_;
             }
 

@@ -124,8 +124,8 @@ namespace form
                 {
                     continue;
                 }
-                GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(112), 0, 48 + PINCH_SACLE_PADDING * buttonIndex, 0, PINCH_SACLE_PADDING * scaleIndex, 30, PINCH_SACLE_PADDING);
-                this.AddTouchListEx(10, 0, 48 + PINCH_SACLE_PADDING * buttonIndex, 32, PINCH_SACLE_PADDING, 131072 | buttonIndex, TouchOption.Create(4).Margin(0, 0, 0, 0));
+                GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(112), 0, 48 + PINCH_SCALE_PADDING * buttonIndex, 0, PINCH_SCALE_PADDING * scaleIndex, 30, PINCH_SCALE_PADDING);
+                this.AddTouchListEx(10, 0, 48 + PINCH_SCALE_PADDING * buttonIndex, 32, PINCH_SCALE_PADDING, 131072 | buttonIndex, TouchOption.Create(4).Margin(0, 0, 0, 0));
                 buttonIndex++;
             }
             // 連絡アイコンを描画
@@ -206,9 +206,9 @@ namespace form
             this._drawRescueCar(g);
 
             #region 警告メッセージ
-            if (0 < this.ap_.popUpMessasge.Size() && this.ap_.subEvent.Size() <= 0)
+            if (0 < this.ap_.popUpMessage.Size() && this.ap_.subEvent.Size() <= 0)
             {
-                EventWindow eventWindow = (EventWindow)this.ap_.popUpMessasge.ElementAt(0);
+                EventWindow eventWindow = (EventWindow)this.ap_.popUpMessage.ElementAt(0);
                 eventWindow.Draw(g);
             }
             #endregion

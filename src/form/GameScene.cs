@@ -18,7 +18,7 @@ namespace form
 	public partial class GameScene
 	{
 		public const int TOP_INFOBAR_SIZE = 24;
-		public const int PINCH_SACLE_PADDING = 35;
+		public const int PINCH_SCALE_PADDING = 35;
 
 		// 時計: 1 フレームに進む分 (起きている間 / 寝ている間)
 		private const int CLOCK_AWAKE_MINUTE = 2;
@@ -117,7 +117,7 @@ namespace form
 		public int comicSaleAchieveValue_;
 		public int comicSaleAchieveCount_;
 		public int cursorPressCnt_;
-		public bool forcusCameraFlag_;
+		public bool focusCameraFlag_;
 		public Rectangle mapBBox;
 		public Vector2D curAPos_;
 		public int cursorInvisibleCount_;
@@ -220,12 +220,12 @@ namespace form
 				pl.haveMoney += ap_.eventAfterAddMoney_;
 				ap_.eventAfterAddMoney_ = 0;
 			}
-			if (0 < ap_.popUpMessasge.Size())
+			if (0 < ap_.popUpMessage.Size())
 			{
-				EventWindow pop = (EventWindow)ap_.popUpMessasge.ElementAt(0);
+				EventWindow pop = (EventWindow)ap_.popUpMessage.ElementAt(0);
 				if (pop.Process())
 				{
-					ap_.popUpMessasge.RemoveElement(pop);
+					ap_.popUpMessage.RemoveElement(pop);
 				}
 			}
 
@@ -367,10 +367,10 @@ namespace form
 			}
 		}
 
-		// 起きて働く時間か (創作中は stateList[9]、それ以外は lifeRyhthm_ のリズム)
+		// 起きて働く時間か (創作中は stateList[9]、それ以外は lifeRhythm_ のリズム)
 		private bool IsWorkTime(int hour)
 		{
-			int rhythm = ap_.player.actionState[1] == 0 ? ap_.player.stateList[9] : ap_.lifeRyhthm_;
+			int rhythm = ap_.player.actionState[1] == 0 ? ap_.player.stateList[9] : ap_.lifeRhythm_;
 			if (restFlag_)
 			{
 				return false;
@@ -517,7 +517,7 @@ namespace form
 			int effect = int.MinValue;
 			if (pl.createType_ == 2)
 			{
-				ap_.subEvent.AddElement(EventWindow.CreateRecieveSerial(-1, pub, com));
+				ap_.subEvent.AddElement(EventWindow.CreateReceiveSerial(-1, pub, com));
 				for (int i = 0; i < ap_.comEvent_.Length; i++)
 				{
 					SerialEvent ev = ap_.comEvent_[i];
@@ -720,9 +720,9 @@ namespace form
 		private void SaleDayPro()
 		{
 			Player pl = ap_.player;
-			if (0 < pl.maxSaleUpdataAnimCount_)
+			if (0 < pl.maxSaleUpdateAnimCount_)
 			{
-				pl.maxSaleUpdataAnimCount_--;
+				pl.maxSaleUpdateAnimCount_--;
 			}
 			for (int i = 0; i < ap_.comicList_.Size(); i++)
 			{
@@ -740,7 +740,7 @@ namespace form
 				if (pl.netRank_.maxSaleNum_ < com.comicSaleAllNum_)
 				{
 					pl.netRank_.maxSaleNum_ = com.comicSaleAllNum_;
-					pl.maxSaleUpdataAnimCount_ = MAX_SALE_NEW_DAY;
+					pl.maxSaleUpdateAnimCount_ = MAX_SALE_NEW_DAY;
 				}
 				if (pl.serialIndex_ == com.createID_)
 				{
@@ -792,9 +792,9 @@ namespace form
 				return;
 			}
 			pub.nominatFlag_ = 1;
-			bool win = SerialEvent.TermAnalysis(ap_.subEvent, pub.winnigTerm_, pub.winnigTermStr_, com, pub);
+			bool win = SerialEvent.TermAnalysis(ap_.subEvent, pub.winningTerm_, pub.winningTermStr_, com, pub);
 			ap_.subEvent.AddElement(EventWindow.CreateWinning(-1, win, com, pub));
-			SerialEvent.MoveAnalysis(ap_.subEvent, win ? pub.winnigOKMove_ : pub.winnigNGMove_, win ? pub.winnigOKStr_ : pub.winnigNGStr_, com, pub, false);
+			SerialEvent.MoveAnalysis(ap_.subEvent, win ? pub.winningOKMove_ : pub.winningNGMove_, win ? pub.winningOKStr_ : pub.winningNGStr_, com, pub, false);
 			if (win)
 			{
 				pub.getTrophyFlag_[2] = 0;
@@ -875,7 +875,7 @@ namespace form
 				return;
 			}
 			int index = (st[2] - 1) * 12 + st[3] - FIND_START_MONTH - 1;
-			if (0 <= index && index < ap_.finadata_.Length)
+			if (0 <= index && index < ap_.findData_.Length)
 			{
 				Vector v = new Vector();
 				v.AddElement(new int[] { index });
@@ -1023,7 +1023,7 @@ namespace form
 		// メニューを描く (窓と同じ原点: 情報バーの下の 240x240)
 		private void DrawMainMenu(Graphics g)
 		{
-			int w = EventWindow.DISP_WINDOW_WITDH;
+			int w = EventWindow.DISP_WINDOW_WIDTH;
 			int h = 218;
 			AppData.DrawWindow(g, -1, "菜单", w, h, 1, null, true, false);
 			int colW = 106;
@@ -1094,9 +1094,9 @@ namespace form
 			{
 				FieldTouch(value);
 			}
-			else if (0 < ap_.popUpMessasge.Size())
+			else if (0 < ap_.popUpMessage.Size())
 			{
-				((EventWindow)ap_.popUpMessasge.ElementAt(0)).SetTouchValue(type, value);
+				((EventWindow)ap_.popUpMessage.ElementAt(0)).SetTouchValue(type, value);
 			}
 		}
 
@@ -1258,7 +1258,7 @@ namespace form
 			for (int i = 0; i < ap_.effectObj_.Size(); i++)
 			{
 				ObjectBase o = (ObjectBase)ap_.effectObj_.ElementAt(i);
-				if ((o.objType_ == ObjectBase.OBJ_TYEP_QUALITY_UP) == quality)
+				if ((o.objType_ == ObjectBase.OBJ_TYPE_QUALITY_UP) == quality)
 				{
 					o.Draw(g);
 				}
@@ -1277,7 +1277,7 @@ namespace form
 		public void MoveInit(int house)
 		{
 			ap_.SetRoom(house);
-			ap_.UpdataWall();
+			ap_.UpdateWall();
 			CenterHouse();
 		}
 

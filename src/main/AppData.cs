@@ -75,7 +75,7 @@ namespace main
 
 		public Player player;
 		public Vector subEvent = new Vector();			// EventWindow
-		public Vector popUpMessasge = new Vector();	// EventWindow
+		public Vector popUpMessage = new Vector();	// EventWindow
 		public EventWindow workWindow_;
 		public Vector comicList_ = new Vector();		// Comic
 		public Vector human_ = new Vector();			// Human
@@ -89,14 +89,14 @@ namespace main
 		public int scale_ = 100;
 		public Vector2D mainCurPos_ = new Vector2D();
 		public Vector2D mainCamera_ = new Vector2D();
-		public int lifeRyhthm_;
+		public int lifeRhythm_;
 		public long eventAfterAddMoney_;
 		public bool firstAddRoomFlag_;
 		public int plagiarismWait_;
 		public MyFormBase[] forms_ = new MyFormBase[1];
 
 		/** Zsort の結果 { 種類, 番号, x, y } (y, x の順) */
-		public int[][] ZSrotList = new int[0][];
+		public int[][] ZSortList = new int[0][];
 		private Vector zsortWork_ = new Vector();
 
 		/** GetDataList で選ばれた成長 { 能力 (0〜5), 上がる値 } の並び */
@@ -143,7 +143,7 @@ namespace main
 		public Adopt[] adoptList_;
 		public RankData[] rankData_;
 		public Ranking[] ranking_;
-		public FindData[] finadata_;
+		public FindData[] findData_;
 		public TalkData[] talkList_;
 		public ObjectBase[] trophyList_;
 		public ObjectBase[] itemList_;
@@ -277,7 +277,7 @@ namespace main
 				for (int i = 0; i < sub.Length; i++) {
 					GraphicsEx.DrawAnchorString(g, sub[i], w - 6, barH - 2 - (sub.Length - 1 - i) * 10, 4);
 				}
-				GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE);
+				GraphicsEx.SetFontSize(g, GraphicsEx.DEFAULT_FONT_SIZE);
 			}
 		}
 
@@ -378,7 +378,7 @@ namespace main
 		}
 
 		/** 今の家の床まわりの絵 */
-		public ImageManager getFloorSetImg()
+		public ImageManager GetFloorSetImg()
 		{
 			return floorSetImg_[player == null ? 0 : player.stateList[11]];
 		}
@@ -465,7 +465,7 @@ namespace main
 		}
 
 		/** 部屋が変わった後: 人を歩き直させる (部屋は作った時にそのマスに置かれている) */
-		public void UpdataWall()
+		public void UpdateWall()
 		{
 			for (int i = 0; i < human_.Size(); i++) {
 				((Human)human_.ElementAt(i)).MoveStateInit();
@@ -479,7 +479,7 @@ namespace main
 			if (roomOnly) {
 				return;
 			}
-			ZSrotListClear();
+			ZSortListClear();
 			for (int i = 0; i < human_.Size(); i++) {
 				Human h = (Human)human_.ElementAt(i);
 				Vector2D p = GetRoomArrayPos(h.pos_.x / 4096, h.pos_.y / 4096);
@@ -488,8 +488,8 @@ namespace main
 				}
 			}
 			Zsort();
-			for (int i = 0; i < ZSrotList.Length; i++) {
-				((Human)human_.ElementAt(ZSrotList[i][1])).Draw(g);
+			for (int i = 0; i < ZSortList.Length; i++) {
+				((Human)human_.ElementAt(ZSortList[i][1])).Draw(g);
 			}
 		}
 
@@ -511,24 +511,24 @@ namespace main
 			zsortWork_.AddElement(new int[] { type, index, x, y });
 		}
 
-		public void ZSrotListClear()
+		public void ZSortListClear()
 		{
 			zsortWork_.RemoveAllElements();
-			ZSrotList = new int[0][];
+			ZSortList = new int[0][];
 		}
 
-		/** 入れたものを y (同じなら x) の小さい順に ZSrotList へ */
+		/** 入れたものを y (同じなら x) の小さい順に ZSortList へ */
 		public void Zsort()
 		{
-			ZSrotList = new int[zsortWork_.Size()][];
-			for (int i = 0; i < ZSrotList.Length; i++) {
+			ZSortList = new int[zsortWork_.Size()][];
+			for (int i = 0; i < ZSortList.Length; i++) {
 				int[] o = (int[])zsortWork_.ElementAt(i);
 				int k = i;
-				while (0 < k && (o[3] < ZSrotList[k - 1][3] || (o[3] == ZSrotList[k - 1][3] && o[2] < ZSrotList[k - 1][2]))) {
-					ZSrotList[k] = ZSrotList[k - 1];
+				while (0 < k && (o[3] < ZSortList[k - 1][3] || (o[3] == ZSortList[k - 1][3] && o[2] < ZSortList[k - 1][2]))) {
+					ZSortList[k] = ZSortList[k - 1];
 					k--;
 				}
-				ZSrotList[k] = o;
+				ZSortList[k] = o;
 			}
 		}
 
@@ -577,7 +577,7 @@ namespace main
 
 		public void AddPopup(EventWindow popup)
 		{
-			popUpMessasge.AddElement(popup);
+			popUpMessage.AddElement(popup);
 		}
 
 		//-----------------------------------
@@ -700,7 +700,7 @@ namespace main
 			for (int i = 0; i < ranking_.Length; i++) {
 				ranking_[i].ID_ = i;
 			}
-			finadata_ = LoadList<FindData>("find.txt", (d, s) => d.Load(s));
+			findData_ = LoadList<FindData>("find.txt", (d, s) => d.Load(s));
 			talkList_ = LoadList<TalkData>("talk.txt", (d, s) => d.Load(s));
 
 			// 器材: 種類 (def_) ごとにファイルの順
@@ -742,7 +742,7 @@ namespace main
 				fixedEventData_[int.Parse(d[0])] = d;
 			}
 
-			// 群衆の絵 [好みの読者層 (Publisher.fanLisrStr)] = guestImage の番号
+			// 群衆の絵 [好みの読者層 (Publisher.fanListStr)] = guestImage の番号
 			Publisher.miniCharList_ = new int[][] {
 				new int[] { 0, 1 }, new int[] { 1, 2 }, new int[] { 2, 3 }, new int[] { 3, 4 }, new int[] { 4, 5 },
 				new int[] { 6, 7 }, new int[] { 7, 8 }, new int[] { 8, 9 }, new int[] { 9, 10 }, new int[] { 10, 11 }
@@ -819,12 +819,12 @@ namespace main
 			player = new Player(road);
 			comicList_ = new Vector();
 			subEvent = new Vector();
-			popUpMessasge = new Vector();
+			popUpMessage = new Vector();
 			workWindow_ = null;
 			problemFirstFlag_ = new int[problemData_.Length];
 			goOutFirstFlag_ = new int[goOutData_.Length];
 			fixedEventFlag_ = new int[FIXED_EVENT_MAX];
-			lifeRyhthm_ = 0;
+			lifeRhythm_ = 0;
 			eventAfterAddMoney_ = 0;
 			firstAddRoomFlag_ = false;
 			plagiarismWait_ = 0;
@@ -879,7 +879,7 @@ namespace main
 				MyConnection.WriteIntArray(o, fixedEventFlag_);
 				MyConnection.WriteIntArray(o, problemFirstFlag_);
 				MyConnection.WriteIntArray(o, goOutFirstFlag_);
-				MyConnection.WriteInt(o, lifeRyhthm_);
+				MyConnection.WriteInt(o, lifeRhythm_);
 				o.WriteLong(eventAfterAddMoney_);
 				o.WriteBoolean(firstAddRoomFlag_);
 				MyConnection.WriteInt(o, plagiarismWait_);
@@ -949,7 +949,7 @@ namespace main
 				fixedEventFlag_ = MyConnection.ReadIntArray(i);
 				problemFirstFlag_ = MyConnection.ReadIntArray(i);
 				goOutFirstFlag_ = MyConnection.ReadIntArray(i);
-				lifeRyhthm_ = MyConnection.ReadInt(i);
+				lifeRhythm_ = MyConnection.ReadInt(i);
 				eventAfterAddMoney_ = i.ReadLong();
 				firstAddRoomFlag_ = i.ReadBoolean();
 				plagiarismWait_ = MyConnection.ReadInt(i);
@@ -959,7 +959,7 @@ namespace main
 					effectObj_.AddElement(ObjectBase.LoadParamUp(i));
 				}
 				subEvent = new Vector();
-				popUpMessasge = new Vector();
+				popUpMessage = new Vector();
 				workWindow_ = null;
 			} finally {
 				i.Close();
@@ -1122,10 +1122,10 @@ namespace main
 					now.moneyRank_++;
 				}
 			}
-			now.hightScore = now.ColHightScore();
+			now.highScore = now.ColHighScore();
 			int road = player.myRoad_;
-			if (localHighscore_[road] < now.hightScore) {
-				localHighscore_[road] = now.hightScore;
+			if (localHighscore_[road] < now.highScore) {
+				localHighscore_[road] = now.highScore;
 				highscoreName_[road] = now.name_;
 				// 詳細を写す
 				MemoryStream mem = new MemoryStream();

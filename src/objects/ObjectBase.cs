@@ -6,7 +6,7 @@ namespace objects {
 		public const int OBJ_TYPE_NONE = 0;
 		public const int OBJ_TYPE_PARAM_UP = 1;
 		public const int OBJ_TYPE_BALLOON = 2;
-		public const int OBJ_TYEP_QUALITY_UP = 3;
+		public const int OBJ_TYPE_QUALITY_UP = 3;
 		public const int OBJ_TYPE_GROW_STAR = 4;
 		public const int OBJ_TYPE_MINI_HUMAN = 5;
 		public const int OBJ_TYPE_ITEM = 6;
@@ -386,7 +386,7 @@ namespace objects {
 		}
 
 		public static ObjectBase CreateQualityUpPoint(int type, int wait) {
-			return new ObjectBase(OBJ_TYEP_QUALITY_UP) {
+			return new ObjectBase(OBJ_TYPE_QUALITY_UP) {
 				qualityUpPointType_ = type,
 				qualityUpPointWait_ = wait,
 				pos_ = { x = 40 * 4096, y = 93 * 4096 }, 
@@ -502,7 +502,7 @@ namespace objects {
 				}
 			}
 			// OBJ_TYPE_QUALITY_UP_POINT
-			if (objType_ == OBJ_TYEP_QUALITY_UP) {
+			if (objType_ == OBJ_TYPE_QUALITY_UP) {
 				qualityUpPointWait_--;
 				if (0 < qualityUpPointWait_) {
 					return false;
@@ -761,8 +761,8 @@ namespace objects {
 				int[] opList = mySystem.ui.GraphicsEx.GetAnchorPos(mySp.w, mySp.h, pos_.x, pos_.y, 72, 18, 2);
 				mySystem.ui.GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(8), mySp, opList[0], opList[1]);
 			}
-			// OBJ_TYEP_QUALITY_UP
-			if (objType_ == OBJ_TYEP_QUALITY_UP) {
+			// OBJ_TYPE_QUALITY_UP
+			if (objType_ == OBJ_TYPE_QUALITY_UP) {
 				int u = 81 + qualityUpPointType_ * 16;
 				int v = 102;
 				if (qualityUpPointWait_ < 0) {

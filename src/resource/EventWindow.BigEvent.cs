@@ -395,40 +395,40 @@ namespace resource {
 			}// if
 
 			if (bigEventWindowType_ == 0) {
-				int useImageHalfWidth = ap_.commonImg.GetImg (26).GetWidth ();
-				int[] useImagePos = GraphicsEx.GetAnchorPos (useImageHalfWidth, 0, 0, 0, 240, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+				int useImageWidth = ap_.commonImg.GetImg (26).GetWidth ();
+				int[] useImagePos = GraphicsEx.GetAnchorPos (useImageWidth, 0, 0, 0, 240, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 				GraphicsEx.DrawImageEx (g, ap_.commonImg.GetImg (26), useImagePos[0], 94);
 			}// if
 			if (bigEventWindowType_ == 1) {
-				int useImageHalfWidth = ap_.commonImg.GetImg (27).GetWidth ();
-				int[] useImagePos = GraphicsEx.GetAnchorPos (useImageHalfWidth, 0, 0, 0, 240, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+				int useImageWidth = ap_.commonImg.GetImg (27).GetWidth ();
+				int[] useImagePos = GraphicsEx.GetAnchorPos (useImageWidth, 0, 0, 0, 240, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 				GraphicsEx.DrawImageEx (g, ap_.commonImg.GetImg (27), useImagePos[0], 80);
 			}// if
 			
-			ap_.ZSrotListClear ();
+			ap_.ZSortListClear ();
 			if (0 < bigEventHumans_.Size ()) {
 				for (int i = 0; i < bigEventHumans_.Size (); i++) {
 					objects.ObjectBase human = (objects.ObjectBase)bigEventHumans_.ElementAt (i);
 					ap_.InsertGameObject (7, i, human.pos_.x, human.pos_.y + 86016);
 				}// for
 				ap_.Zsort ();
-				for (int i = 0; i < ap_.ZSrotList.Length; i++) {
-					int useType = ap_.ZSrotList[i][0];
+				for (int i = 0; i < ap_.ZSortList.Length; i++) {
+					int useType = ap_.ZSortList[i][0];
 					if (useType == 7) {
-						objects.ObjectBase human = (objects.ObjectBase)bigEventHumans_.ElementAt (ap_.ZSrotList[i][1]);
+						objects.ObjectBase human = (objects.ObjectBase)bigEventHumans_.ElementAt (ap_.ZSortList[i][1]);
 						human.Draw (g);
 					}// if
 				}// for
 			}// if
 
 			if (bigEventWindowType_ == 0) {
-				int useImageHalfWidth = ap_.commonImg.GetImg (26).GetWidth ();
-				int[] useImagePos = GraphicsEx.GetAnchorPos (useImageHalfWidth, 0, 0, 0, 240, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+				int useImageWidth = ap_.commonImg.GetImg (26).GetWidth ();
+				int[] useImagePos = GraphicsEx.GetAnchorPos (useImageWidth, 0, 0, 0, 240, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 				GraphicsEx.DrawImageEx (g, ap_.commonImg.GetImg (153), useImagePos[0], 94);
 			}// if
 			if (bigEventWindowType_ == 1) {
-				int useImageHalfWidth = ap_.commonImg.GetImg (27).GetWidth ();
-				int[] useImagePos = GraphicsEx.GetAnchorPos (useImageHalfWidth, 0, 0, 0, 240, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+				int useImageWidth = ap_.commonImg.GetImg (27).GetWidth ();
+				int[] useImagePos = GraphicsEx.GetAnchorPos (useImageWidth, 0, 0, 0, 240, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 				GraphicsEx.DrawImageEx (g, ap_.commonImg.GetImg (154), useImagePos[0], 80);
 			}// if
 

@@ -185,7 +185,7 @@ public partial class EventWindow
 		else if(winExeNum_ == 1){	//交原稿
 			String[] photoName={"交原稿","延长死线","不交稿"};
 			
-			int w = DISP_DIALOG_WITDH;
+			int w = DISP_DIALOG_WIDTH;
 			int h = DISP_DIALOG_HEIGHT;
 			
 			AppData.DrawWindow(g,0,deadLinePub_.magazineName+"死线",w,h,0,null,true,true);
@@ -216,7 +216,7 @@ public partial class EventWindow
 		}
 		else if(winExeNum_ == 2){	//选择原稿
 			
-			int w = DISP_WINDOW_WITDH;
+			int w = DISP_WINDOW_WIDTH;
 			int h = 218;
 			String title = "交哪个作品呢";
 			bool moveCursor=false;
@@ -227,7 +227,7 @@ public partial class EventWindow
 			AppData.DrawWindow(g,-1,title,w,h,1,null,true,false);
 			AppData.DrawBox(g,8,26,218,158);
 			if(moveCursor){
-				AppData.DrawMoveArrow(g,1,2,20,5, DISP_PAGE_ARRORW_SPACE);
+				AppData.DrawMoveArrow(g,1,2,20,5, DISP_PAGE_ARROW_SPACE);
                 AddTouchListEx(1,0,0,120, 48, 0x010010, TouchOption.Create(4).Margin(0, 0, 15, 0));
                 AddTouchListEx(1,120,0,120, 48, 0x010012, TouchOption.Create(4).Margin(0, 0, 15, 0));
 			}
@@ -310,7 +310,7 @@ public partial class EventWindow
                 {
                     compatibility += 2;
                 }
-                if (AppData.DEBUG_INFO) AppData.debugComicStr_ += "相性=" + Publisher.fanLisrStr[ad.fanLayer_[i]] + "\n";
+                if (AppData.DEBUG_INFO) AppData.debugComicStr_ += "相性=" + Publisher.fanListStr[ad.fanLayer_[i]] + "\n";
 
 		    }
 	        if(compatibility != 0){
@@ -405,7 +405,7 @@ public partial class EventWindow
 					if(AppData.DEBUG_INFO) bririlin.unity.util.Log.Info("pop add="+pop);
 					int[] popAdd=new int[resultPub_.fanLayer_.Length+1];
 					popAdd[0]=pop;
-					ap_.subEvent.AddElement(CreateFunList(-1,resultPub_,popAdd));
+					ap_.subEvent.AddElement(CreateFanList(-1,resultPub_,popAdd));
 				}
                 
 				//List:赠送状态

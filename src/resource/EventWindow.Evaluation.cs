@@ -16,7 +16,7 @@ namespace resource
 	{
 		private void DrawBringing(Graphics g)
 		{
-			int w = DISP_DIALOG_WITDH;
+			int w = DISP_DIALOG_WIDTH;
 			int h = DISP_DIALOG_HEIGHT;
 			AppData.DrawWindow(g, 0, "登门", w, h, 1, null, true, false);
 			int targetX = 30;
@@ -162,7 +162,7 @@ namespace resource
 		/// </summary>
 		private void DrawEvaluation(Graphics g)
 		{
-			int w = DISP_DIALOG_WITDH;
+			int w = DISP_DIALOG_WIDTH;
 			int h = DISP_DIALOG_HEIGHT;
 			AppData.DrawWindow(g, 0, winCom_.name_ + "的名家", w, h, 1, null, true, false);
 			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(165), 14, 24);
@@ -250,7 +250,7 @@ namespace resource
 		/// </summary>
 		private void DrawAutoDenial(Graphics g)
 		{
-			int w = DISP_DIALOG_WITDH;
+			int w = DISP_DIALOG_WIDTH;
 			int h = DISP_DIALOG_HEIGHT;
 			string typeStr = denialType == 0 ? "短篇" : "连载";
 			AppData.DrawWindow(g, 0, typeStr + "对应约稿", w, h, 1, null, true, true);
@@ -321,7 +321,7 @@ namespace resource
 		/// </summary>
 		private void DrawConfidenceChange(Graphics g)
 		{
-			int w = DISP_DIALOG_WITDH;
+			int w = DISP_DIALOG_WIDTH;
 			int h = DISP_DIALOG_HEIGHT;
 			string title = "亲密度" + (confidenceChangeType == 1 ? "上升" : "下降");
 			AppData.DrawWindow(g, 0, title, w, h, 1, null, true, false);
@@ -394,9 +394,9 @@ namespace resource
 		/// 连载取得ウィンドウを生成
 		/// </summary>
 		/// <returns>EventWindowインスタンス</returns>
-		public static EventWindow CreateRecieveSerial(int after, Publisher pub, Comic com)
+		public static EventWindow CreateReceiveSerial(int after, Publisher pub, Comic com)
 		{
-			EventWindow win = new EventWindow(TYPE_RECIEVE_SERIAL, after, 0);
+			EventWindow win = new EventWindow(TYPE_RECEIVE_SERIAL, after, 0);
 			win.winPub_ = pub;
 			win.winCom_ = com;
 			win.winExeNum_ = AppData.Random(3);
@@ -411,7 +411,7 @@ namespace resource
 		/// <summary>
 		/// 连载取得ウィンドウの処理
 		/// </summary>
-		private bool ProRecieveSerial()
+		private bool ProReceiveSerial()
 		{
 			winBlinkCount_.BlinkCount();
 			if (CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
@@ -428,9 +428,9 @@ namespace resource
 		/// <summary>
 		/// 连载取得ウィンドウの描画
 		/// </summary>
-		private void DrawRecieveSerial(Graphics g)
+		private void DrawReceiveSerial(Graphics g)
 		{
-			int w = DISP_DIALOG_WITDH;
+			int w = DISP_DIALOG_WIDTH;
 			int h = DISP_DIALOG_HEIGHT;
 			string title = winCom_.name_;
 			if (winCom_.serialState_ == 2) {
@@ -519,18 +519,18 @@ namespace resource
 		/// </summary>
 		private void DrawFirstStageTheme(Graphics g)
 		{
-			int w = DISP_DIALOG_WITDH;
+			int w = DISP_DIALOG_WIDTH;
 			int h = DISP_DIALOG_HEIGHT;
 			AppData.DrawWindow(g, 0, "经验值得到了！", w, h, 1, null, true, false);
 			GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(165), 14, 24);
 			string message = string.Empty;
 			if (stageThemeType == 1) {
-				message = "初挑战的舞台「<co=2020ff>" + ap_.comStage_[stageThemeIndex].name + "</co>」 \n这是" + Publisher.fanLisrStr[ap_.comStage_[stageThemeIndex].goodFan_] + "向的作品呢";
+				message = "初挑战的舞台「<co=2020ff>" + ap_.comStage_[stageThemeIndex].name + "</co>」 \n这是" + Publisher.fanListStr[ap_.comStage_[stageThemeIndex].goodFan_] + "向的作品呢";
 			} else if (stageThemeType == 2) {
-				message = "初次挑战的主题「<co=2020ff>" + ap_.comTheme_[stageThemeIndex].name + "</co>」 \n这是" + Publisher.fanLisrStr[ap_.comTheme_[stageThemeIndex].goodFan_] + "向的作品呢";
+				message = "初次挑战的主题「<co=2020ff>" + ap_.comTheme_[stageThemeIndex].name + "</co>」 \n这是" + Publisher.fanListStr[ap_.comTheme_[stageThemeIndex].goodFan_] + "向的作品呢";
 			}
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-			g.DrawString2(message, 22 + GraphicsEx.getDrawOffsetPosX(), 42 + GraphicsEx.getDrawOffsetPosY() + GraphicsEx.GetFontOffset(g));
+			g.DrawString2(message, 22 + GraphicsEx.GetDrawOffsetPosX(), 42 + GraphicsEx.GetDrawOffsetPosY() + GraphicsEx.GetFontOffset(g));
 			GraphicsEx.SetClipEx(g, 196, 24, 30, 34);
 			Human.DrawHuman(g, 2, ap_.player.headID_, ap_.player.bodyID_, 196, 46);
 			GraphicsEx.ClearClipEx(g);

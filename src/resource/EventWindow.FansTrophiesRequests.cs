@@ -278,7 +278,7 @@ namespace resource
 
 		#region TYPE_FAN_LIST
 
-        public static EventWindow CreateFunList(int after, Publisher pub, int[] addList)
+        public static EventWindow CreateFanList(int after, Publisher pub, int[] addList)
         {
             EventWindow pThis = new EventWindow(TYPE_FAN_LIST, after, 0);
             pThis.fanAddList_ = new int[addList.Length];
@@ -301,7 +301,7 @@ namespace resource
             return pThis;
         }
 
-        private bool ProFunList()
+        private bool ProFanList()
         {
             // 0:ダイアログ表示, 1数値表示待ち
 
@@ -393,9 +393,9 @@ namespace resource
 
             return false;
         }
-        private void DrawFunList(Graphics g)
+        private void DrawFanList(Graphics g)
         {
-			DrawFunList(g, fanAddPub_, true, fanAddList_, fanAddAnimPos_, winExeNum_);
+			DrawFanList(g, fanAddPub_, true, fanAddList_, fanAddAnimPos_, winExeNum_);
         }
 		#endregion TYPE_FAN_LIST
 
@@ -659,7 +659,7 @@ namespace resource
 	                        ap_.player.requestState_[ap_.player.requestIndex_] = 2;
 						    requestPub_.deadLine_ = 12;	// 連載準備は一律
 	                        requestPub_.exeSerialNum_++;
-							ap_.player.maxSaleUpdataAnimCount_ = 0;
+							ap_.player.maxSaleUpdateAnimCount_ = 0;
 	                    }
 												
 						// 大イベント
@@ -699,7 +699,7 @@ namespace resource
             if(winExeNum_ == 0){
                 dialog_.Draw(g);
             }else if(winExeNum_ == 1){
-                int winW = DISP_DIALOG_WITDH;
+                int winW = DISP_DIALOG_WIDTH;
                 int winH = DISP_DIALOG_HEIGHT;
                 AppData.DrawWindow(g, 0, requestPub_.magazineName, winW, winH, 1);
 

@@ -14,7 +14,7 @@ namespace resource
 		{
 			if (this.winExeNum_ == 0)
 			{
-				int winWidth = EventWindow.DISP_WINDOW_WITDH;
+				int winWidth = EventWindow.DISP_WINDOW_WIDTH;
 				int winHeight = 218;
 				AppData.DrawWindow(g, -1, "外出", winWidth, winHeight, 1, null, true, false);
 				AppData.DrawBox(g, 8, 42, 218, 136);
@@ -166,7 +166,7 @@ namespace resource
 					this.dialog_.Draw(g);
 					return;
 				}
-				int winWidth = EventWindow.DISP_WINDOW_WITDH;
+				int winWidth = EventWindow.DISP_WINDOW_WIDTH;
 				int winHeight = 218;
 				AppData.DrawWindow(g, -1, "外出", winWidth, winHeight, 1, null, true, false);
 				AppData.DrawBox(g, 8, 42, 218, 138);
@@ -574,7 +574,7 @@ namespace resource
 				}
 				return;
 			}
-			int width = EventWindow.DISP_DIALOG_WITDH;
+			int width = EventWindow.DISP_DIALOG_WIDTH;
 			int height = EventWindow.DISP_DIALOG_HEIGHT;
 			string title = "道具";
 			if (this.winExeNum_ == 0)

@@ -16,7 +16,7 @@ namespace resource
 		void DrawKnowEvent(Graphics g)
 		{
 			// w:230 h:132
-			int dlg_w = DISP_DIALOG_WITDH, dlg_h = DISP_DIALOG_HEIGHT;
+			int dlg_w = DISP_DIALOG_WIDTH, dlg_h = DISP_DIALOG_HEIGHT;
 
 			AppData.DrawWindow(g, 0, "事件",
 					dlg_w, dlg_h, 1,  null, true, false);
@@ -180,7 +180,7 @@ namespace resource
 		void DrawPlayPoint(Graphics g)
 		{
 			// w:216+20 h:218
-			int dlg_w = DISP_WINDOW_WITDH, dlg_h = 218;
+			int dlg_w = DISP_WINDOW_WIDTH, dlg_h = 218;
 			
 			AppData.DrawWindow(g, -1, rankTitle_,
 					dlg_w, dlg_h, 1,  null, true, false);
@@ -195,9 +195,9 @@ namespace resource
 			
 			// ポイント
 			g.SetColor(200, 100, 60);
-			long totalPoint = rankPoint_.hightScore;
+			long totalPoint = rankPoint_.highScore;
 			if(totalPoint <= 0) {
-				totalPoint = rankPoint_.ColHightScore();
+				totalPoint = rankPoint_.ColHighScore();
 			}
 			GraphicsEx.DrawAnchorString(g, CanvasEx.CommaSeparate(totalPoint)+"P", 148, 38, 65, 0, 4);
 
@@ -338,7 +338,7 @@ namespace resource
 		void DrawComicParamInfo(Graphics g)
 		{
 			// w:230 h:132
-			int dlg_w = DISP_DIALOG_WITDH, dlg_h = DISP_DIALOG_HEIGHT;
+			int dlg_w = DISP_DIALOG_WIDTH, dlg_h = DISP_DIALOG_HEIGHT;
 
 			AppData.DrawWindow(g, 0, "漫画说明",
 					dlg_w, dlg_h, 1,  null, true, false);
@@ -405,7 +405,7 @@ namespace resource
 		void DrawFindCompany(Graphics g)
 		{
 			// w:230 h:132
-			int dlg_w = DISP_DIALOG_WITDH, dlg_h = DISP_DIALOG_HEIGHT;
+			int dlg_w = DISP_DIALOG_WIDTH, dlg_h = DISP_DIALOG_HEIGHT;
 
 			AppData.DrawWindow(g, 0, "新发现",
 					dlg_w, dlg_h, 1,  null, true, false);
@@ -484,7 +484,7 @@ namespace resource
 				// 仕事中の変更
 				ap_.player.stateList[9] = FocusPro(ap_.player.stateList[9], 3, 1);
 			} else {
-				ap_.lifeRyhthm_           = FocusPro(ap_.lifeRyhthm_, 3, 1);
+				ap_.lifeRhythm_           = FocusPro(ap_.lifeRhythm_, 3, 1);
 			}
 			gc_.SetSoftLabel("", "返回", null, null);			
 			if(CanvasEx.GetKeyD(gc_, Canvas.KEY_CANCEL)) {
@@ -569,7 +569,7 @@ namespace resource
 		{
 			
 			// w:230 h:132
-			int dlg_w = DISP_DIALOG_WITDH, dlg_h = DISP_DIALOG_HEIGHT;
+			int dlg_w = DISP_DIALOG_WIDTH, dlg_h = DISP_DIALOG_HEIGHT;
 
 			AppData.DrawWindow(g, 0, "变更节奏",
 					dlg_w, dlg_h, 1,  null, true, false);
@@ -605,7 +605,7 @@ namespace resource
 				} else if(i == 1) {
 					GraphicsEx.DrawStringEx(g, "无创作", 34, 88);
 					// 工作以外の周期取る
-					GraphicsEx.DrawStringBoldEx(g, shift[ap_.lifeRyhthm_], 12+46+40+2, 88,  GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 1 );
+					GraphicsEx.DrawStringBoldEx(g, shift[ap_.lifeRhythm_], 12+46+40+2, 88,  GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 1 );
 				}
 				
 				for(int j = 0; j < rhmyth.Length; j++) {
@@ -614,7 +614,7 @@ namespace resource
 					if(i == 0 && j == ap_.player.stateList[9]) {
 						selected = true;
 					}
-					if(i == 1 && j == ap_.lifeRyhthm_) {
+					if(i == 1 && j == ap_.lifeRhythm_) {
 						selected = true;
 					}
 					

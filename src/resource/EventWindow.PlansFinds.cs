@@ -194,7 +194,7 @@ namespace resource
 							ap_.player.physicalPoint_ = totalParam[0] * 10;
 						}
 						ap_.AddKnowPoint(exePlanAddPoint_[1]);
-						if (exePlan_.addUseNum(1))
+						if (exePlan_.AddUseNum(1))
 						{
 							ap_.subEvent.AddElement(CreateGeneralReport(-1, 3, new int[]
 							{
@@ -259,9 +259,9 @@ namespace resource
 				int width = 230;
 				int height = 132;
 				AppData.DrawWindow(g, 0, "计划发动", width, height, 1, null, true, true);
-				GraphicsEx.DrawImageEx(g, ap_.getFloorSetImg().GetImg(5), 26, 40, 0, 0, 18, 33);
+				GraphicsEx.DrawImageEx(g, ap_.GetFloorSetImg().GetImg(5), 26, 40, 0, 0, 18, 33);
 				Human.DrawHuman(g, 8, 0, ap_.player.headID_, ap_.player.bodyID_, 6, 54);
-				GraphicsEx.DrawImageEx(g, ap_.getFloorSetImg().GetImg(13), 21, 50, 1, 7, 51, 38);
+				GraphicsEx.DrawImageEx(g, ap_.GetFloorSetImg().GetImg(13), 21, 50, 1, 7, 51, 38);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 				exePlanWord_[exePlanTalkFocus_].DrawString(g, 80, 56, 1);
 				DrawWindowBottom(g, width, height - 14, "了解", exePlanTalkFocus_ == exePlanWord_.Length - 1 && exePlanWord_[exePlanTalkFocus_].state_ == 1);
@@ -278,7 +278,7 @@ namespace resource
 				int[] entry = (int[])v.ElementAt(i);
 				if (0 <= entry[0])
 				{
-					findLists.AddElement(eventWindow.ap_.finadata_[entry[0]].ExeScript());
+					findLists.AddElement(eventWindow.ap_.findData_[entry[0]].ExeScript());
 				}
 			}
 			eventWindow.newFindAssi_ = new Vector();
@@ -447,7 +447,7 @@ namespace resource
 					}
 					else
 					{
-						str = FindData.commnadListStr[find[0]];
+						str = FindData.commandListStr[find[0]];
 					}
 					GraphicsEx.DrawStringEx(g, str + "「", 49, 33 + row * 16);
 					int labelWidth = g.GetFont(null).StringWidth(str + "「");
@@ -750,7 +750,7 @@ namespace resource
 			eventWindow.winningWord_ = new MyString(CanvasEx.ToStrCustomArray(CanvasEx.Split(msg[0], "\n"), 4, 14), 16, 4, 0);
 			eventWindow.winningWordEndCnt_ = new Counter(6);
 			eventWindow.winningBgmFlag_ = false;
-			eventWindow.winningRoolFlag_ = false;
+			eventWindow.winningRollFlag_ = false;
 			return eventWindow;
 		}
 	}

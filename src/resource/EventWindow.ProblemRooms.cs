@@ -506,7 +506,7 @@ namespace resource
 						this.ap_.room_[1][lastX] = new objects.Room(17, lastX, 1);
 					}
 					this.ap_.player.stateList[18]++;
-					this.ap_.UpdataWall();
+					this.ap_.UpdateWall();
 					this.addRoomFlag_ = 0;
 					this.winExeNum_ = 4;
 				}
@@ -527,7 +527,7 @@ namespace resource
 					this.dialog_ = EventWindow.CreateTalkWindow(-1, -2147483648, -2147483648, "森野建设", mess, "");
 					if (this.addRoomList_[this.winFocus_[0]] != 7 && this.addRoomList_[this.winFocus_[0]] != 8 && this.ap_.CheckExeEvent(1))
 					{
-						this.ap_.ExeFixedEvent(this.ap_.popUpMessasge, 1);
+						this.ap_.ExeFixedEvent(this.ap_.popUpMessage, 1);
 					}
 				}
 			}
@@ -567,8 +567,8 @@ namespace resource
 				int[] offSetPos = GraphicsEx.GetOffSetPos();
 				GraphicsEx.SetOffsetPos(offSetPos[0] + anchorPos[0], offSetPos[1] + anchorPos[1] - 10);
 				this.addTmpRoom_.Draw(g, 0, 0);
-				GraphicsEx.DrawImageEx(g, this.ap_.getFloorSetImg().GetImg(3), 94, 47, 94, 0, 126, 81);
-				GraphicsEx.DrawImageEx(g, this.ap_.getFloorSetImg().GetImg(3), 0, 63, 0, 16, 94, 65);
+				GraphicsEx.DrawImageEx(g, this.ap_.GetFloorSetImg().GetImg(3), 94, 47, 94, 0, 126, 81);
+				GraphicsEx.DrawImageEx(g, this.ap_.GetFloorSetImg().GetImg(3), 0, 63, 0, 16, 94, 65);
 				this.ap_.DrawOneRoom(g, this.addTmpRoom_, true);
 				GraphicsEx.ClearClipEx(g);
 				GraphicsEx.SetOffsetPos(offSetPos[0], offSetPos[1]);

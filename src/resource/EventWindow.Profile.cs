@@ -19,7 +19,7 @@ namespace resource {
         {
 			if(winExeNum_ == 0)
             {
-				int w = DISP_WINDOW_WITDH;
+				int w = DISP_WINDOW_WIDTH;
 				int h = 218;
 				AppData.DrawWindow(g, 5, "更换器材", w, h, 0,  null, true, false);
 				
@@ -329,7 +329,7 @@ namespace resource {
 
 		private void DrawProfile(Graphics g)
         {
-			int wW = DISP_WINDOW_WITDH;
+			int wW = DISP_WINDOW_WIDTH;
 			int wH = 218;
 			AppData.DrawWindow(g, -1, "个人", wW, wH, 1,  null, true, false);
 			
@@ -502,7 +502,7 @@ namespace resource {
 			return eW;
 		}
 
-		private bool ProDetiles()
+		private bool ProDetails()
         {
 			if(winExeNum_ == 0)
             {

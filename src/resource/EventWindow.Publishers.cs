@@ -36,7 +36,7 @@ namespace resource
             
             // 1:漫画状態表示
             if (winExeNum_ == 1 || winExeNum_ == 2) {
-                int W = DISP_WINDOW_WITDH;
+                int W = DISP_WINDOW_WIDTH;
                 int H = 218;
                 
                 // ウィンドウ描画
@@ -89,7 +89,7 @@ namespace resource
             
             // 3: 出版社選択
             if (winExeNum_ == 3) {
-                int W = DISP_DIALOG_WITDH;
+                int W = DISP_DIALOG_WIDTH;
                 int H = DISP_DIALOG_HEIGHT;
                 AppData.DrawWindow(g, 0, c.name_, W, H, 1, null, true, true);
                 String[] press = new String[] { "保存", "登门", "竞选大赏" };
@@ -149,7 +149,7 @@ namespace resource
             // 8:状態表示
             if (winExeNum_ == 8) {
                 if (writingCompFlyingPos_ < 280) {
-                    int W = DISP_DIALOG_WITDH;
+                    int W = DISP_DIALOG_WIDTH;
                     int H = DISP_DIALOG_HEIGHT;
                     AppData.DrawWindow(g, 0, "原稿投稿", W, H, 1, null, true, false);
                     GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(25), 18, 33, 0, 0, 58, 58);             // おたより
@@ -246,7 +246,7 @@ namespace resource
                 return;
             }
             
-            int W = DISP_WINDOW_WITDH;
+            int W = DISP_WINDOW_WIDTH;
             int H = 218;
             string typePrefix = string.Empty;
             if (selectPubMode_ == 0) {
@@ -257,7 +257,7 @@ namespace resource
             }
             
             AppData.DrawWindow(g, -1, typePrefix + "　" + (winFocus_[0] + 1) + "/" + openPublisherList_.Size(), W, H, 1, null, true, false);
-            AppData.DrawMoveArrow(g, 1, 2, 20, 5, DISP_PAGE_ARRORW_SPACE);
+            AppData.DrawMoveArrow(g, 1, 2, 20, 5, DISP_PAGE_ARROW_SPACE);
             AddTouchListEx(1, 0, 0, 120, 48, 65552, TouchOption.Create(4).Margin(0, 0, 0, 0));
             AddTouchListEx(1, 120, 0, 120, 48, 65554, TouchOption.Create(4).Margin(0, 0, 0, 0));
             AppData.DrawBox(g, 8, 43, 218, 139);
@@ -371,7 +371,7 @@ namespace resource
             // 機能リスト
             if (winFocus_[1] == 1) {
                 Publisher comp = (Publisher)openPublisherList_.ElementAt(winFocus_[0]);
-                DrawFunList(g, comp, false, null, null, 0);
+                DrawFanList(g, comp, false, null, null, 0);
             }
         }
 

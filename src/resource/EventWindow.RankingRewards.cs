@@ -79,7 +79,7 @@ namespace resource
 			return false;
 		}
 		private void DrawRanking(Graphics g) {
-			int width=resource.EventWindow.DISP_WINDOW_WITDH;
+			int width=resource.EventWindow.DISP_WINDOW_WIDTH;
 			int height=218;
 			
 			AppData.DrawWindow(g, -1, "资产排名", width, height, 1, null, true, false);
@@ -151,7 +151,7 @@ namespace resource
 			else if(winExeNum_==1) {
 				if(winningWord_.Process(false, false, false)==1) {
 					if(CanvasEx.GetKeyD(gc_, Canvas.KEY_OK)) {
-						winningRoolFlag_=true;
+						winningRollFlag_=true;
 						winExeNum_=2;
 						aboutFrame_=0;
 					}
@@ -182,7 +182,7 @@ namespace resource
 				
 				winningStrCount_.Count();
 				
-				winningRoolFlag_=false;
+				winningRollFlag_=false;
 				if(winningStrCount_.GetPassCount()>40) {
 					winExeNum_=4;
 					aboutFrame_=0;
@@ -247,14 +247,14 @@ namespace resource
 				GraphicsEx.DrawAnchorString(g, winPub_.name+"大赏 颁奖仪式", 120, 32, 2); 
 				
 				object[] list=null;
-				if(winningRoolFlag_) {
+				if(winningRollFlag_) {
 					list=(object[])winningList_.ElementAt(winBlinkCount_.GetPassCount());
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 					GraphicsEx.DrawAnchorString(g, (string)list[0], 120, 88, 2);
 					GraphicsEx.DrawAnchorString(g, list[1]+"岁", 120, 16+88, 2);
 				}
 				else {
-					if(3<=winExeNum_ && winningRoolFlag_==false && winningStrCount_.GetPassCount()>20) {
+					if(3<=winExeNum_ && winningRollFlag_==false && winningStrCount_.GetPassCount()>20) {
 						list=(object[])winningList_.ElementAt(winningIndex_);
 						g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 						GraphicsEx.DrawAnchorString(g, (string)list[0], 120, 88, 2);
@@ -370,7 +370,7 @@ namespace resource
 			int width;
 			int height;
 			if(winExeNum_ == 0) {
-				width=resource.EventWindow.DISP_DIALOG_WITDH;
+				width=resource.EventWindow.DISP_DIALOG_WIDTH;
 				height=resource.EventWindow.DISP_DIALOG_HEIGHT;
 				
 				AppData.DrawWindow(g, 0, "奖励", width, height, 1, null, true, true);
@@ -380,7 +380,7 @@ namespace resource
 			}
 			if(winExeNum_ == 2 || winExeNum_ == 1) {
 				
-				width=resource.EventWindow.DISP_WINDOW_WITDH;
+				width=resource.EventWindow.DISP_WINDOW_WIDTH;
 				height=218;
 				m[getStateType_]+="的取得";
 					
@@ -395,7 +395,7 @@ namespace resource
 				AppData.DrawWindow(g, 0, m[getStateType_], width, height, 1, null, true, false);
 				
 				if(1<maxPage) {
-					AppData.DrawMoveArrow(g, 1, 2, 20, 5, resource.EventWindow.DISP_PAGE_ARRORW_SPACE);
+					AppData.DrawMoveArrow(g, 1, 2, 20, 5, resource.EventWindow.DISP_PAGE_ARROW_SPACE);
 					AddTouchListEx(1,    0,-6,120 ,32,           65552,   bririlin.unity.surface.TouchOption.Create(4).Margin(0,0,0,0));
 					AddTouchListEx(1,    120,-6,120 ,32,           65554,   bririlin.unity.surface.TouchOption.Create(4).Margin(0,0,0,0));
 				}
@@ -464,7 +464,7 @@ namespace resource
 				}
 			}
 			if(winExeNum_ == 3) {
-				width=resource.EventWindow.DISP_DIALOG_WITDH;
+				width=resource.EventWindow.DISP_DIALOG_WIDTH;
 				height=resource.EventWindow.DISP_DIALOG_HEIGHT;
 				
 				AppData.DrawWindow(g, 0, "奖励", width, height, 1, null, true, false);
@@ -557,7 +557,7 @@ namespace resource
 		
 		
 		private void DrawGetExp(Graphics g) {
-			int width=resource.EventWindow.DISP_DIALOG_WITDH;
+			int width=resource.EventWindow.DISP_DIALOG_WIDTH;
 			int height=resource.EventWindow.DISP_DIALOG_HEIGHT;
 
 			AppData.DrawWindow(g, 0, "经验值得到了", width, height, 1, null, true, false);

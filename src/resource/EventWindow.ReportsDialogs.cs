@@ -9,7 +9,7 @@ using bririlin.unity.surface;
 namespace resource{
 	public partial class EventWindow{
 		private void DrawGeneralReport(Graphics g){
-			int win_w = DISP_DIALOG_WITDH;
+			int win_w = DISP_DIALOG_WIDTH;
 			int win_h = DISP_DIALOG_HEIGHT;
 			AppData.DrawWindow(g,0,"报告",win_w, win_h,1,null,true,true);
 			int height = (generalReportCount_ * 2);
@@ -35,7 +35,7 @@ namespace resource{
 				for(int i=0; i<lines.Length; ++i){
 					int drawy = (48-(lines.Length*6));
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-					g.DrawString2(lines[i], 118+GraphicsEx.getDrawOffsetPosX(), drawy+18+GraphicsEx.getDrawOffsetPosY()+GraphicsEx.GetFontOffset(g)+16*i, 2);
+					g.DrawString2(lines[i], 118+GraphicsEx.GetDrawOffsetPosX(), drawy+18+GraphicsEx.GetDrawOffsetPosY()+GraphicsEx.GetFontOffset(g)+16*i, 2);
 				}
 			}
 			GraphicsEx.ClearClipEx(g);
@@ -90,7 +90,7 @@ namespace resource{
 		}
 		
 		private void DrawCirculation(Graphics g){
-			int win_w = DISP_DIALOG_WITDH;
+			int win_w = DISP_DIALOG_WIDTH;
 			int win_h = DISP_DIALOG_HEIGHT;
 			AppData.DrawWindow(g,0,"发型部数变化",win_w, win_h,1,null,true,false);
 			GraphicsEx.DrawStringBoldEx(g,winPub_.name,140,43,GraphicsEx.DEFAULT_COLOR_WHITE,GraphicsEx.DEFAULT_COLOR_BLACK, 2);
@@ -192,7 +192,7 @@ namespace resource{
 		}
 		
 		private void DrawAwardRace(Graphics g){
-			int win_w = DISP_DIALOG_WITDH;
+			int win_w = DISP_DIALOG_WIDTH;
 			int win_h = DISP_DIALOG_HEIGHT;
 			AppData.DrawWindow(g,0,winPub_.name + " 赏竞争情况",win_w, win_h,1,null,true,false);
 			
@@ -242,7 +242,7 @@ namespace resource{
 					lines[0]="这次没有被提名";
 					lines[1]="下一次继续努力吧！";
 				}else{
-					if(SerialEvent.TermAnalysis(ap_.subEvent,winPub_.winnigTerm_, winPub_.winnigTermStr_,winCom_,winPub_)){
+					if(SerialEvent.TermAnalysis(ap_.subEvent,winPub_.winningTerm_, winPub_.winningTermStr_,winCom_,winPub_)){
 						lines[0]="感觉不错！不要丢失";
 						lines[1]="现在的人气啊！";
 					}else if(SerialEvent.TermAnalysis(ap_.subEvent,winPub_.nominatTerm_, winPub_.nominatTermStr_,winCom_,winPub_)){
@@ -286,7 +286,7 @@ namespace resource{
 		}
 		
 		private void DrawProblemTrans(Graphics g){
-			int win_w = DISP_WINDOW_WITDH;
+			int win_w = DISP_WINDOW_WIDTH;
 			int win_h = 218;
 			int[] pos = GraphicsEx.GetAnchorPos(win_w,win_h,0,0,240,240,2);
 			mySystem.ui.GraphicsEx.SetOffsetPos(pos[0],pos[1]);
@@ -296,7 +296,7 @@ namespace resource{
 		
 		
 		public static void DrawDialog(Graphics g,string[] lines,int type,int focus){
-			int win_w = DISP_DIALOG_WITDH;
+			int win_w = DISP_DIALOG_WIDTH;
 			int win_h = DISP_DIALOG_HEIGHT;
 			AppData.DrawWindow(g,0,"信息",win_w, win_h,1,null,true,true);
 			
@@ -320,7 +320,7 @@ namespace resource{
 		}
 		
 		public static void DrawExDialog(Graphics g,string title,string[] lines,string button){
-			int win_w = DISP_DIALOG_WITDH;
+			int win_w = DISP_DIALOG_WIDTH;
 			int win_h = DISP_DIALOG_HEIGHT;
 			AppData.DrawWindow(g,0,title,win_w, win_h,1,null,true,true);
 			
@@ -336,7 +336,7 @@ namespace resource{
 		}
 		
 		public static void DrawCommodityDialog(Graphics g,string[] lines,int focus,int pay,int evId){
-			int win_w = DISP_WINDOW_WITDH;
+			int win_w = DISP_WINDOW_WIDTH;
 			int win_h = 218;
 			AppData.DrawWindow(g,0,"商品化",win_w, win_h,1,null,true,true);
 			
@@ -367,7 +367,7 @@ namespace resource{
 		}
 		
 		private void DrawAssistantPage(Graphics g,int mode,int index,int size,int focus){
-			int win_w = DISP_WINDOW_WITDH;
+			int win_w = DISP_WINDOW_WIDTH;
 			int win_h = 218;
 			string title = "助手";
 			int human_mode = 0;
@@ -400,7 +400,7 @@ namespace resource{
 			AppData.DrawWindow(g,-1,title,win_w, win_h,1,null,true,false);
 			AppData.DrawBox(g,8,45,218,137);
 			if(move){
-				AppData.DrawMoveArrow(g,1,2,20,5,DISP_PAGE_ARRORW_SPACE);
+				AppData.DrawMoveArrow(g,1,2,20,5,DISP_PAGE_ARROW_SPACE);
 				AddTouchListEx(1,0,0,120,48,65552,TouchOption.Create().Margin(0,0,0,0));
 				AddTouchListEx(1,120,0,120,48,65554,TouchOption.Create().Margin(0,0,0,0));
 			}

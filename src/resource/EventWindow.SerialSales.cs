@@ -33,7 +33,7 @@ namespace resource
 				}
 				
 				ew.ap_.player.haveMoney += pub.GetPayDefault() + pBonus;
-				main.AppData.GetInstance().popUpMessasge.AddElement(CreatePopUpMessage(-1, pub.headID_, pub.bodyID_, "这是今天的稿费…\n"+(pub.GetPayDefault() + pBonus)+"万円", 0, 0));
+				main.AppData.GetInstance().popUpMessage.AddElement(CreatePopUpMessage(-1, pub.headID_, pub.bodyID_, "这是今天的稿费…\n"+(pub.GetPayDefault() + pBonus)+"万円", 0, 0));
 			}
 			else {
 				grandFinalCheck = true;
@@ -468,7 +468,7 @@ namespace resource
 				dialog_.Draw(g);
 			}
 			if (winExeNum_ == 1) {
-				int winW = DISP_WINDOW_WITDH;
+				int winW = DISP_WINDOW_WIDTH;
 				int winH = 218;
 				Comic com = ap_.GetComic(ap_.player.serialIndex_);
 				main.AppData.DrawWindow(g, -1, com.name_, winW, winH, 0, null, true, false);
@@ -587,7 +587,7 @@ namespace resource
 		 */
 		public static EventWindow CreateSerialBalloon(int after, mySystem.lib.geom.Vector2D pos)
 		{
-			EventWindow ew = new EventWindow(TYPE_SELIAL_BALLOON, after, 0);
+			EventWindow ew = new EventWindow(TYPE_SERIAL_BALLOON, after, 0);
 			ew.ap_.mainCurPos_.Copy(pos);
 			ew.bigBalloonPos_ = new mySystem.lib.geom.Vector2D(pos);
 			return ew;

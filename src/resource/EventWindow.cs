@@ -49,20 +49,20 @@ namespace resource
 		public const int TYPE_PROBLEM_TRANS = 68;
 		public const int TYPE_RANKING = 49;
 		public const int TYPE_READ_ONE_RESULT = 39;
-		public const int TYPE_RECIEVE_SERIAL = 62;
+		public const int TYPE_RECEIVE_SERIAL = 62;
 		public const int TYPE_REQUEST = 37;
 		public const int TYPE_SALE_COMIC = 43;
-		public const int TYPE_SELIAL_BALLOON = 42;
+		public const int TYPE_SERIAL_BALLOON = 42;
 		public const int TYPE_SERIAL_EVENT = 46;
 		public const int TYPE_TITLE = 29;
 		public const int TYPE_TROPHY = 36;
 		public const int TYPE_USE_ITEM = 33;
 		public const int TYPE_WINNING = 48;
-		public const int DISP_WINDOW_WITDH = 236;
-		public const int DISP_DIALOG_WITDH = 230;
+		public const int DISP_WINDOW_WIDTH = 236;
+		public const int DISP_DIALOG_WIDTH = 230;
 		public const int DISP_DIALOG_HEIGHT = 132;
 		public const int DISP_DLG_BOX_SIZE = 200;
-		public const int DISP_PAGE_ARRORW_SPACE = 186;
+		public const int DISP_PAGE_ARROW_SPACE = 186;
 		public const int DISP_SCROLL_BAR_X = 226;
 		public const int CALL_MENU_PRIZE = 15;
 		public const int CALL_MENU_NETRANK = 16;
@@ -225,7 +225,7 @@ namespace resource
 		public MyString winningWord_;
 		public Counter winningWordEndCnt_;
 		public bool winningBgmFlag_;
-		public bool winningRoolFlag_;
+		public bool winningRollFlag_;
 		public Vector rankingList_;
 		public int getStateType_;
 		public MyString getStateWord_;
@@ -320,18 +320,18 @@ namespace resource
 			case TYPE_DEBUG_HUMAN_ANIME:	return ProDebugHumanAnime();
 			case 23:						return ProSelectPublisher();
 			case TYPE_BIG_EVENT:			return ProBigEvent();
-			case TYPE_DETAILS:				return ProDetiles();
+			case TYPE_DETAILS:				return ProDetails();
 			case TYPE_GROW_ASSI:			return ProGrowAssi();
 			case TYPE_USE_ITEM:				return ProUseItem();
 			case TYPE_PARAM_UP:				return ProParamUp();
-			case TYPE_FAN_LIST:				return ProFunList();
+			case TYPE_FAN_LIST:				return ProFanList();
 			case TYPE_TROPHY:				return ProTrophy();
 			case TYPE_REQUEST:				return ProRequest();
 			case TYPE_DEAD_LINE:			return ProDeadLine();
 			case TYPE_READ_ONE_RESULT:		return ProReadOneResult();
 			case TYPE_MOVE:					return ProMove();
 			case TYPE_NEXT_SERIAL:			return ProNextSerial();
-			case TYPE_SELIAL_BALLOON:		return ProSerialBalloon();
+			case TYPE_SERIAL_BALLOON:		return ProSerialBalloon();
 			case TYPE_SALE_COMIC:			return ProSaleComic();
 			case TYPE_EXE_PLAN:				return ProExePlan(false);
 			case TYPE_NEW_FIND:				return ProNewFind();
@@ -351,7 +351,7 @@ namespace resource
 			case TYPE_EVALUATION:			return ProEvaluation();
 			case TYPE_AUTO_DENIAL:			return ProAutoDenial();
 			case TYPE_CONFIDENCE_CHANGE:	return ProConfidenceChange();
-			case TYPE_RECIEVE_SERIAL:		return ProRecieveSerial();
+			case TYPE_RECEIVE_SERIAL:		return ProReceiveSerial();
 			case TYPE_FIRST_STAGE_THEME:	return ProFirstStageTheme();
 			case TYPE_GENERAL_REPORT:		return ProGeneralReport();
 			case TYPE_CIRCULATION:			return ProCirculation();
@@ -393,14 +393,14 @@ namespace resource
 			case TYPE_GROW_ASSI:			DrawGrowAssi(g); break;
 			case TYPE_USE_ITEM:				DrawUseItem(g); break;
 			case TYPE_PARAM_UP:				DrawParamUp(g); break;
-			case TYPE_FAN_LIST:				DrawFunList(g); break;
+			case TYPE_FAN_LIST:				DrawFanList(g); break;
 			case TYPE_TROPHY:				DrawTrophy(g); break;
 			case TYPE_REQUEST:				DrawRequest(g); break;
 			case TYPE_DEAD_LINE:			DrawDeadLine(g); break;
 			case TYPE_READ_ONE_RESULT:		DrawReadOneResult(g); break;
 			case TYPE_MOVE:					DrawMove(g); break;
 			case TYPE_NEXT_SERIAL:			DrawNextSerial(g); break;
-			case TYPE_SELIAL_BALLOON:		DrawSerialBalloon(g); break;
+			case TYPE_SERIAL_BALLOON:		DrawSerialBalloon(g); break;
 			case TYPE_SALE_COMIC:			DrawSaleComic(g); break;
 			case TYPE_EXE_PLAN:				DrawExePlan(g); break;
 			case TYPE_NEW_FIND:				DrawNewFind(g); break;
@@ -420,7 +420,7 @@ namespace resource
 			case TYPE_EVALUATION:			DrawEvaluation(g); break;
 			case TYPE_AUTO_DENIAL:			DrawAutoDenial(g); break;
 			case TYPE_CONFIDENCE_CHANGE:	DrawConfidenceChange(g); break;
-			case TYPE_RECIEVE_SERIAL:		DrawRecieveSerial(g); break;
+			case TYPE_RECEIVE_SERIAL:		DrawReceiveSerial(g); break;
 			case TYPE_FIRST_STAGE_THEME:	DrawFirstStageTheme(g); break;
 			case TYPE_GENERAL_REPORT:		DrawGeneralReport(g); break;
 			case TYPE_CIRCULATION:			DrawCirculation(g); break;
@@ -473,7 +473,7 @@ namespace resource
 			case 0x170000:	return trophyFocus_.x * 10 + trophyFocus_.y;
 			case 0x180000:	return trophyPageFocus_;
 			case 0x190000:	return ap_.player.stateList[9];
-			case 0x1A0000:	return ap_.lifeRyhthm_;
+			case 0x1A0000:	return ap_.lifeRhythm_;
 			case 0x1B0000:	return selectObjWorkFocus_;
 			}
 			return 0;
@@ -558,7 +558,7 @@ namespace resource
 				break;
 			case 0x1A0000:
 				winFocus_[0] = 1;
-				ap_.lifeRyhthm_ = value;
+				ap_.lifeRhythm_ = value;
 				break;
 			case 0x1B0000:
 				selectObjWorkFocus_ = value;
@@ -616,13 +616,13 @@ namespace resource
 			DrawDialog(g, dialogText_, dialogType_, winFocus_[0]);
 			if (dialogType_ == 1) {
 				// 選んでいるボタン
-				int[] pos = GraphicsEx.GetAnchorPos(DISP_DIALOG_WITDH, DISP_DIALOG_HEIGHT, 0, 0, 240, 240, 2);
+				int[] pos = GraphicsEx.GetAnchorPos(DISP_DIALOG_WIDTH, DISP_DIALOG_HEIGHT, 0, 0, 240, 240, 2);
 				GraphicsEx.SetOffsetPos(pos[0], pos[1]);
 				if (winFocus_[0] == 0) {
 					DrawGeneralBottom(g, 20, DISP_DIALOG_HEIGHT - 17, "是", true);
 				}
 				else {
-					DrawGeneralBottom(g, DISP_DIALOG_WITDH / 2 + 10, DISP_DIALOG_HEIGHT - 17, "否", true);
+					DrawGeneralBottom(g, DISP_DIALOG_WIDTH / 2 + 10, DISP_DIALOG_HEIGHT - 17, "否", true);
 				}
 				GraphicsEx.SetOffsetPos(0, 0);
 			}
@@ -692,9 +692,9 @@ namespace resource
 			// 画面下の会話枠
 			GraphicsEx.SetOffsetPos(5, 144);
 			g.SetColor(72, 128, 186);
-			GraphicsEx.DrawRectEx(g, 0, 0, DISP_DIALOG_WITDH - 1, 91);
+			GraphicsEx.DrawRectEx(g, 0, 0, DISP_DIALOG_WIDTH - 1, 91);
 			g.SetColor(GraphicsEx.DEFAULT_COLOR_WHITE);
-			GraphicsEx.FillRectEx(g, 1, 1, DISP_DIALOG_WITDH - 2, 90);
+			GraphicsEx.FillRectEx(g, 1, 1, DISP_DIALOG_WIDTH - 2, 90);
 			if (talkName_ != null && 0 < talkName_.Length) {
 				GraphicsEx.FillString(g, talkName_, 8, -3, GraphicsEx.DEFAULT_COLOR_WHITE, true, Graphics.GetColorOfRGB(72, 128, 186));
 			}
@@ -800,10 +800,10 @@ namespace resource
 		{
 			DrawExDialog(g, eventTitle_, dialogText_, "了解");
 			if (eventType_ == 2) {
-				int[] pos = GraphicsEx.GetAnchorPos(DISP_DIALOG_WITDH, DISP_DIALOG_HEIGHT, 0, 0, 240, 240, 2);
+				int[] pos = GraphicsEx.GetAnchorPos(DISP_DIALOG_WIDTH, DISP_DIALOG_HEIGHT, 0, 0, 240, 240, 2);
 				GraphicsEx.SetOffsetPos(pos[0], pos[1]);
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
-				GraphicsEx.DrawAnchorString(g, "+" + CanvasEx.CommaSeparate(eventPayPrice_) + "万円", DISP_DIALOG_WITDH / 2, 90, 2);
+				GraphicsEx.DrawAnchorString(g, "+" + CanvasEx.CommaSeparate(eventPayPrice_) + "万円", DISP_DIALOG_WIDTH / 2, 90, 2);
 				GraphicsEx.SetOffsetPos(0, 0);
 			}
 		}
@@ -1766,7 +1766,7 @@ namespace resource
 
 		private void DrawCreateStart(Graphics g)
 		{
-			int w = DISP_WINDOW_WITDH;
+			int w = DISP_WINDOW_WIDTH;
 			int h = 218;
 			string title = "创作新原稿";
 			if (createStartMode_ == -1) {
@@ -2009,7 +2009,7 @@ namespace resource
 
 		private void DrawGrowUp(Graphics g)
 		{
-			int w = DISP_WINDOW_WITDH;
+			int w = DISP_WINDOW_WIDTH;
 			int h = 218;
 			bool player = growUpAssiIndex_ == int.MinValue;
 			string title = "成长";
@@ -2071,7 +2071,7 @@ namespace resource
 		}
 
 		//---------------------------------------------------------------
-		// 作品一覧 type 28（処理は ProDetiles）
+		// 作品一覧 type 28（処理は ProDetails）
 		//---------------------------------------------------------------
 		/** detailsFocus_.x が作品、detailsFocus_.y がページ 0:能力 1:状態 2:連載の順位 3:売り上げ */
 		private void DrawDetails(Graphics g)
@@ -2079,7 +2079,7 @@ namespace resource
 			if (winExeNum_ == 0) {
 				return;
 			}
-			int w = DISP_WINDOW_WITDH;
+			int w = DISP_WINDOW_WIDTH;
 			int h = 218;
 			bool move = winCom_ == null && 1 < detailsComicList_.Size();
 			Comic c = winCom_ != null ? winCom_ : (Comic)detailsComicList_.ElementAt(detailsFocus_.x);
@@ -2089,7 +2089,7 @@ namespace resource
 			}
 			AppData.DrawWindow(g, -1, title, w, h, 1, null, true, false);
 			if (move) {
-				AppData.DrawMoveArrow(g, 1, 2, 20, 5, DISP_PAGE_ARRORW_SPACE);
+				AppData.DrawMoveArrow(g, 1, 2, 20, 5, DISP_PAGE_ARROW_SPACE);
 				AddTouchListEx(1, 0, 0, 120, 48, 65552, TouchOption.Create().Margin(0, 0, 0, 0));
 				AddTouchListEx(1, 120, 0, 120, 48, 65554, TouchOption.Create().Margin(0, 0, 0, 0));
 			}
@@ -2187,9 +2187,9 @@ namespace resource
 			出版社の読者層の人数と主人公の固定ファン。move のときは窓ごと描き、
 			addList（[0] 固定ファン、[1..] 読者層）の増減を animPos（±65536 → 0）で入れる。exeNum 0 の間は増減が点滅
 		*/
-		public void DrawFunList(Graphics g, Publisher pub, bool move, int[] addList, int[] animPos, int exeNum)
+		public void DrawFanList(Graphics g, Publisher pub, bool move, int[] addList, int[] animPos, int exeNum)
 		{
-			int w = DISP_WINDOW_WITDH;
+			int w = DISP_WINDOW_WIDTH;
 			int h = 218;
 			bool end = true;
 			if (move) {
@@ -2213,7 +2213,7 @@ namespace resource
 					g.SetColor(59, 112, 112);
 				}
 				else {
-					name = Publisher.fanLisrStr[pub.fanLayer_[i - 1][0]];
+					name = Publisher.fanListStr[pub.fanLayer_[i - 1][0]];
 					count = pub.fanLayer_[i - 1][1];
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
 				}
@@ -2225,7 +2225,7 @@ namespace resource
 					GraphicsEx.DrawStringEx(g, (0 < addList[i] ? "+" : "") + addList[i], 158 + animPos[i] / 4096, y);
 				}
 			}
-			GraphicsEx.SetFontSize(g, GraphicsEx.DEFUALT_FONT_SIZE);
+			GraphicsEx.SetFontSize(g, GraphicsEx.DEFAULT_FONT_SIZE);
 			if (move) {
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 				GraphicsEx.DrawAnchorString(g, CanvasEx.CommaSeparate(pub.GetCirculation()) + "万部发行", w - 14, 38, 4);

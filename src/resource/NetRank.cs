@@ -141,7 +141,7 @@ namespace resource
 			private const int STATE_MY_RANK = 4;
 			public const int ERR_STATE_NONE = 0;
 			public const int ERR_STATE_SCORE_ZERO = 1;
-			public const int ERR_STATE_NETWROK_ERR = 2;
+			public const int ERR_STATE_NETWORK_ERR = 2;
 			private const int TOPMENU_NOW_SCORE_INFO = 0;
 			private const int TOPMENU_SCORE_INFO = 1;
 			private const int TOPMENU_MY_RANK = 2;
@@ -414,8 +414,8 @@ namespace resource
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 					GraphicsEx.DrawAnchorString(g, this.modeList[this.modeSelectFocus_], w / 2, 38, 2);
 					AppData.DrawMoveArrow(g, 1, 2, 18, 28, w - 40);
-					int drawOffsetPosX = GraphicsEx.getDrawOffsetPosX();
-					int drawOffsetPosY = GraphicsEx.getDrawOffsetPosY();
+					int drawOffsetPosX = GraphicsEx.GetDrawOffsetPosX();
+					int drawOffsetPosY = GraphicsEx.GetDrawOffsetPosY();
 					GameView.AddTouch(g, 1, drawOffsetPosX, drawOffsetPosY, 120, 64, 65552, TouchOption.Create().Margin(0, 0, 15, 0));
 					GameView.AddTouch(g, 1, drawOffsetPosX + 120, drawOffsetPosY, 120, 64, 65554, TouchOption.Create().Margin(0, 0, 15, 0));
 					GraphicsEx.SetOffsetPos(0, 0);

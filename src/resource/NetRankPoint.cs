@@ -6,12 +6,12 @@ namespace resource
 {
 	//*****************************************************
 	//・プレイ得点 (ネットランキングに送るスコア) の内訳
-	//  EventWindow.CreatePlayPoint が各項目と得点を並べる。その合計が ColHightScore
+	//  EventWindow.CreatePlayPoint が各項目と得点を並べる。その合計が ColHighScore
 	//*****************************************************
 	public class NetRankPoint
 	{
 		public string name_ = string.Empty;
-		public long hightScore;
+		public long highScore;
 		public long clearBonus_;
 		public int winningBonus_;		// 取った賞の数
 		public long maxMoney_;			// 最大資金 (万円)
@@ -23,7 +23,7 @@ namespace resource
 		public long movieGuest_;
 
 		/** 内訳の得点の合計 */
-		public long ColHightScore()
+		public long ColHighScore()
 		{
 			long rank = moneyRank_;
 			if (moneyRank_ <= 0 || AppData.GetInstance().ranking_.Length <= moneyRank_) {
@@ -43,7 +43,7 @@ namespace resource
 		public void Save(DataOutputStream o)
 		{
 			o.WriteUTF(name_);
-			o.WriteLong(hightScore);
+			o.WriteLong(highScore);
 			o.WriteLong(clearBonus_);
 			MyConnection.WriteInt(o, winningBonus_);
 			o.WriteLong(maxMoney_);
@@ -58,7 +58,7 @@ namespace resource
 		public void Load(DataInputStream i)
 		{
 			name_ = i.ReadUTF();
-			hightScore = i.ReadLong();
+			highScore = i.ReadLong();
 			clearBonus_ = i.ReadLong();
 			winningBonus_ = MyConnection.ReadInt(i);
 			maxMoney_ = i.ReadLong();

@@ -56,7 +56,7 @@ namespace resource
 		public int serialIndex_;
 		public int requestIndex_;
 		public int[] requestState_;
-		public int maxSaleUpdataAnimCount_;
+		public int maxSaleUpdateAnimCount_;
 		public int rankOneCount_;
 		public int[] comicMaxParam_;
 		public int[][] comicCombiFirstFlag_;
@@ -289,7 +289,7 @@ namespace resource
 			MyConnection.WriteInt(o, serialIndex_);
 			MyConnection.WriteInt(o, requestIndex_);
 			MyConnection.WriteIntArray(o, requestState_);
-			MyConnection.WriteInt(o, maxSaleUpdataAnimCount_);
+			MyConnection.WriteInt(o, maxSaleUpdateAnimCount_);
 			MyConnection.WriteInt(o, rankOneCount_);
 			MyConnection.WriteIntArray(o, comicMaxParam_);
 			MyConnection.WriteIntDoubleArray(o, comicCombiFirstFlag_);
@@ -334,7 +334,7 @@ namespace resource
 			serialIndex_ = MyConnection.ReadInt(i);
 			requestIndex_ = MyConnection.ReadInt(i);
 			requestState_ = MyConnection.ReadIntArray(i);
-			maxSaleUpdataAnimCount_ = MyConnection.ReadInt(i);
+			maxSaleUpdateAnimCount_ = MyConnection.ReadInt(i);
 			rankOneCount_ = MyConnection.ReadInt(i);
 			comicMaxParam_ = MyConnection.ReadIntArray(i);
 			comicCombiFirstFlag_ = MyConnection.ReadIntDoubleArray(i);

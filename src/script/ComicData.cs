@@ -10,7 +10,7 @@ namespace script
 	{
 		public int ID;
 		public string name;
-		/** 好む読者層（Publisher.fanLisrStr の番号）*/
+		/** 好む読者層（Publisher.fanListStr の番号）*/
 		public int goodFan_;
 		/** 基本人気 (0..100)*/
 		public int popular_;

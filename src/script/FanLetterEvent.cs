@@ -46,7 +46,7 @@ namespace script
 			addExp_ = expList[type];
 			scrWindow_ = new Vector();
 			scrWindow_.AddElement(EventWindow.CreateTalkWindow(-1, player.headID_, player.bodyID_, player.GetFullName(),
-				new string[] {"有粉丝来信了！\n是" + Publisher.fanLisrStr[fanLayer_] + "的读者"}, string.Empty));
+				new string[] {"有粉丝来信了！\n是" + Publisher.fanListStr[fanLayer_] + "的读者"}, string.Empty));
 			string[] letter = new string[letterStr[type].Length];
 			for (int i = 0; i < letter.Length; i++)
 			{

@@ -13,7 +13,7 @@ namespace script
 	public class FindData
 	{
 		/** 命令 3:行動 4:企画 5:出版社 6:設定 7:テーマ 8:舞台 9:助手 10:外出*/
-		public static string[] commnadListStr = {"", "", "", "行动", "计划", "出版社", "设定", "主题", "舞台", "助手", "外出"};
+		public static string[] commandListStr = {"", "", "", "行动", "计划", "出版社", "设定", "主题", "舞台", "助手", "外出"};
 		public string name_;
 		/** {命令, ID, 確率%}*/
 		public int[][] script_;

@@ -75,7 +75,7 @@ namespace script
 		/// <summary>
 		/// 使用回数を加える。熟練度が上がったらtrue
 		/// </summary>
-		public bool addUseNum(int n)
+		public bool AddUseNum(int n)
 		{
 			useNum_ += n;
 			if (Lv_ < LvUpTable.Length && LvUpTable[Lv_] <= useNum_)

@@ -35,7 +35,7 @@ namespace script
 		/** 雑誌顔色、良い*/
 		public const int GOOD = 3;
 		/** 雑誌顔色、最高*/
-		public const int VEST = 4;
+		public const int BEST = 4;
 		/** 編集部名*/
 		public String name;
 		/** 編集部ID*/
@@ -85,17 +85,17 @@ namespace script
 		/** 新連載用条件：ランキング判定*/
 		public int[] rankingList_;
 		/** 読み切りアンケ利得条件*/
-		public int[][] winnigTerm_;
+		public int[][] winningTerm_;
 		/** 読み切りアンケ利得結果*/
-		public int[][] winnigOKMove_;
+		public int[][] winningOKMove_;
 		/** 読み切りアンケ低調結果*/
-		public int[][] winnigNGMove_;
+		public int[][] winningNGMove_;
 		/** 読み切りアンケ利得条件*/
-		public String winnigTermStr_;
+		public String winningTermStr_;
 		/** 読み切りアンケ利得*/
-		public String winnigOKStr_;
+		public String winningOKStr_;
 		/** 読み切りアンケ低調*/
-		public String winnigNGStr_;
+		public String winningNGStr_;
 		/** 信頼値*/
 		public int confidence_;
 		/** 投稿累積累積カウント*/
@@ -141,7 +141,7 @@ namespace script
 			new int[]{5, 3, 1}, new int[]{7, 5, 3}, new int[]{10, 7, 5}};
 
 		/** web年齢層のｽﾄﾘﾝｸﾞ番号*/
-		public static readonly String[] fanLisrStr = new String[] {"少年层",
+		public static readonly String[] fanListStr = new String[] {"少年层",
 		"中高男子层", "大学男子层", "公司职员层", "老爷爷层", "少女层", "中高女子层", "大学女子层",
 		"OL层", "主妇层"};
 
@@ -257,38 +257,38 @@ namespace script
 				}
 			}
 			//読み切りアンケ利得条件
-			winnigTerm_ = new int[MyConnection.GetStrStreamInt()][];
+			winningTerm_ = new int[MyConnection.GetStrStreamInt()][];
 			{
-				for(int i = 0;i < winnigTerm_.Length;i ++)
+				for(int i = 0;i < winningTerm_.Length;i ++)
 				{
-					winnigTerm_[i] = new int[MyConnection.GetStrStreamInt()];
-					for(int k = 0;k < winnigTerm_[i].Length;k ++)
+					winningTerm_[i] = new int[MyConnection.GetStrStreamInt()];
+					for(int k = 0;k < winningTerm_[i].Length;k ++)
 					{
-						winnigTerm_[i][k] = MyConnection.GetStrStreamInt();
+						winningTerm_[i][k] = MyConnection.GetStrStreamInt();
 					}
 				}
 			}
 			//読み切りアンケ利得結果
-			winnigOKMove_ = new int[MyConnection.GetStrStreamInt()][];
+			winningOKMove_ = new int[MyConnection.GetStrStreamInt()][];
 			{
-				for(int i = 0;i < winnigOKMove_.Length;i ++)
+				for(int i = 0;i < winningOKMove_.Length;i ++)
 				{
-					winnigOKMove_[i] = new int[MyConnection.GetStrStreamInt()];
-					for(int k = 0;k < winnigOKMove_[i].Length;k ++)
+					winningOKMove_[i] = new int[MyConnection.GetStrStreamInt()];
+					for(int k = 0;k < winningOKMove_[i].Length;k ++)
 					{
-						winnigOKMove_[i][k] = MyConnection.GetStrStreamInt();
+						winningOKMove_[i][k] = MyConnection.GetStrStreamInt();
 					}
 				}
 			}
 			//読み切りアンケ低調結果
-			winnigNGMove_ = new int[MyConnection.GetStrStreamInt()][];
+			winningNGMove_ = new int[MyConnection.GetStrStreamInt()][];
 			{
-				for(int i = 0;i < winnigNGMove_.Length;i ++)
+				for(int i = 0;i < winningNGMove_.Length;i ++)
 				{
-					winnigNGMove_[i] = new int[MyConnection.GetStrStreamInt()];
-					for(int k = 0;k < winnigNGMove_[i].Length;k ++)
+					winningNGMove_[i] = new int[MyConnection.GetStrStreamInt()];
+					for(int k = 0;k < winningNGMove_[i].Length;k ++)
 					{
-						winnigNGMove_[i][k] = MyConnection.GetStrStreamInt();
+						winningNGMove_[i][k] = MyConnection.GetStrStreamInt();
 					}
 				}
 			}
@@ -299,11 +299,11 @@ namespace script
 			//新連載用アンケ低調結果
 			nominatNGStr_ = MyConnection.GetStrStreamStr().Replace(';', ',');
 			//読み切りアンケ利得条件
-			winnigTermStr_ = MyConnection.GetStrStreamStr().Replace(';', ',');
+			winningTermStr_ = MyConnection.GetStrStreamStr().Replace(';', ',');
 			//読み切りアンケ利得
-			winnigOKStr_ = MyConnection.GetStrStreamStr().Replace(';', ',');
+			winningOKStr_ = MyConnection.GetStrStreamStr().Replace(';', ',');
 			//読み切りアンケ低調結果
-			winnigNGStr_ = MyConnection.GetStrStreamStr().Replace(';', ',');
+			winningNGStr_ = MyConnection.GetStrStreamStr().Replace(';', ',');
 			fanAddCount_ = new int[3][];
 			fanAddCount_[0] = new int[1];
 			fanAddCount_[1] = new int[1];

@@ -156,8 +156,8 @@ namespace Game.Tests
 			ap.ExeFixedEvent(2);
 			Assert.Equal(1, ap.subEvent.Size());
 
-			ap.ExeFixedEvent(ap.popUpMessasge, 1);
-			Assert.Equal(4, ((EventWindow)ap.popUpMessasge.ElementAt(0)).GetWindowType());
+			ap.ExeFixedEvent(ap.popUpMessage, 1);
+			Assert.Equal(4, ((EventWindow)ap.popUpMessage.ElementAt(0)).GetWindowType());
 
 			// 何度でも起きるイベント
 			ap.ExeFixedEvent(EventWindow.TYPE_CONFIDENCE_CHANGE);
@@ -176,11 +176,11 @@ namespace Game.Tests
 
 			ap.SetLocalHighscore(2, -1);
 			ap.UpdateHighPlayPoint();
-			long score = ap.player.netRank_.hightScore;
-			Assert.Equal(ap.player.netRank_.ColHightScore(), score);
+			long score = ap.player.netRank_.highScore;
+			Assert.Equal(ap.player.netRank_.ColHighScore(), score);
 			Assert.Equal(score, ap.GetLocalHighscore(2));
 			Assert.Equal(ap.player.GetFullName(), ap.GetHighscoreName(2));
-			Assert.Equal(new long[] { score, 5000, 1 }, new long[] { ap.netRankPoint_[2].hightScore, ap.netRankPoint_[2].maxSaleNum_, ap.netRankPoint_[2].createComicNum_ });
+			Assert.Equal(new long[] { score, 5000, 1 }, new long[] { ap.netRankPoint_[2].highScore, ap.netRankPoint_[2].maxSaleNum_, ap.netRankPoint_[2].createComicNum_ });
 
 			ap.SetLocalHighscore(2, score + 100);
 			ap.UpdateHighPlayPoint();
@@ -191,7 +191,7 @@ namespace Game.Tests
 			ap2.LoadSettingData();
 			Assert.Equal(score + 100, ap2.GetLocalHighscore(2));
 			Assert.Equal(ap.player.GetFullName(), ap2.GetHighscoreName(2));
-			Assert.Equal(score, ap2.netRankPoint_[2].hightScore);
+			Assert.Equal(score, ap2.netRankPoint_[2].highScore);
 		}
 
 		[Fact]

@@ -31,7 +31,7 @@ namespace Game.Tests
 			Frame(w);
 			Assert.True(Shows("要设置么"));
 			// 否 ボタン：中央に置かれた 230x132 の窓の右下
-			int[] pos = GraphicsEx.GetAnchorPos(EventWindow.DISP_DIALOG_WITDH, EventWindow.DISP_DIALOG_HEIGHT, 0, 0, 240, 240, 2);
+			int[] pos = GraphicsEx.GetAnchorPos(EventWindow.DISP_DIALOG_WIDTH, EventWindow.DISP_DIALOG_HEIGHT, 0, 0, 240, 240, 2);
 			Assert.True(view_.Tap(pos[0] + 170, pos[1] + 105));
 			Assert.True(Frame(w));
 			Assert.Equal(1, w.dialogPushState);

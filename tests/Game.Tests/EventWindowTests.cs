@@ -248,11 +248,11 @@ namespace Game.Tests
 			script.Publisher pub = ap_.publishData_[0][0];
 			int[] add = new int[pub.fanLayer_.Length + 1];
 			add[1] = 7;
-			EventWindow w = EventWindow.CreateFunList(-1, pub, add);
+			EventWindow w = EventWindow.CreateFanList(-1, pub, add);
 			for (int i = 0; i < 100; i++) {
 				Assert.False(Frame(w));
 			}
-			Assert.True(Shows(Publisher.fanLisrStr[pub.fanLayer_[0][0]]));
+			Assert.True(Shows(Publisher.fanListStr[pub.fanLayer_[0][0]]));
 			Assert.True(Shows("+7"));
 			Assert.True(Shows("了解"));
 		}

@@ -202,7 +202,7 @@ namespace Game.Tests
 			Frame(rank, 1 << 20);
 			Frame(rank, 1 << 20);
 			WaitReply(rank);
-			Assert.Equal(NetRank.RankSample.ERR_STATE_NETWROK_ERR, rank.errState);
+			Assert.Equal(NetRank.RankSample.ERR_STATE_NETWORK_ERR, rank.errState);
 		}
 	}
 }

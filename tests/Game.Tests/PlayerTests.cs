@@ -167,11 +167,11 @@ namespace Game.Tests
 			n.openPlanNum_ = 4;
 			n.moneyRank_ = 3;
 			long rows = 5000000 + 2000000 + 12 + 987 + 3000000 + 700 + 400000 + 98 * 100000L;
-			Assert.Equal(rows, n.ColHightScore());
+			Assert.Equal(rows, n.ColHighScore());
 
 			// ranking_ の外は圏外 (0 P)
 			n.moneyRank_ = 10;
-			Assert.Equal(rows - 98 * 100000L, n.ColHightScore());
+			Assert.Equal(rows - 98 * 100000L, n.ColHighScore());
 		}
 	}
 }

@@ -51,8 +51,8 @@ namespace Game.Tests
 			Publisher first = ap.publishData_[0][0];
 			Assert.Equal("星光社", first.name);
 			Assert.Equal("以热血王道为主的少年漫画杂志\n读者以少年层为中心", first.explain);
-			Assert.Equal(new int[] { 1, 1, 3 }, first.winnigTerm_[0]);
-			Assert.Equal("恭喜！%s\\n获得了%s大赏！,这是奖金和奖杯", first.winnigOKStr_);
+			Assert.Equal(new int[] { 1, 1, 3 }, first.winningTerm_[0]);
+			Assert.Equal("恭喜！%s\\n获得了%s大赏！,这是奖金和奖杯", first.winningOKStr_);
 			Assert.Equal(ap.comTheme_.Length, ComicData.combiList.Length);
 			Assert.Equal(ap.comStage_.Length, ComicData.combiList[0].Length);
 			Assert.True(ap.trophyList_.Length % 6 == 0);
@@ -103,11 +103,11 @@ namespace Game.Tests
 			Assert.Equal(0, com.param_[2]);
 			Assert.Equal(exp + 20, ap.player.stateList[13]);
 			Assert.Equal(3, window.Size());	// 親密度、経験値、会話
-			Assert.Equal(0, ap.popUpMessasge.Size());
+			Assert.Equal(0, ap.popUpMessage.Size());
 
 			SerialEvent.MoveAnalysis(window, SerialEvent.ToScript("4,-9"), "", com, pub, true);
 			Assert.Equal(1, pub.confidence_);
-			Assert.Equal(1, ap.popUpMessasge.Size());
+			Assert.Equal(1, ap.popUpMessage.Size());
 		}
 
 		[Fact]
@@ -126,13 +126,13 @@ namespace Game.Tests
 			AppData ap = NewGame(0);
 			PlanData plan = ap.planData_[1];	// 取材旅行 1,3,8;2,2,1,3
 			Assert.Equal(new int[] { 1, 3, 8 }, plan.GetMoveScript()[0]);
-			Assert.False(plan.addUseNum(1));
-			Assert.False(plan.addUseNum(1));
-			Assert.True(plan.addUseNum(1));
+			Assert.False(plan.AddUseNum(1));
+			Assert.False(plan.AddUseNum(1));
+			Assert.True(plan.AddUseNum(1));
 			Assert.Equal(1, plan.Lv_);
 			Assert.Equal(new int[] { 1, 3, 10 }, plan.GetMoveScript()[0]);
 			Assert.Equal(new int[] { 2, 2, 1, 3 }, plan.GetMoveScript()[1]);
-			Assert.False(plan.addUseNum(1));
+			Assert.False(plan.AddUseNum(1));
 		}
 
 		[Fact]
@@ -151,7 +151,7 @@ namespace Game.Tests
 		public void FindOpensWhatItFindsOnlyOnce()
 		{
 			AppData ap = NewGame(2);
-			FindData find = ap.finadata_[0];	// 助手0、主题1、舞台1
+			FindData find = ap.findData_[0];	// 助手0、主题1、舞台1
 			Vector v = find.ExeScript();
 			Assert.Equal(3, v.Size());
 			Assert.Equal(new int[] { 9, 0 }, (int[])v.ElementAt(0));

@@ -175,11 +175,11 @@ namespace Game.Tests
 			EventWindow w = EventWindow.CreateSelectPublisherWindow(-1, 1);
 			Frame(w);
 			Assert.True(Shows("手动"));
-			int[] win = GraphicsEx.GetAnchorPos(EventWindow.DISP_WINDOW_WITDH, 218, 0, 0, 240, 240, 2);
+			int[] win = GraphicsEx.GetAnchorPos(EventWindow.DISP_WINDOW_WIDTH, 218, 0, 0, 240, 240, 2);
 			Tap(w, win[0] + 60, win[1] + 218 - 20);		// 短篇 の切り替え
 			Frame(w);
 			Assert.Equal(EventWindow.TYPE_AUTO_DENIAL, w.dialog_.GetWindowType());
-			int[] dlg = GraphicsEx.GetAnchorPos(EventWindow.DISP_DIALOG_WITDH, EventWindow.DISP_DIALOG_HEIGHT, 0, 0, 240, 240, 2);
+			int[] dlg = GraphicsEx.GetAnchorPos(EventWindow.DISP_DIALOG_WIDTH, EventWindow.DISP_DIALOG_HEIGHT, 0, 0, 240, 240, 2);
 			Tap(w, dlg[0] + 24 + 40, dlg[1] + 100);		// 总是拒绝
 			Assert.False(Frame(w));
 			Assert.Equal(0, pub.readOneAutoDenial_);
@@ -202,7 +202,7 @@ namespace Game.Tests
 			ap_.subEvent.AddElement(w);
 			Frame(w);
 			Assert.True(Frame(w, SELECT));
-			Assert.Equal(1, ap_.popUpMessasge.Size());
+			Assert.Equal(1, ap_.popUpMessage.Size());
 			EventWindow grow = Top();
 			Assert.Equal(24, grow.GetWindowType());
 			Assert.True(Through(grow));
@@ -226,7 +226,7 @@ namespace Game.Tests
 			w = EventWindow.CreateGrowAssi(-1);
 			Assert.False(Frame(w, SELECT));
 			Assert.Equal(3, Top().GetWindowType());		// 无法继续提升
-			Assert.Equal(0, ap_.popUpMessasge.Size());
+			Assert.Equal(0, ap_.popUpMessage.Size());
 		}
 
 		[Fact]
@@ -273,7 +273,7 @@ namespace Game.Tests
 			int[] add = new int[pub.fanLayer_.Length + 1];
 			add[0] = 5;
 			add[1] = 7;
-			EventWindow w = EventWindow.CreateFunList(-1, pub, add);
+			EventWindow w = EventWindow.CreateFanList(-1, pub, add);
 			Assert.True(Through(w));
 			Assert.Equal(5, Pl.playerFan_);
 			Assert.Equal(layer + 7, pub.fanLayer_[0][1]);

@@ -102,7 +102,7 @@ namespace Game.Tests
 			int fee = Pub.GetPayDefault() + 50;
 			EventWindow w = EventWindow.CreateNextSerial(-1);
 			Assert.Equal(money + fee, ap_.player.haveMoney);
-			Assert.Equal(4, ((EventWindow)ap_.popUpMessasge.ElementAt(0)).GetWindowType());
+			Assert.Equal(4, ((EventWindow)ap_.popUpMessage.ElementAt(0)).GetWindowType());
 			Assert.Equal(3, com.rankHistory.Size());
 			Assert.InRange(((int[])com.rankHistory.LastElement())[0], 1, 20);
 			Assert.Equal(new int[] { 3000, 3000, 3000, 3000, 50 }, com.serialAveParam_);
@@ -182,7 +182,7 @@ namespace Game.Tests
 		{
 			Comic com = Serial();
 			ap_.player.comicMaxParam_ = new int[] { 5000, 0, 0, 0, 0 };
-			EventWindow w = EventWindow.CreateRecieveSerial(-1, Pub, com);
+			EventWindow w = EventWindow.CreateReceiveSerial(-1, Pub, com);
 			Assert.False(Frame(w));
 			Assert.True(Shows("的确拿到了原稿"));
 			Assert.True(Frame(w, SELECT));
@@ -261,7 +261,7 @@ namespace Game.Tests
 			Assert.Equal(2, Pub.confidence_);
 			Assert.Equal(money, ap_.player.haveMoney);
 			Assert.Equal(1, com.serialEventFlag_[0]);
-			Assert.Equal(1, ap_.popUpMessasge.Size());		// 事件回避了
+			Assert.Equal(1, ap_.popUpMessage.Size());		// 事件回避了
 		}
 
 		[Fact]
@@ -362,15 +362,15 @@ namespace Game.Tests
 			ap_.player.actionState[1] = 0;
 			ap_.player.createType_ = 1;
 			ap_.player.stateList[9] = 1;
-			ap_.lifeRyhthm_ = 1;
+			ap_.lifeRhythm_ = 1;
 			EventWindow w = EventWindow.CreateChangeRhythm(-1);
 			Frame(w, RIGHT);					// 工作中: 闲适
 			Frame(w, DOWN);
 			Frame(w, LEFT);						// 无创作: 苛刻
 			Assert.True(Frame(w, SOFT2));
 			Assert.Equal(2, ap_.player.stateList[9]);
-			Assert.Equal(0, ap_.lifeRyhthm_);
-			Assert.Equal(4, ((EventWindow)ap_.popUpMessasge.ElementAt(0)).GetWindowType());
+			Assert.Equal(0, ap_.lifeRhythm_);
+			Assert.Equal(4, ((EventWindow)ap_.popUpMessage.ElementAt(0)).GetWindowType());
 		}
 
 		[Fact]
@@ -389,7 +389,7 @@ namespace Game.Tests
 			Frame(w);
 			Assert.True(Shows("连载总是拒绝约稿么"));
 			// 总是拒绝 のボタン: 中央に置かれた 230x132 の窓の (24,90) から 80x24
-			int[] pos = GraphicsEx.GetAnchorPos(EventWindow.DISP_DIALOG_WITDH, EventWindow.DISP_DIALOG_HEIGHT, 0, 0, 240, 240, 2);
+			int[] pos = GraphicsEx.GetAnchorPos(EventWindow.DISP_DIALOG_WIDTH, EventWindow.DISP_DIALOG_HEIGHT, 0, 0, 240, 240, 2);
 			Assert.True(view_.Tap(pos[0] + 60, pos[1] + 100));
 			Assert.True(Frame(w));
 			Assert.Equal(0, pub.serialAutoDenial_);

@@ -12,7 +12,7 @@ public static class GraphicsEx
 	//-----------------------------------------------------------------------
 
 	/** デフォルトフォントサイズ */
-	public const int DEFUALT_FONT_SIZE = 12;
+	public const int DEFAULT_FONT_SIZE = 12;
 
 	/** 標準的な色指定 黒　*/
 	public static readonly int DEFAULT_COLOR_BLACK = Graphics.GetColorOfRGB(30,30,30);
@@ -41,7 +41,7 @@ public static class GraphicsEx
 	//-----------------------------------------------------------------------
 	// アンカー機能でDrawString、DrawImage系を使う時設定するフォントオフセット
 	//-----------------------------------------------------------------------
-	private static int fontOffset_ = -DEFUALT_FONT_SIZE + 1;
+	private static int fontOffset_ = -DEFAULT_FONT_SIZE + 1;
 
 	private static int drawOffsetPos_x = 0;
 	private static int drawOffsetPos_y = 0;
@@ -73,11 +73,11 @@ public static class GraphicsEx
 	private const int REP_IMG_ID = 0;
 	private const int REP_IMG_OFSX = 1;
 	private const int REP_IMG_OFSY = 2;
-	private const int REP_IMG_WITDH = 3;
+	private const int REP_IMG_WIDTH = 3;
 	private const int REP_IMG_HEIGHT = 4;
 	private const int REP_CORR_U = 5;
 	private const int REP_CORR_V = 6;
-	private const int REP_CORR_WITDH = 7;
+	private const int REP_CORR_WIDTH = 7;
 	private const int REP_CORR_HEIGHT = 8;
 	
 	
@@ -283,7 +283,7 @@ public static class GraphicsEx
 		int aX = clipX + drawOffsetPos_x;
 		int aY = clipY + drawOffsetPos_y;
 		
-		int[] replaceGroup = checkReplaceImage(img,U,V,Width,Height);
+		int[] replaceGroup = CheckReplaceImage(img,U,V,Width,Height);
 		
 		
 		if(replaceGroup != null)
@@ -317,7 +317,7 @@ public static class GraphicsEx
 			aX += replaceGroup[REP_CORR_U];
 			aY += replaceGroup[REP_CORR_V];
 			
-			Width += replaceGroup[REP_CORR_WITDH];
+			Width += replaceGroup[REP_CORR_WIDTH];
 			Height += replaceGroup[REP_CORR_HEIGHT];
 			
 			img = s;
@@ -929,13 +929,13 @@ public static class GraphicsEx
 
 
 	/** drawOffsetPos_x を返す */
-	public static int getDrawOffsetPosX()
+	public static int GetDrawOffsetPosX()
 	{
 		return drawOffsetPos_x;
 	}
 	
 	/** drawOffsetPos_y を返す */
-	public static int getDrawOffsetPosY()
+	public static int GetDrawOffsetPosY()
 	{
 		return drawOffsetPos_y;
 	}
@@ -944,7 +944,7 @@ public static class GraphicsEx
 	
 
 	/** このリソースが置換対象かをチェックするよ */
-	public static int[] checkReplaceImage(Image img,int clipX,int clipY,int width,int height)
+	public static int[] CheckReplaceImage(Image img,int clipX,int clipY,int width,int height)
 	{
 		int[] result = null;
 		int[][] replaceGroup = null;
