@@ -204,15 +204,15 @@ namespace resource {
 								// 冊数を増やす
 								winCom_.comicSaleAllNum_ += winCom_.comicSaleRate_;
 								// 前回の平均値
-								int newKakaku = 0;
+								int pastKakaku = 0;
 								for (int j = 0;j < winCom_.rankHistory.Size () - 1; j++) {
-									newKakaku += ((int[])winCom_.rankHistory.ElementAt (j))[0];
+									pastKakaku += ((int[])winCom_.rankHistory.ElementAt (j))[0];
 								}// for
-								newKakaku /= winCom_.rankHistory.Size () - 1;
+								pastKakaku /= winCom_.rankHistory.Size () - 1;
 								// 最新
-								int pastKakaku = ((int[])winCom_.rankHistory.LastElement ())[0];
+								int newKakaku = ((int[])winCom_.rankHistory.LastElement ())[0];
 								// 引き算する
-								bigEventSubRate_ = CanvasEx.GetRand (gc_, pastKakaku, newKakaku);
+								bigEventSubRate_ = CanvasEx.GetRand (gc_, newKakaku, pastKakaku);
 								winCom_.comicSaleRate_ -= bigEventSubRate_;
 								// 入手金額 マイナスになる値は切り捨てて扱う
 								if (0 < winCom_.comicSaleRate_ / 160) {

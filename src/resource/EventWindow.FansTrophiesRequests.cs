@@ -373,13 +373,13 @@ namespace resource
                     
 					// 経験値反映
 					if(0 < refExp){
-                        int adddExp = (int)((refExp/5) * 1.5f + 3);
-                        adddExp = AppData.Clamp(adddExp, 0, 25);
+                        int addExp = (int)((refExp/5) * 1.5f + 3);
+                        addExp = AppData.Clamp(addExp, 0, 25);
                         
-                        if(0 < adddExp)
+                        if(0 < addExp)
                         {
-							ap_.subEvent.AddElement(CreateGetExp(-1, adddExp, "固定粉丝增加…"));
-							AppData.GetInstance().player.stateList[13] += adddExp;
+							ap_.subEvent.AddElement(CreateGetExp(-1, addExp, "固定粉丝增加…"));
+							AppData.GetInstance().player.stateList[13] += addExp;
 						}
 					}
 

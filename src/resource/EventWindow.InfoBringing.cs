@@ -514,7 +514,7 @@ namespace resource
 							createCom = (Comic)ap_.comicList_.LastElement();
 						}
 						
-						string[] rhmyth = {
+						string[] rhythm = {
 								"苛刻",
 								"普通",
 								"闲适",
@@ -534,11 +534,11 @@ namespace resource
 							turnTime = 12;
 						}
 						
-						int remainRoution = createCom.createEndPeriod_-createCom.createNowPeriod_;
+						int remainPeriod = createCom.createEndPeriod_-createCom.createNowPeriod_;
 						int periodSpan = ap_.player.GetCreateSpeed();
 						int week = periodSpan*turnTime; // 週の時間
-						int weeks = remainRoution/week;
-						int remainHour = (remainRoution%week)/periodSpan; // 当該週の時間残し
+						int weeks = remainPeriod/week;
+						int remainHour = (remainPeriod%week)/periodSpan; // 当該週の時間残し
 						remainHour += (24 -turnTime)*(weeks-1);
 						weeks += remainHour/24;
 						remainHour = remainHour%24;
@@ -552,7 +552,7 @@ namespace resource
 							remain = "就快要结束了。";
 						}
 						else {
-							remain = rhmyth[ap_.player.stateList[9]]+"节奏"+weeks+"天左右"+"\n就要结束了" ;
+							remain = rhythm[ap_.player.stateList[9]]+"节奏"+weeks+"天左右"+"\n就要结束了" ;
 						}
 						ap_.AddPopup(EventWindow.CreatePopUpMessage(-1, ap_.player.headID_, ap_.player.bodyID_, remain ,0,1));
 					}
@@ -579,7 +579,7 @@ namespace resource
 								"9：00～23：00",
 								"9：00～18：00",
 			};
-			string[] rhmyth = {
+			string[] rhythm = {
 							"苛刻",
 							"普通",
 							"闲适",
@@ -608,7 +608,7 @@ namespace resource
 					GraphicsEx.DrawStringBoldEx(g, shift[ap_.lifeRhythm_], 12+46+40+2, 88,  GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 1 );
 				}
 				
-				for(int j = 0; j < rhmyth.Length; j++) {
+				for(int j = 0; j < rhythm.Length; j++) {
 					bool selected = false;
 					// frame
 					if(i == 0 && j == ap_.player.stateList[9]) {
@@ -628,7 +628,7 @@ namespace resource
 					int frame = selected?1:0;
 					GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(140), 34+mag, 61+i*47-16, 55*frame, 0, 55, 24);
 					g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-					GraphicsEx.DrawStringBoldEx(g, rhmyth[j], 40+mag+22-g.GetFont(null ).StringWidth(rhmyth[j])/2, 61+i*47, GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 1 );
+					GraphicsEx.DrawStringBoldEx(g, rhythm[j], 40+mag+22-g.GetFont(null ).StringWidth(rhythm[j])/2, 61+i*47, GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 1 );
 					if(i == 0) {
 						AddTouchListEx(3
 								, 34+mag, 61+i*47-16
@@ -659,12 +659,12 @@ namespace resource
 			EventWindow ins = new EventWindow(TYPE_BRINGING, after, 0);
 			ins.winPub_ = pub;
 			
-			int[] order_befor_hukidasi	= {24,	36, 8};
+			int[] order_before_hukidasi	= {24,	36, 8};
 			int[] order_after_hukidasi	= {2,	1};
 			int[] order_after_meshi		= {44,		19};
 			
 			ins.bringingComment_ = new int[3];
-			ins.bringingComment_[0] = order_befor_hukidasi[CanvasEx.GetRandInt(Canvas.GetInstance(), order_befor_hukidasi.Length)];
+			ins.bringingComment_[0] = order_before_hukidasi[CanvasEx.GetRandInt(Canvas.GetInstance(), order_before_hukidasi.Length)];
 			ins.bringingComment_[1] = order_after_hukidasi[CanvasEx.GetRandInt(Canvas.GetInstance(), order_after_hukidasi.Length)];
 			ins.bringingComment_[2] = order_after_meshi[CanvasEx.GetRandInt(Canvas.GetInstance(), order_after_meshi.Length)];
 			return ins;

@@ -325,14 +325,14 @@ namespace resource
 			if (winExeNum_ == 0) {
 				if (dialog_.Process()) {
 					if (grandFinal_) {
-						java.util.Vector vAword = new java.util.Vector();
+						java.util.Vector vAward = new java.util.Vector();
 						for (int i = 0; i < ap_.rankData_.Length; i++) {
 							if (ap_.rankData_[i].mode_ == ap_.player.myRoad_ && ap_.player.comicRank_ >= ap_.rankData_[i].rank_) {
-								ap_.rankData_[i].GetList(vAword, 3);
+								ap_.rankData_[i].GetList(vAward, 3);
 							}
 						}
-						if (0 < vAword.Size()) {
-							ap_.subEvent.AddElement(CreateGetState(-1, 1, vAword));
+						if (0 < vAward.Size()) {
+							ap_.subEvent.AddElement(CreateGetState(-1, 1, vAward));
 						}
 					}
 					dialog_ = null;
